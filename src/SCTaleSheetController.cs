@@ -187,7 +187,7 @@ public abstract class SCTaleSheetController : EventDispatcher
         DialogLocalization.language = manager.GetLanguageStringForDialog();
 
         // With music on, the music volume is set to this page's sheetVolume.
-        if (manager.Music == SCTaleManager.AudioMusic.On)
+        if (manager.Music == SCTaleManager.MusicMode.MusicOn)
         {
             GameObject gameObject = GameObject.Find("UI_TaleMusic");            
             gameObject.GetComponent<AudioSource>().volume = gameObject.GetComponent<SLTaleMusic>().sheetVolume;
@@ -214,7 +214,7 @@ public abstract class SCTaleSheetController : EventDispatcher
         // In the reading modes without interaction, enabling stops after the sprite animations, so
         // surprise and object FSMs are never switched on there. Disabling always goes through.
         if (this.manager.GetReadingMode() == SCTaleManager.ReadingMode.NarrationOnWithoutInteraction ||
-            this.manager.GetReadingMode() == SCTaleManager.ReadingMode.NoNarration)
+            this.manager.GetReadingMode() == SCTaleManager.ReadingMode.NarrationOffWithoutInteraction)
         {
             if (enabled)
                 return;

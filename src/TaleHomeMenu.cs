@@ -107,7 +107,7 @@ public class TaleHomeMenu : MenuCommon
 
         isPopupAge              = isPopupLanguage           = false;
         ShowBlackVeil(false);
-        if(manager.Music == SCTaleManager.MusicLevel.High){
+        if(manager.Music == SCTaleManager.MusicMode.MusicOn){
             var go = GameObject.Find("UI_TaleMusic");
             var musica = go.GetComponent<AudioSource>();
             musica.volume = go.GetComponent<SLTaleMusic>().menuVolume;
