@@ -113,9 +113,9 @@ public class Player
 			GUITexture texture = c as GUITexture;
 			GUIText text = c as GUIText;
 			TextMesh mesh = c as TextMesh;
-			if (texture != null && texture.enabled) sb.AppendLine("button " + c.name);
-			else if (text != null && text.enabled) sb.AppendLine("text " + c.name + ": " + text.text);
-			else if (mesh != null && (c.renderer == null || c.renderer.enabled)) sb.AppendLine("text " + c.name + ": " + mesh.text);
+			if (texture != null && texture.enabled && texture.color.a > 0) sb.AppendLine("button " + c.name);
+			else if (text != null && text.enabled && text.color.a > 0) sb.AppendLine("text " + c.name + ": " + text.text);
+			else if (mesh != null && (c.renderer == null || c.renderer.enabled) && mesh.color.a > 0) sb.AppendLine("text " + c.name + ": " + mesh.text);
 		}
 		foreach (string shown in Host.GuiShown) sb.AppendLine(shown);
 		return sb.ToString();

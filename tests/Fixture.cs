@@ -33,9 +33,12 @@ public abstract class Fixture : IDisposable
 		Host.Wait(seconds, Player.Frame);
 	}
 
+	/// <summary>No script may have thrown during the test.</summary>
 	public void Dispose()
 	{
+		System.Exception[] errors = Host.Errors.ToArray();
 		Host.Reset();
 		if (Directory.Exists(DataFolder)) Directory.Delete(DataFolder, true);
+		Assert.Empty(errors);
 	}
 }
