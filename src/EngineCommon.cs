@@ -104,6 +104,7 @@ public abstract class EngineCommon : EventDispatcher
 			PlaySoundQuestion();
 			
 			manager.PlayButtonClickSound();
+			updateEnabled = true;
 		}
 		
 		else if (closeButton != null && hit.collider.name == closeButton.collider.name)
@@ -115,10 +116,6 @@ public abstract class EngineCommon : EventDispatcher
 						
 			Hide();
 		}
-			
-		// Runs after both branches, so input is re-enabled even after closing; Hide has already
-		// disabled item colliders by then.
-		updateEnabled = true;
 	}
 		
 	protected abstract void InteractiveControl(Ray ray);	
@@ -126,11 +123,11 @@ public abstract class EngineCommon : EventDispatcher
 	protected abstract void DestroyItems();
 	
 	/// <summary>
-	/// An empty text or null clip keeps the value set in the inspector.
+	/// An empty or null text or a null clip keeps the value set in the inspector.
 	/// </summary>
 	protected void MakeQuestion(string questionText, AudioClip soundQuestion)
 	{
-		if (questionText != string.Empty) 
+		if (!string.IsNullOrEmpty(questionText)) 
 			this.questionText = questionText;
 		
 		if (soundQuestion != null) 
