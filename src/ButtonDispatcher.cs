@@ -9,14 +9,14 @@ public class ButtonDispatcher : EventDispatcher {
 		mGUITexture = gameObject.GetComponent<GUITexture>();
 		Debug.Log("-----------> OnGUI " + mGUITexture.transform.position.x  );
 		Debug.Log("-----------> OnGUI " + mGUITexture.transform.position.y  );
-		// X and y are the inset's width and height as fractions of the screen, for example
-		// 128/1024 = 0.125, while width and height stay in pixels. The rect is computed once in
-		// Awake.
+		// The texture's screen rect, turned from GUITexture's origin at the bottom left to GUI's at
+		// the top left. The rect is computed once in Awake.
+		Rect lScreenRect = mGUITexture.GetScreenRect();
 		mButtonRect = new Rect( 
-			((float) mGUITexture.pixelInset.width  ) / Screen.width,
-			((float) mGUITexture.pixelInset.height ) / Screen.height , 
-			mGUITexture.pixelInset.width,
-			mGUITexture.pixelInset.height);
+			lScreenRect.x,
+			Screen.height - lScreenRect.y - lScreenRect.height , 
+			lScreenRect.width,
+			lScreenRect.height);
 	}
 
 	void OnGUI(){

@@ -56,7 +56,7 @@ public class SCMove : MonoBehaviour
 			0);
 
 		if(this.FollowTrajectory) {
-			transform.rotation = Quaternion.AngleAxis(phase * Mathf.Rad2Deg + arcPhi, Vector3.forward);
+			transform.rotation = Quaternion.AngleAxis(phase * Mathf.Rad2Deg + this.a, Vector3.forward);
 		}
 
 	}

@@ -64,8 +64,8 @@ public class SCMoveStopGo : MonoBehaviour {
 
 			float direction = this.directionInDegrees * Mathf.PI / 180.0f;
 
-			// Extra speed grows by half the acceleration per second while moving.
-			this.accumulatedSpeed += 0.5f * this.acceleration * Time.deltaTime;
+			// Extra speed grows by the acceleration per second while moving.
+			this.accumulatedSpeed += this.acceleration * Time.deltaTime;
 
 			Vector3 vec = new Vector3(Mathf.Cos(direction), Mathf.Sin(direction), 0);
 

@@ -25,9 +25,9 @@ public class SCRotator : MonoBehaviour
 	private State mCurrState;
 
 	/// <summary>
-	/// Turns RPM into degrees per frame-second, e.g. 5 RPM rotates about 28.6 degrees per second.
+	/// Turns RPM into degrees per second: 360 degrees a turn over 60 seconds, e.g. 5 RPM is 30.
 	/// </summary>
-	private static readonly float mR = 18 / Mathf.PI;
+	private static readonly float mR = 360 / 60.0f;
 
 
 
