@@ -76,7 +76,7 @@ public class MenuReadingMode : MonoBehaviour
 	
 	void Update()
 	{
-		if( manager != null )
+		if( manager != null && mEnabled )
 		{
 			if( manager.IsTouchDevice && Input.touchCount > 0 )
 			{
@@ -103,11 +103,12 @@ public class MenuReadingMode : MonoBehaviour
 		{
 			switch( SCTaleManager.Instance.GetReadingMode() )
 			{
-			// This case leaves the tick where it last was; only the icons change.
 			case SCTaleManager.ReadingMode.NarrationOffWithoutInteraction:
 				IconNarrationOn.texture = TextureNarrationOnNormal;
 				IconNarrationOff.texture = TextureNarrationOffNormal;
 				IconNarrationOffWithoutInteraction.texture = TextureNarrationOffWithoutPressed;
+				
+				TickSelector.pixelInset = new Rect( mTotalPaddingX, TextNarrationOffWithoutInteraction.pixelOffset.y - ( TickSelector.pixelInset.height / 2 ), TickSelector.pixelInset.width, TickSelector.pixelInset.height );
 				break;
 				
 			case SCTaleManager.ReadingMode.NarrationOff:
