@@ -130,6 +130,28 @@ public class MenuSettings : MenuCommon
 			{
 				manager.PlayButtonClickSound();
 				SetMusic();
+				
+			} else if( TextInteractionOff.HitTest( position ) || IconInteractionOff.HitTest( position ) )
+			{
+				// Interaction is turned off only after the popup's Yes.
+				manager.PlayButtonClickSound();
+				mIsPopup = true;
+				ShowPopup( true );
+				
+			} else if( TextInteractionOn.HitTest( position ) || IconInteractionOn.HitTest( position ) )
+			{
+				manager.PlayButtonClickSound();
+				
+				if( manager.GetReadingMode() == SCTaleManager.ReadingMode.NarrationOff || manager.GetReadingMode() == SCTaleManager.ReadingMode.NarrationOffWithoutInteraction )
+				{
+					manager.SetReadingMode( SCTaleManager.ReadingMode.NarrationOff );
+				
+				} else
+				{
+					manager.SetReadingMode( SCTaleManager.ReadingMode.NarrationOn );
+				}
+				
+				SetSelectorReadingMode();
 			}
 		
 		} else
