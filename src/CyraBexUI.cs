@@ -497,6 +497,14 @@ public class CyraBexUI
 			settings.TextFont01On          = text[ index++ ];
 			settings.TextFont02On          = text[ index++ ];
 
+			// The reading mode screen shows the settings' labels, so these take no slot.
+			readingMode.TextReadingMode       = settings.TextReadingMode;
+			readingMode.TextReadNarrationOn   = settings.TextReadNarrationOn;
+			readingMode.TextReadNarrationOff  = settings.TextReadNarrationOff;
+			readingMode.TextInteraction       = settings.TextInteraction;
+			readingMode.TextInteractionOn     = settings.TextInteractionOn;
+			readingMode.TextInteractionOff    = settings.TextInteractionOff;
+
 			playGameMemory.LevelText				= text[ index++ ];
 			playGameMemory.ScoreText				= text[ index++ ];
 			playGameMemory.Star01String				= text[ index++ ];
