@@ -1,0 +1,92 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class StarTests : Fixture
+{
+	// The recording level's OnGUI buttons, at screen points (origin bottom left).
+	const string Record = "tap 400 360", Play = "tap 560 360", Save = "tap 720 360", Delete = "tap 880 360";
+
+	Player AvatarMenu()
+	{
+		Player player = Boot();
+		player.Execute("tap ButtonBeTheStar");
+		Assert.Equal("SetAvatarMenu", player.Level);
+		return player;
+	}
+
+	/// <summary>The photo screen after the countdown, with the shot on the mask.</summary>
+	Texture2D TakePhoto(Player player)
+	{
+		player.Execute("tap Category3");
+		Assert.Equal("SetAvatar", player.Level);
+		Wait(1);
+		player.Execute("tap ButtonTakePicture");
+		Wait(4.5f);
+		return (Texture2D)GameObject.Find("CameraMask").renderer.material.mainTexture;
+	}
+
+	[Fact]
+	public void TheAvatarChosenIsShownAgainAfterARestart()
+	{
+		Player player = AvatarMenu();
+		Assert.Contains("button ButtonRecordVoice", player.Show());
+		player.Execute("tap Category2");
+		Assert.Equal(0, PlayerPrefs.GetInt("AVATAR_GENDER"));
+
+		player = AvatarMenu();
+		Assert.NotNull(GameObject.Find("SelectionBoy"));
+		Assert.Null(GameObject.Find("SelectionGirl"));
+		Assert.Equal(SCTaleManager.Gender.Male, SCTaleManager.Instance.GetAvatarGender());
+		player.Execute("tap BtnBack");
+		Assert.Equal("HomeMenu", player.Level);
+	}
+
+	[Fact]
+	public void WithoutAMicrophoneTheVoiceButtonIsHidden()
+	{
+		Microphone.Present = false;
+		try
+		{
+			string shown = AvatarMenu().Show();
+			Assert.DoesNotContain("ButtonRecordVoice", shown);
+			Assert.DoesNotContain("TextRecord", shown);
+		}
+		finally
+		{
+			Microphone.Present = true;
+		}
+	}
+
+	[Fact]
+	public void AnAcceptedPhotoIsSavedAndShownOnTheAvatar()
+	{
+		Player player = AvatarMenu();
+		Texture2D shot = TakePhoto(player);
+		player.Execute("tap ButtonAcceptPicture");
+		Wait(1);
+
+		Assert.Equal("SetAvatarMenu", player.Level);
+		Assert.True(File.Exists(SCTaleManager.Instance.GetFilePath("customAvatar.png")));
+		Assert.NotNull(GameObject.Find("SelectionCamera"));
+		Texture2D photo = (Texture2D)GameObject.Find("CustomAvatar").renderer.material.mainTexture;
+		Assert.Equal(640, photo.width);
+		Assert.Equal(shot.GetPixels(), photo.GetPixels());
+	}
+
+	[Fact]
+	public void ADiscardedPhotoSavesNothing()
+	{
+		Player player = AvatarMenu();
+		TakePhoto(player);
+		player.Execute("tap ButtonDiscardPicture");
+		Assert.IsType<WebCamTexture>(GameObject.Find("CameraMask").renderer.material.mainTexture);
+		Assert.Contains("button ButtonTakePicture", player.Show());
+
+		player.Execute("tap BtnBack");
+		Wait(1);
+		Assert.Equal("SetAvatarMenu", player.Level);
+		Assert.False(File.Exists(SCTaleManager.Instance.GetFilePath("customAvatar.png")));
+		Assert.Null(GameObject.Find("CustomAvatar"));
+	}
+}
