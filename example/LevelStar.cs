@@ -56,4 +56,73 @@ public static partial class Levels
 		camera.CameraMask = mask.AddComponent<Uni2DSprite>();
 		camera.CameraMask.size = new Vector2(8, 6);
 	}
+
+	[Level("PlayDressMenu")]
+	static void PlayDressMenu()
+	{
+		MainCamera();
+		Gui("ButtonHome", 20, 700, 80, 80);
+		MenuSelectDressAvatar menu = Obj("MainScript").AddComponent<MenuSelectDressAvatar>();
+		menu.selections = new[] { Sprite("AvatarOrange", new Vector3(-3, 0.5f, 0), 4, 6), Sprite("AvatarBlacky", new Vector3(3, 0.5f, 0), 4, 6) };
+		menu.avatarLabels = new[] {
+			WorldText("TextOrange", new Vector3(-4, -3, 0)).gameObject.AddComponent<EasyFontTextMesh>(),
+			WorldText("TextBlacky", new Vector3(2, -3, 0)).gameObject.AddComponent<EasyFontTextMesh>() };
+	}
+
+	/// <summary>
+	/// The dress-up: the avatar with a pivot point per layer of clothes, the wardrobe's clothes, a
+	/// remove button per layer, the reset button and the how-to-play pop-up over the wardrobe, open
+	/// at the start, that keeps taps from what lies under it. An iPad plays the game's narration and a mask on
+	/// the avatar appears, then fades when tapped: PlayMaker's FSMs send them their messages.
+	/// </summary>
+	[Level("PlayDress")]
+	static void PlayDress()
+	{
+		MainCamera().gameObject.AddComponent<UICamera>();
+		GameObject avatar = Sprite("Avatar", new Vector3(-3, 0, 1), 3, 7);
+		DressUpWardrobe wardrobe = Obj("DressUpWardrobe").AddComponent<DressUpWardrobe>();
+		string[] layers = { "Hat", "Shirt", "Trousers" };
+		string[][] clothes = { new[] { "HatRed", "HatBlue" }, new[] { "ShirtGreen", "ShirtYellow" }, new[] { "TrousersBlue", "TrousersBrown" } };
+		for (int layer = 0; layer < layers.Length; layer++)
+		{
+			float y = 2.8f - 2.4f * layer;
+			GameObject pivot = Obj("Pivot" + layers[layer], avatar.transform);
+			pivot.transform.position = new Vector3(-3, y, 1);
+			for (int i = 0; i < 2; i++)
+			{
+				ClothSelected item = Sprite("Item" + clothes[layer][i], new Vector3(1 + 2.5f * i, y, 0), 2, 1.6f).AddComponent<ClothSelected>();
+				item.selectedCloth = Prefab(clothes[layer][i]);
+				Quad(item.selectedCloth, 2.5f, 2);
+				item.clothPivotPoint = pivot;
+				item.clothLayer = layer;
+			}
+			Sprite("ButtonRemove" + layers[layer], new Vector3(6.5f, y, 0), 1, 1).AddComponent<RemoveCloth>().clothLayer = layer;
+		}
+		Sprite("ButtonResetAvatar", new Vector3(6.5f, -4, 0), 1.5f, 1).AddComponent<ResetAvatar>();
+		GameObject popUp = Sprite("PopUpHowToPlay", new Vector3(4, 0, -1), 7.5f, 8);
+		Sprite("ButtonClosePopUp", new Vector3(7, 3.5f, -1.2f), 1, 1, popUp.transform).AddComponent<CloseActiveWindow>();
+		wardrobe.popUps = new[] { popUp };
+
+		Obj("DialogUI").AddComponent<DialogUI>().guiText.pixelOffset = new Vector2(340, 120);
+		GameObject ipad = Sprite("IPad", new Vector3(-7, -4, 0), 1.5f, 1);
+		DialogScreen howToPlay = Obj("DialogHowToPlay").AddComponent<DialogScreen>();
+		howToPlay.dialogID = 1;
+		howToPlay.screen.dialogText = "How to play";
+		howToPlay.screen.soundToLoad = "sounds/dress_how_to_play";
+		ipad.AddComponent<IPadBehaviour>().associatedDialog = howToPlay.gameObject.AddComponent<DialogController>();
+		SendOnTap(ipad, null, "LaunchDialog");
+		GameObject mask = Sprite("Mask", new Vector3(-3, 1.6f, 0.5f), 1.5f, 0.8f, avatar.transform);
+		mask.AddComponent<Uni2DSprite>();
+		mask.AddComponent<Masks>();
+		SendOnTap(mask, "StartAppear", "StartFade");
+	}
+
+	/// <summary>A PlayMaker FSM that sends a message when it starts and another when its object is tapped.</summary>
+	static void SendOnTap(GameObject go, string onStart, string onTap)
+	{
+		PlayMakerFSM fsm = go.AddComponent<PlayMakerFSM>();
+		fsm.StartState = "start";
+		if (onStart != null) fsm.AddMessage("start", onStart);
+		fsm.AddMessage("touched", onTap);
+	}
 }

@@ -26,6 +26,13 @@ public class StarTests : Fixture
 		return (Texture2D)GameObject.Find("CameraMask").renderer.material.mainTexture;
 	}
 
+	/// <summary>The play menu (another level) opens these levels.</summary>
+	static void Open(string level)
+	{
+		SCTaleManager.Instance.LoadLevel(level);
+		Wait(0.2f);
+	}
+
 	[Fact]
 	public void TheAvatarChosenIsShownAgainAfterARestart()
 	{
@@ -88,5 +95,49 @@ public class StarTests : Fixture
 		Assert.Equal("SetAvatarMenu", player.Level);
 		Assert.False(File.Exists(SCTaleManager.Instance.GetFilePath("customAvatar.png")));
 		Assert.Null(GameObject.Find("CustomAvatar"));
+	}
+
+	[Fact]
+	public void ClothesAreWornAndRemovedOnTheirLayer()
+	{
+		Player player = Boot();
+		Open(SCTaleManager.Instance.Descriptor.LevelPlayDressMenu);
+		player.Execute("tap AvatarBlacky");
+		Assert.Equal("PlayDress", player.Level);
+		Assert.Equal(SCTaleManager.Gender.Male, SCTaleManager.Instance.GetAvatarGender());
+
+		// The pop-up keeps taps from the wardrobe until it is closed.
+		player.Execute("tap ItemHatRed");
+		Assert.Null(GameObject.Find("HatRed(Clone)"));
+		player.Execute("tap ButtonClosePopUp");
+		Assert.Null(GameObject.Find("PopUpHowToPlay"));
+
+		player.Execute("tap ItemHatRed");
+		player.Execute("tap ItemShirtGreen");
+		player.Execute("tap ItemHatBlue");
+		Assert.Null(GameObject.Find("HatRed(Clone)"));
+		Assert.Equal("PivotHat", GameObject.Find("HatBlue(Clone)").transform.parent.name);
+		player.Execute("tap ButtonRemoveHat");
+		Assert.Null(GameObject.Find("HatBlue(Clone)"));
+		Assert.NotNull(GameObject.Find("ShirtGreen(Clone)"));
+		player.Execute("tap ButtonResetAvatar");
+		Assert.Null(GameObject.Find("ShirtGreen(Clone)"));
+	}
+
+	[Fact]
+	public void TheMaskFadesAndTheIPadPlaysItsDialog()
+	{
+		Player player = Boot();
+		Open(SCTaleManager.Instance.Descriptor.LevelPlayDress);
+		Uni2DSprite mask = GameObject.Find("Mask").GetComponent<Uni2DSprite>();
+		Wait(0.5f);
+		Assert.InRange(mask.VertexColor.a, 0.4f, 0.9f);
+		Wait(0.6f);
+		player.Execute("tap Mask");
+		Wait(1.1f);
+		Assert.InRange(mask.VertexColor.a, 0f, 0.05f);
+
+		player.Execute("tap IPad");
+		Assert.Contains("text DialogUI: How to play", player.Show());
 	}
 }
