@@ -57,6 +57,59 @@ public static partial class Levels
 		camera.CameraMask.size = new Vector2(8, 6);
 	}
 
+	/// <summary>Tracks to record: a row per sheet with a button per screen of its dialog.</summary>
+	[Level("TrackSelection")]
+	static void TrackSelection()
+	{
+		Gui("ButtonHome", 20, 700, 80, 80);
+		SCTrackSelection selection = Obj("MainScript").AddComponent<SCTrackSelection>();
+		selection.TextTrackSelection = Text("TextTrackSelection", 540, 780);
+		selection.StringUsingCustomSounds = Text("TextUsingCustomSounds", 20, 50);
+		selection.StringUsingDefaultSounds = Text("TextUsingDefaultSounds", 20, 50);
+		selection.SheetLabel = Prefab("TextSheet").AddComponent<GUIText>();
+		GameObject track = Prefab("TrackButton");
+		track.transform.localScale = Vector3.zero;
+		selection.TrackButton = track.AddComponent<GUITexture>();
+		selection.TrackButton.texture = Blank("TrackButton");
+		selection.TrackButton.pixelInset = new Rect(0, 0, 100, 44);
+		Text("TextTrack", 0, 0, track.transform);
+		selection.SheetDialogs = new DialogController[10];
+		selection.SheetImages = new Texture[10];
+		for (int sheet = 1; sheet <= 10; sheet++)
+		{
+			selection.SheetImages[sheet - 1] = Blank("Sheet" + sheet.ToString("00"));
+			selection.SheetDialogs[sheet - 1] = SheetDialog(sheet, 3);
+		}
+	}
+
+	/// <summary>A sheet's narration as a prefab: its screens, numbered from 1, with their voices.</summary>
+	static DialogController SheetDialog(int sheet, int screens)
+	{
+		GameObject dialog = Prefab("DialogSheet" + sheet.ToString("00"));
+		DialogController controller = dialog.AddComponent<DialogController>();
+		for (int id = 1; id <= screens; id++)
+		{
+			DialogScreen screen = dialog.AddComponent<DialogScreen>();
+			screen.dialogID = id;
+			screen.screen.dialogText = "Sheet " + sheet + ", screen " + id;
+			screen.screen.soundToLoad = "sounds/" + SCTaleManager.Instance.GetDialogAudioFilename(sheet, id, false);
+		}
+		return controller;
+	}
+
+	/// <summary>Records the voice of the screen the track selection chose; the buttons are drawn by OnGUI.</summary>
+	[Level("RecordAudio")]
+	static void RecordAudio()
+	{
+		Gui("ButtonHome", 20, 700, 80, 80);
+		Obj("DialogUI").AddComponent<DialogUI>().guiText.pixelOffset = new Vector2(340, 200);
+		SingleMicrophoneCapture capture = Obj("RecordAudio").AddComponent<SingleMicrophoneCapture>();
+		capture.BgCommon = Prefab("BgCommon").transform;
+		capture.imageSheet = Gui("ImageSheet", 560, 432, 160, 160);
+		capture.textSceneNumber = Text("TextSceneNumber", 540, 784);
+		capture.textDialogNumber = Text("TextDialogNumber", 540, 688);
+	}
+
 	[Level("PlayDressMenu")]
 	static void PlayDressMenu()
 	{

@@ -489,6 +489,7 @@ public class SingleMicrophoneCapture : MonoBehaviour
 				case RecordingState.Play:
 					goAudioSource.Play ();
 					stopPlay = false;
+					CancelInvoke ("StopDelayed");
 					Invoke ("StopDelayed", goAudioSource.clip.length);
 					break;
 					

@@ -26,6 +26,14 @@ public class StarTests : Fixture
 		return (Texture2D)GameObject.Find("CameraMask").renderer.material.mainTexture;
 	}
 
+	Player TrackSelection()
+	{
+		Player player = AvatarMenu();
+		player.Execute("tap ButtonRecordVoice");
+		Assert.Equal("TrackSelection", player.Level);
+		return player;
+	}
+
 	/// <summary>The play menu (another level) opens these levels.</summary>
 	static void Open(string level)
 	{
@@ -139,5 +147,59 @@ public class StarTests : Fixture
 
 		player.Execute("tap IPad");
 		Assert.Contains("text DialogUI: How to play", player.Show());
+	}
+
+	[Fact]
+	public void ATrackOpensTheRecordingOfItsSheetAndScreen()
+	{
+		Player player = TrackSelection();
+		Assert.Contains("text TextUsingDefaultSounds", player.Show());
+		player.Execute("tap Track02_03");
+
+		Assert.Equal("RecordAudio", player.Level);
+		string shown = player.Show();
+		Assert.Contains("text TextSceneNumber: Escena 02", shown);
+		Assert.Contains("text TextDialogNumber: Diálogo 03", shown);
+		Assert.Equal("Sheet02", GameObject.Find("ImageSheet").guiTexture.texture.name);
+	}
+
+	[Fact]
+	public void ARecordingIsSavedFoundPlayedAndDeleted()
+	{
+		Player player = TrackSelection();
+		player.Execute("tap Track02_03");
+		SCTaleManager manager = SCTaleManager.Instance;
+		manager.SetReadingMode(SCTaleManager.ReadingMode.NarrationOnWithoutInteraction);
+
+		player.Execute(Record);
+		Assert.Equal(SCTaleManager.ReadingMode.NarrationOff, manager.GetReadingMode());
+		Assert.Contains("text DialogUI: Sheet 2, screen 3", player.Show());
+		Wait(2);
+		player.Execute(Record);
+		Assert.Equal(SCTaleManager.ReadingMode.NarrationOnWithoutInteraction, manager.GetReadingMode());
+		player.Execute(Save);
+		string file = manager.GetDialogAudioFilename(2, 3, true);
+		Assert.True(File.Exists(file));
+		Assert.True(manager.PlayCustomAudio);
+
+		player.Execute("tap ButtonHome");
+		Assert.Contains("text TextUsingCustomSounds", player.Show());
+		player.Execute("tap Track02_03");
+		AudioSource voice = GameObject.Find("RecordAudio").audio;
+		Assert.InRange(voice.clip.length, 2f, 2.6f);
+
+		// Stopped and played again, the voice plays past the end of the first playback.
+		player.Execute(Play);
+		Wait(0.5f);
+		player.Execute(Play);
+		Assert.False(voice.isPlaying);
+		player.Execute(Play);
+		Wait(1.5f);
+		Assert.True(voice.isPlaying);
+
+		Wait(1);
+		player.Execute(Delete);
+		Assert.False(File.Exists(file));
+		Assert.Null(voice.clip);
 	}
 }
