@@ -172,20 +172,20 @@ public class MenuForParents : MonoBehaviour {
 				
 				// A space, tab or newline within MAX_LOOKFOR_CHARS ahead is replaced by the break.
 				// i moves onto it so the count restarts after it.
-				if ((n = forward.IndexOfAny(space)) <= MAX_LOOKFOR_CHARS) {
+				if ((n = forward.IndexOfAny(space)) >= 0 && n <= MAX_LOOKFOR_CHARS) {
 					currText = currText.Remove(i+n, 1);
 					currText = currText.Insert(i+n, "\n");
 					i += n;
-				} else if ((v = rev2.IndexOfAny(space)) <= MAX_LOOKFOR_CHARS) {
+				} else if ((v = rev2.IndexOfAny(space)) >= 0 && v <= MAX_LOOKFOR_CHARS) {
 					currText = currText.Remove(i-(v+1), 1);
 					currText = currText.Insert(i-(v+1), "\n");
 					i -= (v+1);
-				} else if ((n = forward.IndexOfAny(natural_stops)) <= MAX_LOOKFOR_CHARS) { //forward first for natural stops because there are more of them than spaces
+				} else if ((n = forward.IndexOfAny(natural_stops)) >= 0 && n <= MAX_LOOKFOR_CHARS) { //forward first for natural stops because there are more of them than spaces
 					currText = currText.Insert(i+n+1, "\n");
 					i = i+n+1;
-				} else if ((v = currText.Substring(0, i).IndexOfAny(natural_stops)) <= MAX_LOOKFOR_CHARS) {
-					currText = currText.Insert(i-v+1, "\n");
-					i = i-v+1;
+				} else if ((v = rev2.IndexOfAny(natural_stops)) >= 0 && v <= MAX_LOOKFOR_CHARS) {
+					currText = currText.Insert(i-v, "\n");
+					i = i-v;
 				} else { //No separators found nearby, cutting
 					// With no separator close by, the word is cut at i.
 					currText = currText.Insert(i, "\n");

@@ -225,22 +225,22 @@ public class MenuInfo : MonoBehaviour
 
 	                // With a space at currCharCounter-3, spaceIndex is 2, so the break goes in at
 	                // currCharCounter-2, just after that space.
-	                if ((spaceIndex = revStr1.IndexOfAny(space)) <= MAX_LOOKFOR_CHARS) //if substring of left has space look in there
+	                if ((spaceIndex = revStr1.IndexOfAny(space)) >= 0 && spaceIndex <= MAX_LOOKFOR_CHARS) //if substring of left has space look in there
 	                    currText = currText.Insert(currCharCounter - spaceIndex, "\n");
-	                else if ((offset = fwdStr2.IndexOfAny(space)) <= MAX_LOOKFOR_CHARS) //if substring of right has space look in there
+	                else if ((offset = fwdStr2.IndexOfAny(space)) >= 0 && offset <= MAX_LOOKFOR_CHARS) //if substring of right has space look in there
 	                    currText = currText.Insert(currCharCounter + offset, "\n");
-	                else if ((spaceIndex = currText.Substring(0, currCharCounter).IndexOfAny(natural_stops)) <= MAX_LOOKFOR_CHARS) // look for natural stop
-	                    currText = currText.Insert(currCharCounter - spaceIndex + 1, "\n");
-	                else if ((offset = fwdStr2.IndexOfAny(natural_stops)) <= MAX_LOOKFOR_CHARS)
+	                else if ((spaceIndex = revStr1.IndexOfAny(natural_stops)) >= 0 && spaceIndex <= MAX_LOOKFOR_CHARS) // look for natural stop
+	                    currText = currText.Insert(currCharCounter - spaceIndex, "\n");
+	                else if ((offset = fwdStr2.IndexOfAny(natural_stops)) >= 0 && offset <= MAX_LOOKFOR_CHARS)
 	                    currText = currText.Insert(currCharCounter + offset + 1, "\n");
 	                else // no break point found, break here
 	                    currText = currText.Insert(currCharCounter, "\n");
 
-	                // Together with the decrement, this makes the two increments below land on the
-	                // same index with width 1. The inserted '\n' shifts the text right, so that
-	                // index is re-read.
+	                // The count goes on just after the inserted '\n' (at most MAX_LOOKFOR_CHARS
+	                // behind the cursor) with width 0, so the characters a break behind the cursor
+	                // moved onto the new line are counted.
 	                width = -1;
-	                --currCharCounter;
+	                currCharCounter = currText.IndexOf('\n', currCharCounter - MAX_LOOKFOR_CHARS);
 	            }
 	            currCharCounter++;
 	            width++;

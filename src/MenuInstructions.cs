@@ -299,25 +299,26 @@ public class MenuInstructions : MonoBehaviour
 					string post_text_s = currText.Substring(i, currText.Length - i);
 
 					//look for prev space
-					if ((idx_behind = prev_text_s.IndexOfAny(space)) <= MAX_LOOKFOR_CHARS)
+					if ((idx_behind = prev_text_s.IndexOfAny(space)) >= 0 && idx_behind <= MAX_LOOKFOR_CHARS)
 						currText = currText.Insert(i - idx_behind, "\n");
 					//look for future space
-					else if ((idx_ahead = post_text_s.IndexOfAny(space)) <= MAX_LOOKFOR_CHARS)
+					else if ((idx_ahead = post_text_s.IndexOfAny(space)) >= 0 && idx_ahead <= MAX_LOOKFOR_CHARS)
 						currText = currText.Insert(i + idx_ahead, "\n");
 					//look for prev natural stops
-					else if ((idx_behind = currText.Substring(0, i).IndexOfAny(natural_stops)) <= MAX_LOOKFOR_CHARS)
-						currText = currText.Insert(i - idx_behind + 1, "\n");
+					else if ((idx_behind = prev_text_s.IndexOfAny(natural_stops)) >= 0 && idx_behind <= MAX_LOOKFOR_CHARS)
+						currText = currText.Insert(i - idx_behind, "\n");
 					//look for future natural stops
-					else if ((idx_ahead = post_text_s.IndexOfAny(natural_stops)) <= MAX_LOOKFOR_CHARS)
+					else if ((idx_ahead = post_text_s.IndexOfAny(natural_stops)) >= 0 && idx_ahead <= MAX_LOOKFOR_CHARS)
 						currText = currText.Insert(i + idx_ahead + 1, "\n");
 					//then just insert the feed manually at the edge of the textbox
 					else
 						currText = currText.Insert(i, "\n");
 
-						// Set to -1 and i stepped back so the ++ below leaves i in place and the
-						// count at 0; the character at i is then checked again on the new line.
+						// Set to -1 and i moved onto the inserted feed (at most MAX_LOOKFOR_CHARS
+						// behind), so the ++ below starts the count at 0 on the new line's first
+						// character and the characters moved onto it are counted.
 						curr_chars = -1;
-						i--;
+						i = currText.IndexOf('\n', i - MAX_LOOKFOR_CHARS);
 				}
 				++i;
 				++curr_chars;
