@@ -1,5 +1,6 @@
 // The player's info levels: the credits (Info), how it works (Instructions), for parents
-// (ForParents) and the Choose info level that leads to them.
+// (ForParents), the gallery of other tales (Gallery) and the Choose info level that leads to the
+// first three.
 using UnityEngine;
 
 public static partial class Levels
@@ -77,6 +78,50 @@ public static partial class Levels
 	static AudioClip Silence()
 	{
 		return AudioClip.Create("Silence", 44100, 1, 44100, false);
+	}
+
+	/// <summary>
+	/// The gallery: the tile's parts are prefabs the script copies once per tale, a loading text
+	/// and a spinner show until the images are in, and "popup_parental" guards the store links.
+	/// </summary>
+	[Level("Gallery")]
+	static void Gallery()
+	{
+		MainCamera();
+		MenuGallery menu = Obj("MainScript").AddComponent<MenuGallery>();
+		menu.CommonBg = TilePart("CommonBg", true);
+		menu.CommonImage = TilePart("CommonImage", true);
+		menu.CommonText = TilePart("CommonText", false);
+		GUIText loading = Faded(Text("TxtLoading", 480, 440));
+		loading.text = "Loading...";
+		loading.color = new Color(1, 1, 1, 0);
+		menu.TxtLoading = loading.gameObject;
+		GUITexture spinner = Faded(Gui("LoadingSpinner", 610, 300, 60, 60));
+		spinner.gameObject.AddComponent<PlayMakerFSM>();
+		menu.LoadingItems = new[] { spinner.gameObject };
+		Gui("BtnBack", 20, 700, 80, 80);
+		Text("TextTitleGallery", 500, 780);
+		ParentalPopup();
+	}
+
+	/// <summary>A prefab of a tile's part: a picture or a text at the screen's centre, transparent until shown.</summary>
+	static GameObject TilePart(string name, bool picture)
+	{
+		GameObject part = Prefab(name);
+		part.transform.position = new Vector3(0.5f, 0.5f, 0);
+		part.transform.localScale = Vector3.zero;
+		if (picture)
+		{
+			GUITexture texture = part.AddComponent<GUITexture>();
+			texture.texture = Blank(name);
+			texture.color = new Color(0.5f, 0.5f, 0.5f, 0);
+		}
+		else
+		{
+			part.AddComponent<GUIText>().color = new Color(1, 1, 1, 0);
+		}
+		part.AddComponent<SCFade>();
+		return part;
 	}
 
 	[Level("ChooseInfo")]

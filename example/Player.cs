@@ -135,6 +135,8 @@ public class Player
 	public static void Main(string[] args)
 	{
 		string data = args.Length > 1 && args[0] == "--data" ? args[1] : Path.Combine(Path.GetTempPath(), "tale-player");
+		// --gallery: the gallery's list of tales comes from the stand-in server (stubs/GalleryServer).
+		if (Array.IndexOf(args, "--gallery") >= 0) MenuGallery.URL_DATA = new GalleryServer().Address + "news/stories.php?id=";
 		Player player = new Player(data);
 		player.Boot();
 		string line;

@@ -15,7 +15,8 @@ public class MenuGallery : MenuCommon
 	readonly static int BOTTOM_RIGHT = 5;
 
 	readonly static string ID_PROJECT = "2";
-	readonly static string URL_DATA = "http://www.stories-gallery.example/news/stories.php?id="; 
+	// A setting, so that another server can stand in for this one.
+	public static string URL_DATA = "http://www.stories-gallery.example/news/stories.php?id="; 
 
 	readonly static float WIDTH_TEXT = 216.0f;
 	
@@ -382,8 +383,7 @@ public class MenuGallery : MenuCommon
 				if(mBgs[i].guiTexture.HitTest(position))
 				{	
 					manager.PlayButtonClickSound();
-					mLinkStore = mRemoteData[i].linkAppStore;
-					mLinkStore = mRemoteData[i].linkGooglePlay;
+					mLinkStore = Application.platform == RuntimePlatform.IPhonePlayer ? mRemoteData[i].linkAppStore : mRemoteData[i].linkGooglePlay;
 					parentalControl.Show();
 				}
 			}

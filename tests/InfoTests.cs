@@ -22,6 +22,14 @@ public class InfoTests : Fixture
 		return Regex.Replace(text, @"\s", "");
 	}
 
+	private static List<string> Texts(string name)
+	{
+		List<string> texts = new List<string>();
+		foreach (Component c in Host.LiveComponents())
+			if (c.name == name && c is GUIText) texts.Add(((GUIText)c).text);
+		return texts;
+	}
+
 	[Fact]
 	public void CreditsShowTheChosenLanguageWrappedScrollingByThemselvesAndByADragWithInertiaAndSpringBack()
 	{
@@ -86,6 +94,53 @@ public class InfoTests : Fixture
 		Assert.Equal(new[] { "https://www.youtube.com/watch?v=932gxEw2ddA" }, Host.OpenedUrls);
 		player.Execute("tap ButtonHome");
 		Assert.Equal("ChooseInfo", player.Level);
+	}
+
+	[Fact]
+	public void TheGalleryShowsATilePerTaleServedAndOpensTheStoreOfThePlatformAfterTheGate()
+	{
+		using (GalleryServer server = new GalleryServer())
+		{
+			MenuGallery.URL_DATA = server.Address + "news/stories.php?id=";
+			Player player = Boot();
+			player.Execute("tap ButtonGallery");
+			player.Execute("wait 2");
+
+			Assert.Equal(new[] { "The seal who wanted \nto fly ", "A garden for the \ngiant ", "The moon goes on \nholiday ", "Ten little drums " }, Texts("CommonText(Clone)"));
+			foreach (Component c in Host.LiveComponents())
+				if (c.name == "CommonImage(Clone)" && c is GUITexture) Assert.Equal(3, ((GUITexture)c).texture.height);
+			Assert.DoesNotContain("TxtLoading", player.Show());
+
+			player.Execute("tap 280 520");
+			Assert.Empty(Host.OpenedUrls);
+			player.Execute("tap 0");
+			player.Execute("wait 2");
+			Application.platform = RuntimePlatform.IPhonePlayer;
+			try
+			{
+				player.Execute("tap 630 520");
+				player.Execute("tap 0");
+			}
+			finally
+			{
+				Application.platform = RuntimePlatform.LinuxPlayer;
+			}
+			Assert.Equal(new[] { "https://googleplay.example/tale1", "https://appstore.example/tale2" }, Host.OpenedUrls);
+		}
+	}
+
+	[Fact]
+	public void TheGalleryShowsTheErrorTextWhenTheServerDoesNotAnswer()
+	{
+		GalleryServer server = new GalleryServer();
+		server.Dispose();
+		MenuGallery.URL_DATA = server.Address + "news/stories.php?id=";
+		Player player = Boot();
+		player.Execute("tap ButtonGallery");
+		player.Execute("wait 2");
+
+		Assert.Equal(new[] { "Hay un fallo en la conexión a internet." }, Texts("TxtLoading"));
+		Assert.Empty(Texts("CommonText(Clone)"));
 	}
 
 	/// <summary>

@@ -66,7 +66,15 @@ namespace UnityEngine
 			}
 		}
 
-		internal override bool keepWaiting { get { return !done; } }
+		/// <summary>A frame takes real time: a coroutine waiting on the download gives it up to one frame's time.</summary>
+		internal override bool keepWaiting
+		{
+			get
+			{
+				if (!done) download.Wait(TimeSpan.FromSeconds(Time.deltaTime));
+				return !done;
+			}
+		}
 
 		private void Download(string url)
 		{
