@@ -11,8 +11,9 @@ public static class DialogLocalization
 }
 
 /// <summary>
-/// A screen is READY from the frame it shows; it ends (FINISHED, for one frame) when its clip ends
-/// or on a tap, but not before the frame after next, so that pollers see READY first. Then the
+/// A screen is READY from the frame it shows; it ends (FINISHED, for one frame) when its clip has
+/// played to its end or on a tap, but not before the frame after next, so that pollers see READY
+/// first; a screen without a clip, or whose clip was stopped, waits for the tap. Then the
 /// controller's nextID screen shows, or, with nextID 0, the dialog closes: INACTIVE.
 /// </summary>
 [RequireComponent(typeof(AudioSource))]
@@ -85,7 +86,8 @@ public class DialogUI : MonoBehaviour
 		if (!ended)
 		{
 			if (Time.frameCount <= shownFrame + 1) return;
-			if (audio.isPlaying && !Input.GetMouseButtonUp(0)) return;
+			bool voiceEnded = audio.clip != null && !audio.isPlaying && audio.time >= audio.clip.length;
+			if (!voiceEnded && !Input.GetMouseButtonUp(0)) return;
 			End();
 		}
 		else

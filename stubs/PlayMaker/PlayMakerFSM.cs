@@ -1,5 +1,6 @@
 // Stand-in for PlayMaker (PlayMakerFSM): a state machine set up by the host instead of a scene. A tap on
-// its object's collider takes it to "touched", "reset" back to its start state, other events follow the host's table.
+// its object's collider takes it to "touched", "reset" back to its start state, other events follow the host's table;
+// entering a state runs the host's actions for it (PlayMaker's actions, such as an iTween move).
 using System;
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
@@ -19,6 +20,7 @@ public class PlayMakerFSM : MonoBehaviour
 	[SerializeField] private List<string[]> transitions = new List<string[]>();
 	[SerializeField] private List<string[]> messages = new List<string[]>();
 
+	private readonly List<KeyValuePair<string, Action>> actions = new List<KeyValuePair<string, Action>>();
 	private string activeState;
 	private Fsm fsm;
 	private FsmVariables variables;
@@ -49,6 +51,12 @@ public class PlayMakerFSM : MonoBehaviour
 		messages.Add(new[] { state, message });
 	}
 
+	/// <summary>Host setup: entering the state runs the action.</summary>
+	public void AddAction(string state, Action action)
+	{
+		actions.Add(new KeyValuePair<string, Action>(state, action));
+	}
+
 	/// <summary>A running FSM follows the event; one with no transition for it stays where it is.</summary>
 	public void SendEvent(string eventName)
 	{
@@ -71,6 +79,8 @@ public class PlayMakerFSM : MonoBehaviour
 		activeState = state;
 		foreach (string[] m in messages)
 			if (m[0] == state) gameObject.SendMessage(m[1], null, SendMessageOptions.DontRequireReceiver);
+		foreach (KeyValuePair<string, Action> a in actions)
+			if (a.Key == state) a.Value();
 	}
 
 	internal void Stop() { activeState = null; }

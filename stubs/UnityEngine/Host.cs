@@ -57,7 +57,11 @@ namespace UnityEngine
 		/// <summary>Forgets every object and setting of an earlier run, for a new start.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray()) go.destroyed = true;
+			foreach (GameObject go in objects.ToArray())
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear();
 			kept.Clear();
 			awakeQueue.Clear();
