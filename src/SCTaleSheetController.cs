@@ -761,6 +761,10 @@ ResetChallengeState(mSheetChallenge);
           if (!mCurrDialogBroadcasted && DialogUI.currStatus == DUISTATUS.READY)
           {
             mCurrDialogBroadcasted = true;
+            // Without narration the screen's voice is not played: the text waits for a tap.
+            if (manager.GetReadingMode() == SCTaleManager.ReadingMode.NarrationOff
+                || manager.GetReadingMode() == SCTaleManager.ReadingMode.NarrationOffWithoutInteraction)
+                DialogUI.dui.audio.Stop();
             OnNarrationDialogStarted(mCurrDialogScreen.dialogID);
 
           }

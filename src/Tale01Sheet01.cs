@@ -40,11 +40,10 @@ public class Tale01Sheet01 : SCTaleSheetController
                     mPaintingsFSMs.Add(fsm);
                 }
             }
-            // These sit inside the Paintings loop, so each listener is added once per painting.
-            selectImageEngine.addEventListener("success", new DataEventHandlerFunction(successChallenge));
-            selectImageEngine.addEventListener("failure", new DataEventHandlerFunction(failureChallenge));
-            selectImageEngine.addEventListener("closed", new DataEventHandlerFunction(closedChallenge));
         }
+        selectImageEngine.addEventListener("success", new DataEventHandlerFunction(successChallenge));
+        selectImageEngine.addEventListener("failure", new DataEventHandlerFunction(failureChallenge));
+        selectImageEngine.addEventListener("closed", new DataEventHandlerFunction(closedChallenge));
     }
 
     protected override void OnNarrationStarted()

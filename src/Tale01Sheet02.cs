@@ -321,6 +321,14 @@ public class Tale01Sheet02 : SCTaleSheetController
     {
         base.Update();
 
+        // The pan: SetCamState on each change of camera state, then a step of it.
+        if (mCurrCamState != mPrevCamState)
+        {
+            SetCamState();
+            mPrevCamState = mCurrCamState;
+        }
+        UpdateCamState();
+
         if (mCurrState == State.FreeForAllInProgress)
         {
             if (IsFsmActivated(SurpriseFSM) == true)
