@@ -168,7 +168,7 @@ public class MenusTests : Fixture
 		player.Execute("tap BtnNext");
 		Assert.Equal("Sheet01", player.Level);
 		Assert.Equal(SCTaleManager.MusicMode.MusicOn, SCTaleManager.Instance.Music);
-		Assert.Equal(1f, music.volume);
+		Assert.Equal(music.GetComponent<SLTaleMusic>().sheetVolume, music.volume);
 	}
 
 	[Fact]
