@@ -432,8 +432,15 @@ public abstract class SCTaleSheetController : EventDispatcher
         return text;
     }
 
+    /// <summary>
+    /// The voice of a narration screen: the recording of this sheet's screen when the recorded
+    /// voices are chosen and one was saved, else the screen's own clip.
+    /// </summary>
     protected AudioClip GetDialogAudioClip(DialogScreen screen)
     {
+        string recording = manager.GetDialogAudioFilename((int)this.CurrentSheet + 1, screen.dialogID, true);
+        if (manager.PlayCustomAudio && SavWav.Exists(recording))
+            return SavWav.Load(recording);
         AudioClip clip= GetAudioClipVoice(screen);
         return clip;
     }
@@ -765,6 +772,11 @@ ResetChallengeState(mSheetChallenge);
             if (manager.GetReadingMode() == SCTaleManager.ReadingMode.NarrationOff
                 || manager.GetReadingMode() == SCTaleManager.ReadingMode.NarrationOffWithoutInteraction)
                 DialogUI.dui.audio.Stop();
+            else if (manager.PlayCustomAudio)
+            {
+                DialogUI.dui.audio.clip = GetDialogAudioClip(mCurrDialogScreen);
+                DialogUI.dui.audio.Play();
+            }
             OnNarrationDialogStarted(mCurrDialogScreen.dialogID);
 
           }

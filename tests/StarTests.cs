@@ -174,7 +174,7 @@ public class StarTests : Fixture
 		player.Execute(Record);
 		Assert.Equal(SCTaleManager.ReadingMode.NarrationOff, manager.GetReadingMode());
 		Assert.Contains("text DialogUI: Sheet 2, screen 3", player.Show());
-		Wait(2);
+		Wait(0.5f);
 		player.Execute(Record);
 		Assert.Equal(SCTaleManager.ReadingMode.NarrationOnWithoutInteraction, manager.GetReadingMode());
 		player.Execute(Save);
@@ -186,20 +186,40 @@ public class StarTests : Fixture
 		Assert.Contains("text TextUsingCustomSounds", player.Show());
 		player.Execute("tap Track02_03");
 		AudioSource voice = GameObject.Find("RecordAudio").audio;
-		Assert.InRange(voice.clip.length, 2f, 2.6f);
+		Assert.InRange(voice.clip.length, 0.5f, 0.9f);
 
 		// Stopped and played again, the voice plays past the end of the first playback.
 		player.Execute(Play);
-		Wait(0.5f);
+		Wait(0.3f);
 		player.Execute(Play);
 		Assert.False(voice.isPlaying);
 		player.Execute(Play);
-		Wait(1.5f);
+		Wait(0.4f);
 		Assert.True(voice.isPlaying);
 
 		Wait(1);
 		player.Execute(Delete);
 		Assert.False(File.Exists(file));
 		Assert.Null(voice.clip);
+	}
+
+	[Fact]
+	public void ARecordingStopsWhenTheDialogMovesOnAndIsTheVoiceOfItsSheet()
+	{
+		Player player = TrackSelection();
+		player.Execute("tap Track01_01");
+		player.Execute(Record);
+		Wait(0.5f);
+		player.Execute("tap 400 200");
+		Assert.False(Microphone.IsRecording(null));
+		player.Execute(Save);
+
+		SCTaleManager.Instance.LoadLevel("Sheet01");
+		Wait(0.2f);
+		Assert.Equal("Sheet01 Dialog_Narration 1", DialogUI.dui.guiText.text);
+		AudioClip voice = DialogUI.dui.audio.clip;
+		float[] samples = new float[voice.samples];
+		voice.GetData(samples, 0);
+		Assert.Contains(samples, sample => sample != 0);
 	}
 }

@@ -13,8 +13,9 @@ public static class DialogLocalization
 /// <summary>
 /// A screen is READY from the frame it shows; it ends (FINISHED, for one frame) when its clip has
 /// played to its end or on a tap, but not before the frame after next, so that pollers see READY
-/// first; a screen without a clip, or whose clip was stopped, waits for the tap. Then the
-/// controller's nextID screen shows, or, with nextID 0, the dialog closes: INACTIVE.
+/// first; a screen without a clip, or whose clip was stopped, waits for the tap. The dialog then
+/// moves on (NEXT_DIALOG, for one frame): the controller's nextID screen shows, or, with nextID 0,
+/// the dialog closes: INACTIVE.
 /// </summary>
 [RequireComponent(typeof(AudioSource))]
 [RequireComponent(typeof(GUIText))]
@@ -89,6 +90,12 @@ public class DialogUI : MonoBehaviour
 			bool voiceEnded = audio.clip != null && !audio.isPlaying && audio.time >= audio.clip.length;
 			if (!voiceEnded && !Input.GetMouseButtonUp(0)) return;
 			End();
+		}
+		else if (currStatus != DUISTATUS.NEXT_DIALOG)
+		{
+			// For one frame the dialog moves on from the screen that ended.
+			currStatus = DUISTATUS.NEXT_DIALOG;
+			screen = null;
 		}
 		else
 		{
