@@ -102,7 +102,7 @@ public class Player
 		return new Vector2(rect.Value.x + rect.Value.width / 2f, rect.Value.y + rect.Value.height / 2f);
 	}
 
-	/// <summary>The level's name, then its visible buttons and texts with their text.</summary>
+	/// <summary>The level's name, then its visible buttons, texts (with their text) and objects to tap.</summary>
 	public string Show()
 	{
 		StringBuilder sb = new StringBuilder();
@@ -116,6 +116,7 @@ public class Player
 			if (texture != null && texture.enabled && texture.color.a > 0) sb.AppendLine("button " + c.name);
 			else if (text != null && text.enabled && text.color.a > 0) sb.AppendLine("text " + c.name + ": " + text.text);
 			else if (mesh != null && (c.renderer == null || c.renderer.enabled) && mesh.color.a > 0) sb.AppendLine("text " + c.name + ": " + mesh.text);
+			else if (c is Collider && ((Collider)c).enabled && c.renderer != null && c.renderer.enabled && c.renderer.material.color.a > 0) sb.AppendLine("object " + c.name);
 		}
 		foreach (string shown in Host.GuiShown) sb.AppendLine(shown);
 		return sb.ToString();
