@@ -1,0 +1,103 @@
+using UnityEngine;
+using Xunit;
+
+public class Sheets7to10Tests : Fixture
+{
+	/// <summary>A player on a sheet after its narration, with the difficulty given.</summary>
+	private Player Open(string sheet, bool advanced)
+	{
+		Player player = Boot();
+		SCTaleManager.Instance.Difficulty = advanced ? SCTaleManager.DifficultyLevel.Advanced : SCTaleManager.DifficultyLevel.Basic;
+		SCTaleManager.Instance.LoadLevel(sheet);
+		player.Execute("wait 4.5");
+		return player;
+	}
+
+	/// <summary>Opens the challenge from the avatar, waits for its dialog, does the commands, and waits for the result to settle.</summary>
+	private static void Attempt(Player player, params string[] commands)
+	{
+		player.Execute("tap UI_ButtonChallenge");
+		player.Execute("wait 2");
+		foreach (string command in commands) player.Execute(command);
+		player.Execute("wait 5");
+	}
+
+	private static string Challenges()
+	{
+		return GameObject.Find("UI_CounterChallengeText").guiText.text;
+	}
+
+	[Fact]
+	public void Sheet07TheToysGoOntoTheShelfOrTheEarsAreTapped()
+	{
+		Player player = Open("Sheet07", true);
+		Attempt(player, "drag ToyBall 400 100");
+		Assert.Equal("0", Challenges());
+		Assert.Equal(-3.75f, GameObject.Find("ToyBall").transform.position.y, 3);
+		foreach (string toy in new[] { "ToyBall", "ToyCar", "ToyDuck" }) player.Execute("drag " + toy + " 880 560");
+		player.Execute("wait 5");
+		Assert.Equal("1", Challenges());
+		Assert.Equal(new Vector3(4.2f, 2.2f, 0), GameObject.Find("ToyDuck").transform.position);
+
+		player = Open("Sheet07", false);
+		Attempt(player, "tap ears");
+		Assert.Equal("1", Challenges());
+	}
+
+	[Fact]
+	public void Sheet08TheLettersAreTappedInTheirOrderOrTheImageQuestionIsAnswered()
+	{
+		Player player = Open("Sheet08", true);
+		Assert.Equal(1f, GameObject.Find("ChefBoy").transform.position.x, 3);
+		player.Execute("tap Surprise");
+		player.Execute("wait 3.5");
+		Assert.True(GameObject.Find("Rat").animation.isPlaying);
+		Attempt(player, "tap LetterA", "tap LetterE1", "tap LetterE2");
+		Assert.Equal("0", Challenges());
+		Attempt(player, "tap LetterE1", "tap LetterA", "tap LetterE2");
+		Assert.Equal("1", Challenges());
+
+		player = Open("Sheet08", false);
+		player.Execute("tap UI_ButtonChallenge");
+		player.Execute("wait 1");
+		Assert.Contains("text TextQuestion(Clone): La señora Elvira ha perdido a Puppy.", player.Show());
+		player.Execute("tap 0");
+		player.Execute("wait 5");
+		Assert.Equal("1", Challenges());
+	}
+
+	[Fact]
+	public void Sheet09TheApplesGoIntoTheirBasketsOrTheBlueBrickIsTapped()
+	{
+		// Baskets at x -4 (happy), -0.5 (sad), 3 (quiet), 1.2 units high at y -3.5: screen 80 px a unit from the centre.
+		Player player = Open("Sheet09", true);
+		Attempt(player, "drag AppleHappy0 600 120");
+		Assert.Equal("0", Challenges());
+		Assert.True(GameObject.Find("AppleHappy0").collider.enabled);
+		foreach (string drag in new[] { "AppleHappy0 320 120", "AppleHappy1 320 120", "AppleSad0 600 120", "AppleQuiq0 880 120" })
+			player.Execute("drag " + drag);
+		player.Execute("wait 5");
+		Assert.Equal("1", Challenges());
+
+		player = Open("Sheet09", false);
+		Attempt(player, "tap BlueBrick");
+		Assert.Equal("1", Challenges());
+	}
+
+	[Fact]
+	public void Sheet10TheToysGoIntoTheBasketOrThePyjamaIsTappedAndNextOpensTheEnding()
+	{
+		Player player = Open("Sheet10", true);
+		Attempt(player, "drag ToyBall 640 200");
+		Assert.Equal("0", Challenges());
+		foreach (string toy in new[] { "ToyBall", "ToyCar", "ToyDuck" }) player.Execute("drag " + toy + " 960 120");
+		player.Execute("wait 5");
+		Assert.Equal("1", Challenges());
+
+		player = Open("Sheet10", false);
+		Attempt(player, "tap PijamaCollider");
+		Assert.Equal("1", Challenges());
+		player.Execute("tap UI_ButtonNextLevel");
+		Assert.Equal("Ending", player.Level);
+	}
+}
