@@ -31,6 +31,8 @@ public class Sheets7to10Tests : Fixture
 	public void Sheet07TheToysGoOntoTheShelfOrTheEarsAreTapped()
 	{
 		Player player = Open("Sheet07", true);
+		player.Execute("tap Lamp");
+		Assert.Equal("Lamp_touched", GameObject.Find("Lamp").GetComponent<Uni2DSprite>().spriteAnimation.Name);
 		Attempt(player, "drag ToyBall 400 100");
 		Assert.Equal("0", Challenges());
 		Assert.Equal(-3.75f, GameObject.Find("ToyBall").transform.position.y, 3);
