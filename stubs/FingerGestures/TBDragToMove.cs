@@ -21,7 +21,8 @@ public class TBDragToMove : MonoBehaviour
 			return;
 		}
 		if (!dragging) return;
-		if (Input.GetMouseButton(0) || Input.GetMouseButtonUp(0))
+		// The release ends the drag where the last move left the object, as the gesture's end does.
+		if (Input.GetMouseButton(0))
 			transform.position = new Vector3(pointer.x + offset.x, pointer.y + offset.y, transform.position.z);
 		if (!Input.GetMouseButton(0)) dragging = false;
 	}
