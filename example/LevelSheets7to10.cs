@@ -42,6 +42,8 @@ public static partial class Levels
 	static void Sheet07()
 	{
 		Tale01Sheet07 sheet = Sheet<Tale01Sheet07>(6, 3);
+		// The last sheet of the ending that sheet 4's picker opens with its first answer.
+		sheet.NextSheet = new SCTaleSheetController.Sheet[0];
 		sheet.Boy = LateProp(sheet, "Boy", -4, 0, 1, 2.5f);
 		sheet.PictureRocket = LateProp(sheet, "PictureRocket", -2, 3.5f, 1.5f, 1);
 		sheet.Drawings = LateProp(sheet, "Drawings", 0.5f, 3.5f, 2, 1);
@@ -64,6 +66,8 @@ public static partial class Levels
 	static void Sheet08()
 	{
 		Tale01Sheet08 sheet = Sheet<Tale01Sheet08>(7, 3);
+		// The first sheet of the ending that sheet 4's picker opens with its second answer.
+		sheet.PreviousSheet = SCTaleSheetController.Sheet.Sheet04;
 		sheet.DoorCollider = LateProp(sheet, "DoorCollider", -5, 0, 1.2f, 2);
 		sheet.Carrito = LateProp(sheet, "Carrito", 3, -3, 2, 1.2f);
 		sheet.Banner = LateProp(sheet, "Banner", 0, 3, 5, 1.2f, false);
