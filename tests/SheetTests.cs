@@ -192,4 +192,17 @@ public class SheetTests : Fixture
 		player.Execute("tap ButtonHome");
 		Assert.Equal("HomeMenu", player.Level);
 	}
+
+	[Fact]
+	public void AnEndingChoiceLoadsItsSheetOnATap()
+	{
+		Player player = Open("Sheet04");
+		SCLoadEnding choice = Levels.Sprite("EndingChoice", new Vector3(0, -3, -5), 2, 1).AddComponent<SCLoadEnding>();
+		choice.sheetLogic = GameObject.Find("SheetLogic");
+		choice.levelToLoad = SCTaleSheetController.Sheet.Sheet08;
+
+		player.Execute("tap EndingChoice");
+
+		Assert.Equal("Sheet08", player.Level);
+	}
 }
