@@ -4,28 +4,8 @@ using UnityEngine;
 using Xunit;
 using Mode = SCTaleManager.ReadingMode;
 
-public class SheetTests : Fixture
+public class SheetTests : SheetFixture
 {
-	/// <summary>A player on a sheet, opened as the read menu opens it, with the settings given.</summary>
-	private Player Open(string sheet, bool advanced = false, Mode mode = Mode.NarrationOn)
-	{
-		Player player = Boot();
-		SCTaleManager.Instance.Difficulty = advanced ? SCTaleManager.DifficultyLevel.Advanced : SCTaleManager.DifficultyLevel.Basic;
-		SCTaleManager.Instance.SetReadingMode(mode);
-		SCTaleManager.Instance.LoadLevel(sheet);
-		player.Execute("wait 0.1");
-		return player;
-	}
-
-	/// <summary>Opens the challenge from the avatar, waits for its dialog, taps, and waits for the result to settle.</summary>
-	private static void Attempt(Player player, params string[] taps)
-	{
-		player.Execute("tap UI_ButtonChallenge");
-		player.Execute("wait 2");
-		foreach (string tap in taps) player.Execute("tap " + tap);
-		player.Execute("wait 5");
-	}
-
 	private static string Text(string name)
 	{
 		return GameObject.Find(name).guiText.text;
@@ -52,10 +32,10 @@ public class SheetTests : Fixture
 		player.Execute("wait 3.5");
 		Assert.Equal("1", Text("UI_CounterSurpriseText"));
 
-		Attempt(player, "1");
+		Attempt(player, "tap 1");
 		Assert.Contains(PanelLine(), Lines(SCTaleManager.Feedback.MessagesFailedFeedback(0)));
 		Assert.Equal("0", Text("UI_CounterChallengeText"));
-		Attempt(player, "0");
+		Attempt(player, "tap 0");
 		Assert.Contains(PanelLine(), Lines(SCTaleManager.Feedback.MessagesSuccessFeedback(0)));
 		Assert.Equal("1", Text("UI_CounterChallengeText"));
 
@@ -124,9 +104,9 @@ public class SheetTests : Fixture
 	{
 		Player player = Open("Sheet01", advanced: true);
 		player.Execute("wait 4");
-		Attempt(player, "PaintingLarge", "PaintingSmall");
+		Attempt(player, "tap PaintingLarge", "tap PaintingSmall");
 		Assert.Equal("0", Text("UI_CounterChallengeText"));
-		Attempt(player, "PaintingLarge", "PaintingMiddle", "PaintingSmall");
+		Attempt(player, "tap PaintingLarge", "tap PaintingMiddle", "tap PaintingSmall");
 		Assert.Equal("1", Text("UI_CounterChallengeText"));
 	}
 
@@ -145,16 +125,16 @@ public class SheetTests : Fixture
 		Assert.Equal(-2f, lowest, 2);
 		Assert.Equal(1f, Camera.main.transform.position.y, 2);
 		player.Execute("wait 1");
-		Attempt(player, "Chef");
+		Attempt(player, "tap Chef");
 		Assert.Equal("0", Text("UI_CounterChallengeText"));
-		Attempt(player, "Dog");
+		Attempt(player, "tap Dog");
 		Assert.Equal("1", Text("UI_CounterChallengeText"));
 
 		player = Open("Sheet02", advanced: true);
 		player.Execute("wait 5");
-		Attempt(player, "1");
+		Attempt(player, "tap 1");
 		Assert.Equal("0", Text("UI_CounterChallengeText"));
-		Attempt(player, "0");
+		Attempt(player, "tap 0");
 		Assert.Equal("1", Text("UI_CounterChallengeText"));
 	}
 
@@ -163,9 +143,9 @@ public class SheetTests : Fixture
 	{
 		Player player = Open("Sheet03");
 		player.Execute("wait 4");
-		Attempt(player, "Monkey");
+		Attempt(player, "tap Monkey");
 		Assert.Equal("0", Text("UI_CounterChallengeText"));
-		Attempt(player, "Girl");
+		Attempt(player, "tap Girl");
 		Assert.Equal("1", Text("UI_CounterChallengeText"));
 
 		player = Open("Sheet03", advanced: true);
@@ -176,7 +156,7 @@ public class SheetTests : Fixture
 		player.Execute("tap 1");
 		player.Execute("wait 5");
 		Assert.Equal("0", Text("UI_CounterChallengeText"));
-		Attempt(player, "0");
+		Attempt(player, "tap 0");
 		Assert.Equal("1", Text("UI_CounterChallengeText"));
 	}
 

@@ -1,26 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-public class Sheets4to6Tests : Fixture
+public class Sheets4to6Tests : SheetFixture
 {
-	/// <summary>A player on a sheet (or a template's level) at its free play, with the difficulty given.</summary>
-	private Player Open(string sheet, bool advanced = false)
+	public Sheets4to6Tests()
 	{
-		Player player = Boot();
-		SCTaleManager.Instance.Difficulty = advanced ? SCTaleManager.DifficultyLevel.Advanced : SCTaleManager.DifficultyLevel.Basic;
-		SCTaleManager.Instance.LoadLevel(sheet);
-		player.Execute("wait 5");
-		return player;
-	}
-
-	/// <summary>Opens the challenge from the avatar, waits for its dialog, does the taps and drags, and waits for the result.</summary>
-	private static string Attempt(Player player, params string[] moves)
-	{
-		player.Execute("tap UI_ButtonChallenge");
-		player.Execute("wait 2");
-		foreach (string move in moves) player.Execute(move);
-		player.Execute("wait 5");
-		return GameObject.Find("UI_CounterChallengeText").guiText.text;
+		OpenFor = 5;
 	}
 
 	/// <summary>Whether the feedback panel told of a failure.</summary>

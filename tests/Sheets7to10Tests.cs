@@ -1,25 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-public class Sheets7to10Tests : Fixture
+public class Sheets7to10Tests : SheetFixture
 {
-	/// <summary>A player on a sheet after its narration, with the difficulty given.</summary>
-	private Player Open(string sheet, bool advanced)
+	public Sheets7to10Tests()
 	{
-		Player player = Boot();
-		SCTaleManager.Instance.Difficulty = advanced ? SCTaleManager.DifficultyLevel.Advanced : SCTaleManager.DifficultyLevel.Basic;
-		SCTaleManager.Instance.LoadLevel(sheet);
-		player.Execute("wait 4.5");
-		return player;
-	}
-
-	/// <summary>Opens the challenge from the avatar, waits for its dialog, does the commands, and waits for the result to settle.</summary>
-	private static void Attempt(Player player, params string[] commands)
-	{
-		player.Execute("tap UI_ButtonChallenge");
-		player.Execute("wait 2");
-		foreach (string command in commands) player.Execute(command);
-		player.Execute("wait 5");
+		OpenFor = 4.5f;
 	}
 
 	private static string Challenges()
