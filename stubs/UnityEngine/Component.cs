@@ -120,14 +120,10 @@ namespace UnityEngine
 		{
 			MethodInfo m = Host.FindMethod(GetType(), methodName);
 			object[] args = m.GetParameters().Length == 1 ? new object[] { value } : new object[0];
-			Coroutine co = StartCoroutine((IEnumerator)m.Invoke(this, args));
-			co.methodName = methodName;
-			return co;
+			return StartCoroutine((IEnumerator)m.Invoke(this, args));
 		}
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, co => co.methodName == methodName); }
 
 		public void StopAllCoroutines() { Host.StopCoroutines(this, co => true); }
 
@@ -140,7 +136,5 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 
 		public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

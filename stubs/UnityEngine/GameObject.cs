@@ -118,11 +118,6 @@ namespace UnityEngine
 			Host.Send(this, methodName, value, true, options, false);
 		}
 
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			Host.Send(this, methodName, value, true, options, true);
-		}
-
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }

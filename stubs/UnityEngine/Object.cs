@@ -15,8 +15,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
-		public int GetInstanceID() { return instanceId; }
-
 		internal static bool IsAlive(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 
 		public static bool operator ==(Object a, Object b)

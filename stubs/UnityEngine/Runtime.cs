@@ -97,7 +97,6 @@ namespace UnityEngine
 		internal readonly MonoBehaviour owner;
 		internal readonly System.Collections.Generic.Stack<System.Collections.IEnumerator> stack = new System.Collections.Generic.Stack<System.Collections.IEnumerator>();
 		internal bool done;
-		internal string methodName;
 		internal object waitFor;
 		internal float waitUntil;
 		internal int waitFrame;

@@ -47,22 +47,6 @@ namespace UnityEngine
 			pixels = new Color[width * height];
 		}
 
-		/// <summary>The colour at (x, y); outside the texture the coordinates wrap, as Unity's default Repeat mode.</summary>
-		public Color GetPixel(int x, int y)
-		{
-			if (pixels.Length == 0) return new Color(0f, 0f, 0f, 0f);
-			x = ((x % textureWidth) + textureWidth) % textureWidth;
-			y = ((y % textureHeight) + textureHeight) % textureHeight;
-			return pixels[y * textureWidth + x];
-		}
-
-		/// <summary>Sets the colour at (x, y); a point outside the texture is ignored.</summary>
-		public void SetPixel(int x, int y, Color color)
-		{
-			if (x < 0 || y < 0 || x >= textureWidth || y >= textureHeight) return;
-			pixels[y * textureWidth + x] = color;
-		}
-
 		/// <summary>Every pixel, row by row from the bottom row up.</summary>
 		public Color[] GetPixels()
 		{
