@@ -32,11 +32,23 @@ public static class SavWav
 		}
 	}
 
-	/// <summary>The clip in a WAV file, or null when the file is not 16-bit PCM.</summary>
+	/// <summary>The clip in a WAV file that Save wrote.</summary>
 	public static AudioClip Load(string filename)
 	{
 		string path = FullPath(filename);
-		return Resources.ReadWav(Path.GetFileNameWithoutExtension(path), File.ReadAllBytes(path));
+		using (BinaryReader r = new BinaryReader(File.OpenRead(path)))
+		{
+			r.ReadBytes(22);
+			int channels = r.ReadUInt16();
+			int frequency = r.ReadInt32();
+			r.ReadBytes(12);
+			float[] samples = new float[r.ReadInt32() / 2];
+			for (int i = 0; i < samples.Length; i++)
+				samples[i] = r.ReadInt16() / 32768f;
+			AudioClip clip = AudioClip.Create(Path.GetFileNameWithoutExtension(path), samples.Length / channels, channels, frequency, false);
+			clip.SetData(samples, 0);
+			return clip;
+		}
 	}
 
 	public static bool Exists(string filename)
