@@ -1,7 +1,7 @@
 // The console player: it does the host's part of Unity for the app's scripts. It loads each level
 // by building the objects that level's scripts look up (Levels.cs and the Level*.cs files), steps
 // frames and reads typed commands, one a line:
-//   tap NAME | tap X Y | drag NAME X Y | key KEYCODE | wait SECONDS | show | quit
+//   tap NAME | tap X Y | drag NAME X Y | key KEYCODE | open LEVEL | wait SECONDS | show | quit
 // It prints Debug.Log lines, each level change and each opened address.
 using System;
 using System.Collections.Generic;
@@ -54,6 +54,9 @@ public class Player
 			case "key":
 				Host.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
 				Host.Step(Frame);
+				break;
+			case "open":
+				Application.LoadLevel(words[1]);
 				break;
 			case "wait":
 				Host.Wait(Number(words[1]), Frame);

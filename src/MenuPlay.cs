@@ -8,6 +8,7 @@ public class MenuPlay: MenuCommon
 {
 	void Start ()
 	{
+		CyraBexUI.Instance.SetLocalizedText(CyraBexUI.TextProfile.PlayMenu);
 		manager.SetButtonClickSound();
 	}
 	

@@ -4,12 +4,11 @@ using Xunit;
 
 public class MenusTests : Fixture
 {
-	/// <summary>The player at a level that no button of the player's levels opens yet.</summary>
+	/// <summary>The player at a level, opened by name.</summary>
 	private Player Open(string level)
 	{
 		Player player = Boot();
-		SCTaleManager.Instance.LoadLevel(level);
-		player.Execute("wait 0.1");
+		player.Execute("open " + level);
 		Assert.Equal(level, player.Level);
 		return player;
 	}
@@ -36,6 +35,12 @@ public class MenusTests : Fixture
 		player.Execute("tap " + button);
 
 		Assert.Equal(level, player.Level);
+	}
+
+	[Fact]
+	public void ThePlayMenuShowsItsLabels()
+	{
+		Assert.Contains("text TextDressLearn: Dress & Learn", Open("PlayMenu").Show());
 	}
 
 	[Fact]
