@@ -105,17 +105,17 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName)
 		{
-			Host.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver, false);
+			Host.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver);
 		}
 
 		public void SendMessage(string methodName, object value)
 		{
-			Host.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver, false);
+			Host.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver);
 		}
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			Host.Send(this, methodName, value, true, options, false);
+			Host.Send(this, methodName, value, true, options);
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }

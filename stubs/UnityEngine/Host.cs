@@ -321,16 +321,13 @@ namespace UnityEngine
 			Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 
-		internal static void Send(GameObject go, string name, object arg, bool hasArg, SendMessageOptions options, bool children)
+		internal static void Send(GameObject go, string name, object arg, bool hasArg, SendMessageOptions options)
 		{
 			bool received = false;
 			if (!go.activeInHierarchy) return;
 			foreach (Component c in go.components.ToArray())
 				if (Object.IsAlive(c)) received |= Call(c, name, arg, hasArg);
-			if (children)
-				foreach (Transform child in go.transform.children.ToArray())
-					if (child.gameObject.activeInHierarchy) Send(child.gameObject, name, arg, hasArg, SendMessageOptions.DontRequireReceiver, true);
-			if (!received && !children && options == SendMessageOptions.RequireReceiver)
+			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
 

@@ -176,8 +176,8 @@ namespace UnityEngine
 					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(a, b);
 					now.Add(pair);
 					if (touching.Contains(pair)) continue;
-					Host.Send(a.gameObject, "OnTriggerEnter", b, true, SendMessageOptions.DontRequireReceiver, false);
-					Host.Send(b.gameObject, "OnTriggerEnter", a, true, SendMessageOptions.DontRequireReceiver, false);
+					Host.Send(a.gameObject, "OnTriggerEnter", b, true, SendMessageOptions.DontRequireReceiver);
+					Host.Send(b.gameObject, "OnTriggerEnter", a, true, SendMessageOptions.DontRequireReceiver);
 				}
 			touching.Clear();
 			touching.UnionWith(now);
