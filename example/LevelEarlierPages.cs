@@ -52,6 +52,14 @@ public static partial class Levels
 		return fsm;
 	}
 
+	/// <summary>The street of Sheet04Script's and Tale4's pages: its people, houses and tree.</summary>
+	static void EarlyStreet(MonoBehaviour page)
+	{
+		EarlySprites(page, 4, "woman", "manPhone", "manDoor", "blacKid:blackBoy", "blackCat", "door", "nest");
+		EarlyObjects(page, 2.5f, "window", "houseGreen", "housePurple");
+		Set(page, "tree", EarlySprite("tree", -5, -1, 2));
+	}
+
 	static T EarlyPage<T>(GameObject go) where T : MonoBehaviour
 	{
 		go.AddComponent<AudioSource>();
@@ -113,9 +121,7 @@ public static partial class Levels
 	{
 		MainCamera();
 		Sheet04Script page = EarlyPage<Sheet04Script>(Obj("Sheet04"));
-		EarlySprites(page, 4, "woman", "manPhone", "manDoor", "blacKid:blackBoy", "blackCat", "door", "nest");
-		EarlyObjects(page, 2.5f, "window", "houseGreen", "housePurple");
-		Set(page, "tree", EarlySprite("tree", -5, -1, 2));
+		EarlyStreet(page);
 		page.fruits = EarlyFruits(-6, -1);
 		foreach (GameObject fruit in page.fruits) SheetUnseen(fruit);
 		page.kid = EarlySprite("kid", 2, -3, 1.5f);
@@ -174,9 +180,7 @@ public static partial class Levels
 	{
 		MainCamera();
 		Tale4 page = EarlyPage<Tale4>(Obj("Tale4"));
-		EarlySprites(page, 4, "woman", "manPhone", "manDoor", "blacKid:blackBoy", "blackCat", "door", "nest");
-		EarlyObjects(page, 2.5f, "window", "houseGreen", "housePurple");
-		Set(page, "tree", EarlySprite("tree", -5, -1, 2));
+		EarlyStreet(page);
 		page.fruits = EarlyFruits(-6, -1);
 		// The children stand in front of a fruit held up to them.
 		page.kid = EarlySprite("child", 2, -3, 1.5f);

@@ -104,10 +104,8 @@ public class SheetTests : SheetFixture
 	{
 		Player player = Open("Sheet01", advanced: true);
 		player.Execute("wait 4");
-		Attempt(player, "tap PaintingLarge", "tap PaintingSmall");
-		Assert.Equal("0", Text("UI_CounterChallengeText"));
-		Attempt(player, "tap PaintingLarge", "tap PaintingMiddle", "tap PaintingSmall");
-		Assert.Equal("1", Text("UI_CounterChallengeText"));
+		Assert.Equal("0", Attempt(player, "tap PaintingLarge", "tap PaintingSmall"));
+		Assert.Equal("1", Attempt(player, "tap PaintingLarge", "tap PaintingMiddle", "tap PaintingSmall"));
 	}
 
 	[Fact]
@@ -125,17 +123,13 @@ public class SheetTests : SheetFixture
 		Assert.Equal(-2f, lowest, 2);
 		Assert.Equal(1f, Camera.main.transform.position.y, 2);
 		player.Execute("wait 1");
-		Attempt(player, "tap Chef");
-		Assert.Equal("0", Text("UI_CounterChallengeText"));
-		Attempt(player, "tap Dog");
-		Assert.Equal("1", Text("UI_CounterChallengeText"));
+		Assert.Equal("0", Attempt(player, "tap Chef"));
+		Assert.Equal("1", Attempt(player, "tap Dog"));
 
 		player = Open("Sheet02", advanced: true);
 		player.Execute("wait 5");
-		Attempt(player, "tap 1");
-		Assert.Equal("0", Text("UI_CounterChallengeText"));
-		Attempt(player, "tap 0");
-		Assert.Equal("1", Text("UI_CounterChallengeText"));
+		Assert.Equal("0", Attempt(player, "tap 1"));
+		Assert.Equal("1", Attempt(player, "tap 0"));
 	}
 
 	[Fact]
@@ -143,10 +137,8 @@ public class SheetTests : SheetFixture
 	{
 		Player player = Open("Sheet03");
 		player.Execute("wait 4");
-		Attempt(player, "tap Monkey");
-		Assert.Equal("0", Text("UI_CounterChallengeText"));
-		Attempt(player, "tap Girl");
-		Assert.Equal("1", Text("UI_CounterChallengeText"));
+		Assert.Equal("0", Attempt(player, "tap Monkey"));
+		Assert.Equal("1", Attempt(player, "tap Girl"));
 
 		player = Open("Sheet03", advanced: true);
 		player.Execute("wait 4");
@@ -156,8 +148,7 @@ public class SheetTests : SheetFixture
 		player.Execute("tap 1");
 		player.Execute("wait 5");
 		Assert.Equal("0", Text("UI_CounterChallengeText"));
-		Attempt(player, "tap 0");
-		Assert.Equal("1", Text("UI_CounterChallengeText"));
+		Assert.Equal("1", Attempt(player, "tap 0"));
 	}
 
 	[Fact]

@@ -19,8 +19,7 @@ public class Sheets7to10Tests : SheetFixture
 		Player player = Open("Sheet07", true);
 		player.Execute("tap Lamp");
 		Assert.Equal("Lamp_touched", GameObject.Find("Lamp").GetComponent<Uni2DSprite>().spriteAnimation.Name);
-		Attempt(player, "drag ToyBall 400 100");
-		Assert.Equal("0", Challenges());
+		Assert.Equal("0", Attempt(player, "drag ToyBall 400 100"));
 		Assert.Equal(-3.75f, GameObject.Find("ToyBall").transform.position.y, 3);
 		foreach (string toy in new[] { "ToyBall", "ToyCar", "ToyDuck" }) player.Execute("drag " + toy + " 880 560");
 		player.Execute("wait 5");
@@ -28,8 +27,7 @@ public class Sheets7to10Tests : SheetFixture
 		Assert.Equal(new Vector3(4.2f, 2.2f, 0), GameObject.Find("ToyDuck").transform.position);
 
 		player = Open("Sheet07", false);
-		Attempt(player, "tap ears");
-		Assert.Equal("1", Challenges());
+		Assert.Equal("1", Attempt(player, "tap ears"));
 	}
 
 	[Fact]
@@ -40,10 +38,8 @@ public class Sheets7to10Tests : SheetFixture
 		player.Execute("tap Surprise");
 		player.Execute("wait 3.5");
 		Assert.True(GameObject.Find("Rat").animation.isPlaying);
-		Attempt(player, "tap LetterA", "tap LetterE1", "tap LetterE2");
-		Assert.Equal("0", Challenges());
-		Attempt(player, "tap LetterE1", "tap LetterA", "tap LetterE2");
-		Assert.Equal("1", Challenges());
+		Assert.Equal("0", Attempt(player, "tap LetterA", "tap LetterE1", "tap LetterE2"));
+		Assert.Equal("1", Attempt(player, "tap LetterE1", "tap LetterA", "tap LetterE2"));
 
 		player = Open("Sheet08", false);
 		player.Execute("tap UI_ButtonChallenge");
@@ -59,8 +55,7 @@ public class Sheets7to10Tests : SheetFixture
 	{
 		// Baskets at x -4 (happy), -0.5 (sad), 3 (quiet), 1.2 units high at y -3.5: screen 80 px a unit from the centre.
 		Player player = Open("Sheet09", true);
-		Attempt(player, "drag AppleHappy0 600 120");
-		Assert.Equal("0", Challenges());
+		Assert.Equal("0", Attempt(player, "drag AppleHappy0 600 120"));
 		Assert.True(GameObject.Find("AppleHappy0").collider.enabled);
 		foreach (string drag in new[] { "AppleHappy0 320 120", "AppleHappy1 320 120", "AppleSad0 600 120", "AppleQuiq0 880 120" })
 			player.Execute("drag " + drag);
@@ -68,23 +63,20 @@ public class Sheets7to10Tests : SheetFixture
 		Assert.Equal("1", Challenges());
 
 		player = Open("Sheet09", false);
-		Attempt(player, "tap BlueBrick");
-		Assert.Equal("1", Challenges());
+		Assert.Equal("1", Attempt(player, "tap BlueBrick"));
 	}
 
 	[Fact]
 	public void Sheet10TheToysGoIntoTheBasketOrThePyjamaIsTappedAndNextOpensTheEnding()
 	{
 		Player player = Open("Sheet10", true);
-		Attempt(player, "drag ToyBall 640 200");
-		Assert.Equal("0", Challenges());
+		Assert.Equal("0", Attempt(player, "drag ToyBall 640 200"));
 		foreach (string toy in new[] { "ToyBall", "ToyCar", "ToyDuck" }) player.Execute("drag " + toy + " 960 120");
 		player.Execute("wait 5");
 		Assert.Equal("1", Challenges());
 
 		player = Open("Sheet10", false);
-		Attempt(player, "tap PijamaCollider");
-		Assert.Equal("1", Challenges());
+		Assert.Equal("1", Attempt(player, "tap PijamaCollider"));
 		player.Execute("tap UI_ButtonNextLevel");
 		Assert.Equal("Ending", player.Level);
 	}
