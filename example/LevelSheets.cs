@@ -3,6 +3,15 @@ using UnityEngine;
 
 public static partial class Levels
 {
+	/// <summary>The screens of each sheet's narration: its sheet level and the track selection build it from here.</summary>
+	static readonly int[] NarrationScreens = { 3, 4, 3, 3, 3, 3, 3, 3, 3, 3 };
+
+	/// <summary>A sheet of the tale, with its own narration.</summary>
+	public static T Sheet<T>(int index) where T : SCTaleSheetController
+	{
+		return Sheet<T>(index, NarrationScreens[index]);
+	}
+
 	/// <summary>
 	/// What every sheet level holds: the camera with the UI event camera, the dialog UI and the sheet's dialogs
 	/// (the narration has the given number of screens, each with its voice), the feedback panel "pannel", the
@@ -15,9 +24,9 @@ public static partial class Levels
 		MainCamera().gameObject.AddComponent<UICamera>();
 		Obj("DialogUI").AddComponent<DialogUI>().guiText.pixelOffset = new Vector2(200, 790);
 		string sheet = "Sheet" + (index + 1).ToString("00");
-		SheetDialog("Dialog_Narration", sheet, narrationScreens);
+		SheetDialog(Obj("Dialog_Narration"), sheet, narrationScreens);
 		foreach (string name in new[] { "Dialog_ChallengeBasicStart", "Dialog_ChallengeAdvancedStart", "Dialog_ChallengeCompleted", "Dialog_ChallengeFailed", "Dialog_SurpriseFound" })
-			SheetDialog(name, sheet, 1);
+			SheetDialog(Obj(name), sheet, 1);
 		SheetPanel();
 		SheetSideMenu();
 
@@ -33,17 +42,17 @@ public static partial class Levels
 	}
 
 	/// <summary>A dialog whose screens are on its object, with ids from 1 and a voice clip each.</summary>
-	static void SheetDialog(string name, string sheet, int screens)
+	static DialogController SheetDialog(GameObject go, string sheet, int screens)
 	{
-		GameObject go = Obj(name);
-		go.AddComponent<DialogController>();
+		DialogController dialog = go.AddComponent<DialogController>();
 		for (int i = 1; i <= screens; i++)
 		{
 			DialogScreen screen = go.AddComponent<DialogScreen>();
 			screen.dialogID = i;
-			screen.screen.dialogText = sheet + " " + name + " " + i;
-			screen.screen.soundToLoad = "sounds/dialogs/" + sheet + "_" + name + "_" + i;
+			screen.screen.dialogText = sheet + " " + go.name + " " + i;
+			screen.screen.soundToLoad = "sounds/dialogs/" + sheet + "_" + go.name + "_" + i;
 		}
+		return dialog;
 	}
 
 	/// <summary>The feedback panel: above the screen until a result brings it down with its line and sparkles.</summary>
@@ -169,7 +178,7 @@ public static partial class Levels
 	[Level("Sheet01")]
 	static void Sheet01()
 	{
-		Tale01Sheet01 sheet = Sheet<Tale01Sheet01>(0, 3);
+		Tale01Sheet01 sheet = Sheet<Tale01Sheet01>(0);
 		sheet.Painting = Sprite("Painting", new Vector3(-3, 0, 0), 2, 2);
 		sheet.Cat = Sprite("Cat", new Vector3(3, -3, 0), 1.5f, 1);
 		sheet.HorseRocker = Sprite("HorseRocker", new Vector3(0, -3, 0), 2, 1.5f);
@@ -204,7 +213,7 @@ public static partial class Levels
 	[Level("Sheet02")]
 	static void Sheet02()
 	{
-		Tale01Sheet02 sheet = Sheet<Tale01Sheet02>(1, 4);
+		Tale01Sheet02 sheet = Sheet<Tale01Sheet02>(1);
 		sheet.Dog = SheetFsm(Sprite("Dog", new Vector3(3, -3, 0), 1.5f, 1)).gameObject;
 		sheet.Chef = SheetWrongAnswer(Sprite("Chef", new Vector3(-3, 2, 0), 1, 2), sheet);
 		sheet.Grandma = SheetWrongAnswer(Sprite("Grandma", new Vector3(0, 2, 0), 1, 2), sheet);
@@ -232,7 +241,7 @@ public static partial class Levels
 	[Level("Sheet03")]
 	static void Sheet03()
 	{
-		Tale01Sheet03 sheet = Sheet<Tale01Sheet03>(2, 3);
+		Tale01Sheet03 sheet = Sheet<Tale01Sheet03>(2);
 		sheet.Girl = SheetFsm(Sprite("Girl", new Vector3(2, -2, 0), 1, 2)).gameObject;
 		sheet.Monkey = SheetWrongAnswer(Sprite("Monkey", new Vector3(-3, 2, 0), 1.5f, 1.5f), sheet);
 		sheet.Bicycle = SheetWrongAnswer(Sprite("Bicycle", new Vector3(-2, -3, 0), 2, 1.2f), sheet);

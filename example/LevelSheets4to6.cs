@@ -62,7 +62,7 @@ public static partial class Levels
 	[Level("Sheet04")]
 	static void Sheet04()
 	{
-		Tale01Sheet04Controller sheet = Sheet<Tale01Sheet04Controller>(3, 3);
+		Tale01Sheet04Controller sheet = Sheet<Tale01Sheet04Controller>(3);
 		sheet.NextSheet = new[] { SCTaleSheetController.Sheet.Sheet05, SCTaleSheetController.Sheet.Sheet08 };
 		Set(sheet, "selectImageEngine", SheetImageEngine("SelectImageEngine", true, "ImageRight", "ImageWrong1", "ImageWrong2"));
 		SheetImageEngine("selectEnding", false, "EndingOldWoman", "EndingDog");
@@ -112,7 +112,7 @@ public static partial class Levels
 	[Level("Sheet05")]
 	static void Sheet05()
 	{
-		Tale01Sheet05Controller sheet = Sheet<Tale01Sheet05Controller>(4, 3);
+		Tale01Sheet05Controller sheet = Sheet<Tale01Sheet05Controller>(4);
 		Set(sheet, "selectImageEngine", SheetImageEngine("SelectImageEngine", true, "ImageRight", "ImageWrong1", "ImageWrong2"));
 
 		Tale01Sheet05 page = sheet.Script = Page<Tale01Sheet05>();
@@ -157,7 +157,7 @@ public static partial class Levels
 	[Level("Sheet06")]
 	static void Sheet06()
 	{
-		Tale01Sheet06Controller sheet = Sheet<Tale01Sheet06Controller>(5, 3);
+		Tale01Sheet06Controller sheet = Sheet<Tale01Sheet06Controller>(5);
 		Tale01Sheet06 page = sheet.Script = Page<Tale01Sheet06>();
 		page.BirdsAudio = Sound("sounds/fx_birds");
 		page.Surprise = Surprise(sheet, "dog", new Vector3(-2, -3.5f, 0));

@@ -41,7 +41,7 @@ public static partial class Levels
 	[Level("Sheet07")]
 	static void Sheet07()
 	{
-		Tale01Sheet07 sheet = Sheet<Tale01Sheet07>(6, 3);
+		Tale01Sheet07 sheet = Sheet<Tale01Sheet07>(6);
 		// The last sheet of the ending that sheet 4's picker opens with its first answer.
 		sheet.NextSheet = new SCTaleSheetController.Sheet[0];
 		sheet.Boy = LateProp(sheet, "Boy", -4, 0, 1, 2.5f);
@@ -65,7 +65,7 @@ public static partial class Levels
 	[Level("Sheet08")]
 	static void Sheet08()
 	{
-		Tale01Sheet08 sheet = Sheet<Tale01Sheet08>(7, 3);
+		Tale01Sheet08 sheet = Sheet<Tale01Sheet08>(7);
 		// The first sheet of the ending that sheet 4's picker opens with its second answer.
 		sheet.PreviousSheet = SCTaleSheetController.Sheet.Sheet04;
 		sheet.DoorCollider = LateProp(sheet, "DoorCollider", -5, 0, 1.2f, 2);
@@ -109,7 +109,7 @@ public static partial class Levels
 	[Level("Sheet09")]
 	static void Sheet09()
 	{
-		Tale01Sheet09 sheet = Sheet<Tale01Sheet09>(8, 3);
+		Tale01Sheet09 sheet = Sheet<Tale01Sheet09>(8);
 		sheet.DogMsElvira = LateProp(sheet, "DogMsElvira", -5, -1, 1.5f, 1);
 		sheet.Balloon = LateProp(sheet, "Balloon", 4, 1, 1, 1.5f);
 		GameObject[] bricks = new GameObject[3];
@@ -140,7 +140,7 @@ public static partial class Levels
 	[Level("Sheet10")]
 	static void Sheet10()
 	{
-		Tale01Sheet10 sheet = Sheet<Tale01Sheet10>(9, 3);
+		Tale01Sheet10 sheet = Sheet<Tale01Sheet10>(9);
 		sheet.Balloon = LateProp(sheet, "Balloon", -5, 3, 1, 1.5f);
 		sheet.PictureRocket = LateProp(sheet, "PictureRocket", -2, 3.5f, 1.5f, 1);
 		sheet.Drawings = LateProp(sheet, "Drawings", 0.5f, 3.5f, 2, 1);

@@ -57,7 +57,7 @@ public static partial class Levels
 		camera.CameraMask.size = new Vector2(8, 6);
 	}
 
-	/// <summary>Tracks to record: a row per sheet with a button per screen of its dialog.</summary>
+	/// <summary>Tracks to record: a row per sheet with a button per screen of its narration, as its sheet level builds it.</summary>
 	[Level("TrackSelection")]
 	static void TrackSelection()
 	{
@@ -77,24 +77,10 @@ public static partial class Levels
 		selection.SheetImages = new Texture[10];
 		for (int sheet = 1; sheet <= 10; sheet++)
 		{
-			selection.SheetImages[sheet - 1] = Blank("Sheet" + sheet.ToString("00"));
-			selection.SheetDialogs[sheet - 1] = SheetDialog(sheet, 3);
+			string name = "Sheet" + sheet.ToString("00");
+			selection.SheetImages[sheet - 1] = Blank(name);
+			selection.SheetDialogs[sheet - 1] = SheetDialog(Prefab("Dialog_Narration"), name, NarrationScreens[sheet - 1]);
 		}
-	}
-
-	/// <summary>A sheet's narration as a prefab: its screens, numbered from 1, with their voices.</summary>
-	static DialogController SheetDialog(int sheet, int screens)
-	{
-		GameObject dialog = Prefab("DialogSheet" + sheet.ToString("00"));
-		DialogController controller = dialog.AddComponent<DialogController>();
-		for (int id = 1; id <= screens; id++)
-		{
-			DialogScreen screen = dialog.AddComponent<DialogScreen>();
-			screen.dialogID = id;
-			screen.screen.dialogText = "Sheet " + sheet + ", screen " + id;
-			screen.screen.soundToLoad = "sounds/" + SCTaleManager.Instance.GetDialogAudioFilename(sheet, id, false);
-		}
-		return controller;
 	}
 
 	/// <summary>Records the voice of the screen the track selection chose; the buttons are drawn by OnGUI.</summary>

@@ -146,9 +146,16 @@ public class SCTaleManager : MonoBehaviour
 		LoadLevel(NextLevelToLoad);
 	}
 
+	/// <summary>
+	/// A sheet makes itself the current one when it opens: it is the sheet Continue opens.
+	/// </summary>
 	public void SetCurrentSheetController(SCTaleSheetController controller)
 	{
 		mCurrentSheetController = controller;
+		if (controller != null)
+		{
+			Descriptor.LevelReadContinue = Descriptor.LevelReadSheets[(int)controller.CurrentSheet];
+		}
 	}
 
 	public void ResetNavigationFlags()

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Lists the tale's tracks to record, one per dialog screen of each sheet, and shows whether the
-/// recorded or the default voices play. Its texts are set by CyraBexUI's RecordAudio profile.
+/// recorded or the default voices play: a tap on that label switches them. Its texts are set by CyraBexUI's RecordAudio profile.
 /// </summary>
 public class SCTrackSelection : MonoBehaviour
 {
@@ -43,8 +43,7 @@ public class SCTrackSelection : MonoBehaviour
 		mButtonHome = GameObject.Find( ButtonHome ).guiTexture;
 
 		TextTrackSelection.text = StringTrackSelection;
-		StringUsingCustomSounds.enabled = manager.PlayCustomAudio;
-		StringUsingDefaultSounds.enabled = !manager.PlayCustomAudio;
+		ShowVoices();
 
 		// Sheets and tracks are numbered from 1, as the recorded files are
 		List<TrackInfo> tracks = new List<TrackInfo>();
@@ -82,6 +81,16 @@ public class SCTrackSelection : MonoBehaviour
 			return;
 		}
 
+		// A tap on the label shown switches between the recorded and the default voices
+		GUIText shown = manager.PlayCustomAudio ? StringUsingCustomSounds : StringUsingDefaultSounds;
+		if( shown.HitTest( position ) )
+		{
+			manager.PlayButtonClickSound();
+			manager.SetPlayCustomAudio( !manager.PlayCustomAudio );
+			ShowVoices();
+			return;
+		}
+
 		foreach( TrackInfo track in mTracks )
 		{
 			if( track.guiTexture.HitTest( position ) )
@@ -97,6 +106,12 @@ public class SCTrackSelection : MonoBehaviour
 				return;
 			}
 		}
+	}
+
+	void ShowVoices()
+	{
+		StringUsingCustomSounds.enabled = manager.PlayCustomAudio;
+		StringUsingDefaultSounds.enabled = !manager.PlayCustomAudio;
 	}
 
 	void Update()

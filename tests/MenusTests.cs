@@ -44,13 +44,20 @@ public class MenusTests : Fixture
 	}
 
 	[Fact]
-	public void ContinueOpensTheContinueLevelAndExitQuits()
+	public void ContinueOpensTheLastSheetReadAndExitQuits()
 	{
 		Player player = Boot();
-		SCTaleManager.Instance.Descriptor.LevelReadContinue = "Sheet05";
+		player.Execute("tap ButtonReadSelect");
+		player.Execute("tap Sheet01");
+		player.Execute("wait 5");
+		player.Execute("tap UI_ButtonNextLevel");
+		player.Execute("tap ButtonTabL");
+		player.Execute("wait 1");
+		player.Execute("tap ButtonHome");
+		Assert.Equal("HomeMenu", player.Level);
 
 		player.Execute("tap ButtonReadContinue");
-		Assert.Equal("Sheet05", player.Level);
+		Assert.Equal("Sheet02", player.Level);
 
 		player = Boot();
 		Assert.False(player.Execute("tap ButtonExit"));

@@ -154,12 +154,14 @@ public class StarTests : Fixture
 	{
 		Player player = TrackSelection();
 		Assert.Contains("text TextUsingDefaultSounds", player.Show());
-		player.Execute("tap Track02_03");
+		// A track per screen that its sheet narrates: four on sheet 2, three on sheet 1.
+		Assert.Null(GameObject.Find("Track01_04"));
+		player.Execute("tap Track02_04");
 
 		Assert.Equal("RecordAudio", player.Level);
 		string shown = player.Show();
 		Assert.Contains("text TextSceneNumber: Escena 02", shown);
-		Assert.Contains("text TextDialogNumber: Diálogo 03", shown);
+		Assert.Contains("text TextDialogNumber: Diálogo 04", shown);
 		Assert.Equal("Sheet02", GameObject.Find("ImageSheet").guiTexture.texture.name);
 	}
 
@@ -173,7 +175,7 @@ public class StarTests : Fixture
 
 		player.Execute(Record);
 		Assert.Equal(SCTaleManager.ReadingMode.NarrationOff, manager.GetReadingMode());
-		Assert.Contains("text DialogUI: Sheet 2, screen 3", player.Show());
+		Assert.Contains("text DialogUI: Sheet02 Dialog_Narration 3", player.Show());
 		Wait(0.5f);
 		player.Execute(Record);
 		Assert.Equal(SCTaleManager.ReadingMode.NarrationOnWithoutInteraction, manager.GetReadingMode());
@@ -221,5 +223,30 @@ public class StarTests : Fixture
 		float[] samples = new float[voice.samples];
 		voice.GetData(samples, 0);
 		Assert.Contains(samples, sample => sample != 0);
+	}
+
+	[Fact]
+	public void TheVoicesLabelSwitchesBackToTheDefaultVoices()
+	{
+		Player player = TrackSelection();
+		player.Execute("tap Track01_01");
+		player.Execute(Record);
+		Wait(0.5f);
+		player.Execute(Record);
+		player.Execute(Save);
+		player.Execute("tap ButtonHome");
+
+		player.Execute("tap TextUsingCustomSounds");
+		Assert.False(SCTaleManager.Instance.PlayCustomAudio);
+		string shown = player.Show();
+		Assert.Contains("text TextUsingDefaultSounds", shown);
+		Assert.DoesNotContain("text TextUsingCustomSounds", shown);
+
+		SCTaleManager.Instance.LoadLevel("Sheet01");
+		Wait(0.2f);
+		AudioClip voice = DialogUI.dui.audio.clip;
+		float[] samples = new float[voice.samples];
+		voice.GetData(samples, 0);
+		Assert.DoesNotContain(samples, sample => sample != 0);
 	}
 }
