@@ -156,9 +156,10 @@ public class BehavioursTests : Fixture
 		Assert.False(spawnedCloud.paused);
 
 		Move ball = Host.LiveComponents().OfType<Move>().Single();
-		Assert.InRange(ball.angle, -90, 90);
-		Assert.InRange(ball.transform.position.y, 2.5f, 4);
-		Assert.InRange(ball.transform.localScale.x, 0.85f, 3);
+		// With the seeded Random: an angle, a drop below the owner and a scale that an untouched copy can't have.
+		Near(27.88f, ball.angle);
+		Near(2.575f, ball.transform.position.y, 0.001f);
+		Near(1.051f, ball.transform.localScale.x, 0.001f);
 
 		Host.Step(Player.Frame);
 		Assert.Equal(3, Host.LiveComponents().OfType<SCMove>().Count());
@@ -194,8 +195,8 @@ public class BehavioursTests : Fixture
 	{
 		Host.BeginLoad();
 		GameObject eye = new GameObject("Eye");
-		PlayMakerFSM blink = eye.AddComponent<PlayMakerFSM>();
 		PlayMakerFSM other = eye.AddComponent<PlayMakerFSM>();
+		PlayMakerFSM blink = eye.AddComponent<PlayMakerFSM>();
 		foreach (PlayMakerFSM fsm in new[] { other, blink })
 		{
 			fsm.StartState = "open";
@@ -293,8 +294,8 @@ public class BehavioursTests : Fixture
 
 		// Over the texture (x 896 to 1024, y 168 to 232 from the bottom), then at its mirror from the top.
 		Host.Tap(new Vector2(1020, 230), Player.Frame);
+		Assert.Equal(new object[] { "hello" }, clicks);
 		Host.Tap(new Vector2(1020, 570), Player.Frame);
-
 		Assert.Equal(new object[] { "hello" }, clicks);
 	}
 
