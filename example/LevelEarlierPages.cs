@@ -1,6 +1,6 @@
 // The earlier page scripts (Sheet01Script, Sheet02Script, Sheet04Script, Tale2, Tale3, Tale4): no level
 // of the manager names them; these levels hold what each one looks up, as its scene did. Their taps are
-// touches: they answer on a touch platform.
+// touches: they answer when the player runs as a touch device (--touch).
 using System;
 using UnityEngine;
 
@@ -52,6 +52,13 @@ public static partial class Levels
 		return fsm;
 	}
 
+	/// <summary>The butterfly's flight up from its place in the row at the given height, then its idle path.</summary>
+	static void EarlyButterflyPaths(float y)
+	{
+		SheetPath("butterfly", new Vector3(-0.5f, y + 2, 0), new Vector3(1, y + 3, 0), new Vector3(2, y + 2, 0));
+		SheetPath("butterflyIdle", new Vector3(2.5f, y + 2.5f, 0), new Vector3(3, y + 2, 0));
+	}
+
 	/// <summary>The street of Sheet04Script's and Tale4's pages: its people, houses and tree.</summary>
 	static void EarlyStreet(MonoBehaviour page)
 	{
@@ -78,6 +85,14 @@ public static partial class Levels
 		Sprite("bucketRight", new Vector3(-3, -3, 0), 1, 1);
 		Sprite("bucketLeft", new Vector3(-1, -3, 0), 1, 1);
 		Sprite("robot", new Vector3(2, -3, 0), 1, 1);
+		SheetPath("fly_idle", new Vector3(-2.6f, 0.3f, 0), new Vector3(-2.8f, 0.6f, 0));
+		SheetPath("fly_idle_2", new Vector3(-1.2f, 0.3f, 0), new Vector3(-1.4f, 0.6f, 0));
+		SheetPath("fly_idle_3", new Vector3(0.2f, 0.3f, 0), new Vector3(0, 0.6f, 0));
+		SheetPath("fly_1", new Vector3(-2, 2, 0), new Vector3(0, 3, 0), new Vector3(-2.8f, 0, 0));
+		SheetPath("fly_2", new Vector3(-0.5f, 2.5f, 0), new Vector3(1, 3.5f, 0), new Vector3(-1.4f, 0, 0));
+		SheetPath("fly_3", new Vector3(1, 2, 0), new Vector3(2, 3, 0), new Vector3(0, 0, 0));
+		SheetPath("rainBow", new Vector3(3.3f, 0.8f, 0), new Vector3(3.8f, 0, 0));
+		SheetPath("rainbow_2", new Vector3(4.2f, 1, 0), new Vector3(4.2f, 2, 0));
 		page.LogicSurprise = EarlyEvent("LogicSurprise", "found");
 		page.LogicBasic = EarlyChallenge("ButtonBasic", 4.5f, () => page.stateSheet = Sheet01Script.SHEET1_STATE_BASIC, () => page.stateSheet = Sheet01Script.SHEET1_STATE_INTERACTIVE);
 		page.LogicAdvanced = EarlyChallenge("ButtonAdvanced", -4.5f, () => page.stateSheet = Sheet01Script.SHEET1_STATE_HARD, () => page.stateSheet = Sheet01Script.SHEET1_STATE_INTERACTIVE);
@@ -92,6 +107,7 @@ public static partial class Levels
 		page.stateSheet = Sheet02Script.SHEET2_STATE_INTERACTIVE;
 		EarlySprites(page, 4, "motherCat", "catBlack", "catBlue", "catOrange", "catPink", "catWhite", "girl", "door", "man", "bird");
 		EarlyObjects(page, -4, "waterObj:water", "flowersLampObj:flowersLamp", "catBlackObj:catBlackWalk", "curtain", "butterflyObj:butterfly");
+		EarlyButterflyPaths(-4);
 		SheetFsm(page.waterObj);
 		Sprite("flowers", new Vector3(5, -2, 0), 1, 1);
 		page.magazines = new GameObject[0];
@@ -154,6 +170,7 @@ public static partial class Levels
 		Tale2 page = EarlyPage<Tale2>(Obj("Tale2"));
 		EarlySprites(page, 4, "motherCat", "catBlack", "catBlue", "catOrange", "catPink", "catWhite", "girl", "door", "man", "bird", "letter_1:mail1", "letter_2:mail2");
 		EarlyObjects(page, -4.5f, "waterObj:water", "flowersLampObj:flowersLamp", "catBlackObj:catBlackWalk", "curtain", "butterflyObj:butterfly");
+		EarlyButterflyPaths(-4.5f);
 		Sprite("flowers", new Vector3(5, -2, 0), 1, 1);
 		page.magazines = new GameObject[0];
 		page.letters = new GameObject[5];

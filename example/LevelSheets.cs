@@ -1,4 +1,6 @@
 // The tale's sheets: what every sheet level holds (Sheet<T>), then sheets 1 to 3 with their own objects.
+using System;
+using System.Collections;
 using UnityEngine;
 
 public static partial class Levels
@@ -70,7 +72,7 @@ public static partial class Levels
 		foreach (string clip in new[] { "In", "Out", "Particle" })
 			Set(panel, "mSound" + clip, (AudioClip)Resources.Load("sounds/fx_panel_" + clip.ToLower()));
 		GameObject sparkles = Prefab("Sparkles");
-		sparkles.AddComponent<ParticleEmitter>();
+		sparkles.AddComponent<ParticleEmitter>().emit = false;
 		Obj("Sparkle", sparkles.transform).AddComponent<ParticleEmitter>();
 		Set(panel, "mParticleEffect", sparkles.transform);
 	}
@@ -141,6 +143,13 @@ public static partial class Levels
 		go.AddComponent<SCFade>();
 		go.renderer.material.color = new Color(1, 1, 1, 0);
 		return go;
+	}
+
+	/// <summary>An FSM's wait: the action once the seconds have passed.</summary>
+	static IEnumerator After(float seconds, Action action)
+	{
+		yield return new WaitForSeconds(seconds);
+		action();
 	}
 
 	static PlayMakerFSM SheetFsm(GameObject go)
@@ -214,7 +223,10 @@ public static partial class Levels
 	static void Sheet02()
 	{
 		Tale01Sheet02 sheet = Sheet<Tale01Sheet02>(1);
-		sheet.Dog = SheetFsm(Sprite("Dog", new Vector3(3, -3, 0), 1.5f, 1)).gameObject;
+		// The dog's touched reaction lasts a second, then its FSM is idle again.
+		PlayMakerFSM dog = SheetFsm(Sprite("Dog", new Vector3(3, -3, 0), 1.5f, 1));
+		dog.AddAction("touched", () => dog.StartCoroutine(After(1, () => dog.SendEvent("reset"))));
+		sheet.Dog = dog.gameObject;
 		sheet.Chef = SheetWrongAnswer(Sprite("Chef", new Vector3(-3, 2, 0), 1, 2), sheet);
 		sheet.Grandma = SheetWrongAnswer(Sprite("Grandma", new Vector3(0, 2, 0), 1, 2), sheet);
 		sheet.Teacher = Sprite("Teacher", new Vector3(-4, -2, 0), 1, 2);

@@ -20,9 +20,10 @@ public static partial class Levels
 		return go.AddComponent<T>();
 	}
 
-	/// <summary>The sheet's surprise FSM as the named object of the page, which a "touch" also finds.</summary>
+	/// <summary>The sheet's surprise FSM as the named object of the page, which the page's "touch" finds: a tap alone does not.</summary>
 	static PlayMakerFSM Surprise(SCTaleSheetController sheet, string name, Vector3 position)
 	{
+		sheet.SurpriseFSM.AnswersTap = false;
 		sheet.SurpriseFSM.name = name;
 		sheet.SurpriseFSM.transform.position = position;
 		sheet.SurpriseFSM.AddTransition("idle", "touch", "touched");

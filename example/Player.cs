@@ -17,8 +17,10 @@ public class Player
 	/// <summary>Frames run after each command, so that what it started (a level load) has happened.</summary>
 	private const int SettleFrames = 3;
 
-	public Player(string dataFolder)
+	/// <summary>A player as a desktop, or as a touch device: its taps and drags then arrive as touches.</summary>
+	public Player(string dataFolder, bool touch = false)
 	{
+		Application.platform = touch ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
 		Host.DataFolder = dataFolder;
 		Directory.CreateDirectory(dataFolder);
 		Host.Reset();
@@ -141,7 +143,8 @@ public class Player
 		string data = args.Length > 1 && args[0] == "--data" ? args[1] : Path.Combine(Path.GetTempPath(), "tale-player");
 		// --gallery: the gallery's list of tales comes from the stand-in server (stubs/GalleryServer).
 		if (Array.IndexOf(args, "--gallery") >= 0) MenuGallery.URL_DATA = new GalleryServer().Address + "news/stories.php?id=";
-		Player player = new Player(data);
+		// --touch: the player runs as a touch device, for the levels that read touches only.
+		Player player = new Player(data, Array.IndexOf(args, "--touch") >= 0);
 		player.Boot();
 		string line;
 		while ((line = Console.ReadLine()) != null)

@@ -2,17 +2,12 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The earlier page scripts, on their levels, tapped with touches as on a tablet.</summary>
+/// <summary>The earlier page scripts, on their levels, tapped with touches: the player runs as a touch device.</summary>
 public class EarlierPagesTests : Fixture, IDisposable
 {
 	// The GUI buttons of Tale2 to Tale4: basic above, advanced below, at the right edge.
 	private const string BasicButton = "tap 1273 725";
 	private const string AdvancedButton = "tap 1273 655";
-
-	public EarlierPagesTests()
-	{
-		Application.platform = RuntimePlatform.IPhonePlayer;
-	}
 
 	void IDisposable.Dispose()
 	{
@@ -22,7 +17,7 @@ public class EarlierPagesTests : Fixture, IDisposable
 
 	private Player Open(string page, float intro = 0.1f)
 	{
-		Player player = new Player(DataFolder);
+		Player player = new Player(DataFolder, true);
 		Host.LoadLevelNow(page);
 		player.Execute("wait " + intro);
 		return player;

@@ -122,7 +122,9 @@ public class SheetTests : SheetFixture
 		Assert.True(boy.position.x > x);
 		Assert.Equal(-2f, lowest, 2);
 		Assert.Equal(1f, Camera.main.transform.position.y, 2);
-		player.Execute("wait 1");
+		// The Dog tapped in free play does not answer the challenge opened after it.
+		player.Execute("tap Dog");
+		player.Execute("wait 1.5");
 		Assert.Equal("0", Attempt(player, "tap Chef"));
 		Assert.Equal("1", Attempt(player, "tap Dog"));
 

@@ -19,33 +19,45 @@ public class DragGesture
 }
 
 /// <summary>
-/// The press starts a drag (Started), each frame the held pointer moves goes on with it (InProgress),
+/// The press arms a drag, which starts (Started) once the pointer has moved past a small tolerance from
+/// the press, so a plain tap is no drag; each frame the held pointer moves goes on with it (InProgress),
 /// the release ends it (Ended). Each step is sent to every active object of the level, as the
 /// scene's recognizer sends it to the menu that listens.
 /// </summary>
 public class DragRecognizer : MonoBehaviour
 {
+	/// <summary>Pixels the pointer moves from the press before a drag starts.</summary>
+	public float MoveTolerance = 5f;
+
 	private DragGesture gesture;
-	private Vector2 last;
+	private bool pressed;
+	private Vector2 press, last;
 
 	void Update()
 	{
 		Vector2 position = Input.mousePosition;
 		if (Input.GetMouseButtonDown(0))
 		{
-			gesture = new DragGesture();
-			Raise(GestureRecognitionState.Started, position);
+			pressed = true;
+			press = position;
 		}
-		else if (gesture == null)
+		else if (!pressed)
 		{
 			return;
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
-			Raise(GestureRecognitionState.Ended, position);
+			if (gesture != null) Raise(GestureRecognitionState.Ended, position);
+			pressed = false;
 			gesture = null;
 		}
-		else if (Input.GetMouseButton(0) && (position.x != last.x || position.y != last.y))
+		else if (gesture == null)
+		{
+			if (Vector3.Distance(press, position) <= MoveTolerance) return;
+			gesture = new DragGesture();
+			Raise(GestureRecognitionState.Started, position);
+		}
+		else if (position.x != last.x || position.y != last.y)
 		{
 			Raise(GestureRecognitionState.InProgress, position);
 		}

@@ -1,5 +1,6 @@
 // Stand-in for PlayMaker (PlayMakerFSM): a state machine set up by the host instead of a scene. A tap on
-// its object's collider takes it to "touched", "reset" back to its start state, other events follow the host's table;
+// its object's collider takes it to "touched" where the host says its scene's FSM answers taps itself,
+// "reset" back to its start state, other events follow the host's table;
 // entering a state runs the host's actions for it (PlayMaker's actions, such as an iTween move).
 using System;
 using System.Collections.Generic;
@@ -13,6 +14,9 @@ public class PlayMakerFSM : MonoBehaviour
 
 	/// <summary>Host-set: the state the FSM starts in, and goes back to on "reset".</summary>
 	public string StartState;
+
+	/// <summary>Host-set: a tap takes the FSM to "touched"; off where only the scripts send it "touch".</summary>
+	public bool AnswersTap = true;
 
 	[SerializeField] private string fsmName = "FSM";
 	[SerializeField] internal bool restartOnEnable = true;
@@ -105,7 +109,7 @@ public class PlayMakerFSM : MonoBehaviour
 	/// <summary>Runs before the scripts' Update, as the engine's mouse events do.</summary>
 	private void CheckTap()
 	{
-		if (!Input.GetMouseButtonUp(0) || !Running() || activeState == Touched) return;
+		if (!AnswersTap || !Input.GetMouseButtonUp(0) || !Running() || activeState == Touched) return;
 		Collider col = collider;
 		Camera cam = Camera.main;
 		RaycastHit hit;
