@@ -30,7 +30,6 @@ public class DragRecognizer : MonoBehaviour
 	public float MoveTolerance = 5f;
 
 	private DragGesture gesture;
-	private bool pressed;
 	private Vector2 press, last;
 
 	void Update()
@@ -38,26 +37,20 @@ public class DragRecognizer : MonoBehaviour
 		Vector2 position = Input.mousePosition;
 		if (Input.GetMouseButtonDown(0))
 		{
-			pressed = true;
 			press = position;
-		}
-		else if (!pressed)
-		{
-			return;
-		}
-		else if (Input.GetMouseButtonUp(0))
-		{
-			if (gesture != null) Raise(GestureRecognitionState.Ended, position);
-			pressed = false;
-			gesture = null;
 		}
 		else if (gesture == null)
 		{
-			if (Vector3.Distance(press, position) <= MoveTolerance) return;
+			if (!Input.GetMouseButton(0) || Vector3.Distance(press, position) <= MoveTolerance) return;
 			gesture = new DragGesture();
 			Raise(GestureRecognitionState.Started, position);
 		}
-		else if (position.x != last.x || position.y != last.y)
+		else if (Input.GetMouseButtonUp(0))
+		{
+			Raise(GestureRecognitionState.Ended, position);
+			gesture = null;
+		}
+		else if (Input.GetMouseButton(0) && (position.x != last.x || position.y != last.y))
 		{
 			Raise(GestureRecognitionState.InProgress, position);
 		}
