@@ -228,15 +228,12 @@ public class SingleMicrophoneCapture : MonoBehaviour
 				maxFreq = 44100;
 			}
 			
-			//Get the attached AudioSource component
-			goAudioSource = GetComponent<AudioSource> ();
-			
 		}
 		
 		
 		
-		// goAudioSource is set only when a microphone exists; without one this line throws
-		// NullReferenceException.
+		//Get the attached AudioSource component, with or without a microphone
+		goAudioSource = GetComponent<AudioSource> ();
 		if (existingRecordingPresent) {
 			
 			Debug.Log ("Loading existing audioclip. Fingers crossed...");

@@ -50,8 +50,8 @@ public class WebCameraScript : MenuCommon
 	private bool mGuiEnabled = true;
 
 	/// <summary>
-	/// Requested camera size. AcceptPicture copies pixels into a texture of exactly this size, so
-	/// the capture must come back at 640×480.
+	/// Requested camera size. The camera may deliver another, so AcceptPicture saves the capture at
+	/// the size it came back.
 	/// </summary>
 	public static readonly int TextureHeight	= 480;
 	public static readonly int TextureWidth	= 640;
@@ -174,8 +174,8 @@ public class WebCameraScript : MenuCommon
 		mPictureAccepted = true;
 		mPictureRejected = false;
 
-		// SetPixels needs the source array to match 640×480 exactly.
-		Texture2D mCameraCaptureToSave = new Texture2D( TextureWidth, TextureHeight );
+		// SetPixels needs the source array to match the texture's size exactly.
+		Texture2D mCameraCaptureToSave = new Texture2D( mCameraCapture.width, mCameraCapture.height );
 
 		mCameraCaptureToSave.SetPixels( mCameraCapture.GetPixels() );
 
@@ -553,8 +553,9 @@ public class WebCameraScript : MenuCommon
 		}
 		else if ( mPictureRejected )
 		{
-			// Discarding drops the capture; SetCameraIdle then restores the live feed and clears
+			// Discarding destroys the capture; SetCameraIdle then restores the live feed and clears
 			// both flags.
+			Destroy( mCameraCapture );
 			mCameraCapture	= null;
 
 			mCurrentState = CameraState.Idle;

@@ -77,7 +77,18 @@ public class StarTests : Fixture
 	public void AnAcceptedPhotoIsSavedAndShownOnTheAvatar()
 	{
 		Player player = AvatarMenu();
-		Texture2D shot = TakePhoto(player);
+		// The camera delivers another size than the 640 x 480 asked for.
+		WebCamTexture.DeliveredWidth = 1280;
+		WebCamTexture.DeliveredHeight = 720;
+		Texture2D shot;
+		try
+		{
+			shot = TakePhoto(player);
+		}
+		finally
+		{
+			WebCamTexture.DeliveredWidth = WebCamTexture.DeliveredHeight = 0;
+		}
 		player.Execute("tap ButtonAcceptPicture");
 		Wait(1);
 
@@ -85,7 +96,7 @@ public class StarTests : Fixture
 		Assert.True(File.Exists(SCTaleManager.Instance.GetFilePath("customAvatar.png")));
 		Assert.NotNull(GameObject.Find("SelectionCamera"));
 		Texture2D photo = (Texture2D)GameObject.Find("CustomAvatar").renderer.material.mainTexture;
-		Assert.Equal(640, photo.width);
+		Assert.Equal(1280, photo.width);
 		Assert.Equal(shot.GetPixels(), photo.GetPixels());
 	}
 
@@ -192,7 +203,7 @@ public class StarTests : Fixture
 
 		// Stopped and played again, the voice plays past the end of the first playback.
 		player.Execute(Play);
-		Wait(0.3f);
+		Wait(0.1f);
 		player.Execute(Play);
 		Assert.False(voice.isPlaying);
 		player.Execute(Play);
@@ -234,6 +245,14 @@ public class StarTests : Fixture
 		Wait(0.5f);
 		player.Execute(Record);
 		player.Execute(Save);
+		player.Execute("tap ButtonHome");
+
+		// With the microphone unplugged, the saved recording's screen still opens.
+		Microphone.Present = false;
+		player.Execute("tap Track01_01");
+		Microphone.Present = true;
+		Assert.Equal("RecordAudio", player.Level);
+		Assert.NotNull(GameObject.Find("RecordAudio").audio.clip);
 		player.Execute("tap ButtonHome");
 
 		player.Execute("tap TextUsingCustomSounds");

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.WebCamTexture, WebCamDevice): one front-facing camera
-// that shows a generated picture, a colour gradient that moves with Time.time while it plays.
+// that shows a generated picture, a colour gradient that moves with Time.time while it plays, at the
+// size asked for unless the host gives the size the camera delivers.
 using System;
 
 namespace UnityEngine
@@ -12,13 +13,16 @@ namespace UnityEngine
 
 	public sealed class WebCamTexture : Texture
 	{
+		/// <summary>Host setting: the size the camera delivers whatever is asked for; zero for the size asked for.</summary>
+		public static int DeliveredWidth, DeliveredHeight;
+
 		private bool playing;
 		private float stoppedAt;
 
 		public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight)
 		{
-			textureWidth = requestedWidth;
-			textureHeight = requestedHeight;
+			textureWidth = DeliveredWidth > 0 ? DeliveredWidth : requestedWidth;
+			textureHeight = DeliveredHeight > 0 ? DeliveredHeight : requestedHeight;
 		}
 
 		public static WebCamDevice[] devices
