@@ -119,9 +119,9 @@ public class MenuForParents : MonoBehaviour {
 		
 		float delta = (pos2_world - pos1_world).magnitude;
 		
-		// Orthographic size is half the view height in world units, so this maps pixels of drag to
-		// world movement. A size of 5 on 768 pixels gives about 0.0065.
-		mPixelToWorldRatio = Camera.main.orthographicSize / Camera.main.pixelHeight;
+		// Orthographic size is half the view height in world units, so twice it maps pixels of drag
+		// to world movement. A size of 5 on 768 pixels gives about 0.013.
+		mPixelToWorldRatio = 2f * Camera.main.orthographicSize / Camera.main.pixelHeight;
 	}
 	
 	void SetScrollBounds () {
@@ -157,8 +157,8 @@ public class MenuForParents : MonoBehaviour {
 			} else if (currText.IndexOf('\n', i, 1) == i) {
 				// An existing line break starts a new line count.
 				delta = 0;
-				Debug.Log("final de linea: "+currText[i-5]+currText[i-4]+currText[i-3]+currText[i-2]+currText[i-1]);
-			} else if (delta >= maxWidth && currText[i+1] != '\n') {
+				Debug.Log("final de linea: "+currText.Substring(System.Math.Max(0, i-5), System.Math.Min(i, 5)));
+			} else if (delta >= maxWidth && i+1 < currText.Length && currText[i+1] != '\n') {
 				Debug.LogWarning("delta: "+delta+" i pos: "+currText[i-5]+currText[i-4]+currText[i-3]+currText[i-2]+currText[i-1]+currText[i]);
 				
 				int v = 0; int n = 0;
@@ -425,7 +425,7 @@ public class MenuForParents : MonoBehaviour {
 			
 			case GestureRecognitionState.InProgress:
 				mPrevTouchSpeedY = mCurrTouchSpeedY;
-				mCurrTouchSpeedY = (mCurrTouchPosY - mPrevTouchPosY) / Time.deltaTime;
+				mCurrTouchSpeedY = (mCurrTouchPosY - mPrevTouchPosY) * mPixelToWorldRatio / Time.deltaTime;
 				
 				if (mCurrTouchSpeedY > MAX_SPD) {
 					mCurrTouchSpeedY = MAX_SPD;

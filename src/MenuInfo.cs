@@ -118,8 +118,8 @@ public class MenuInfo : MonoBehaviour
         GameObject writerPortrait = GameObject.Find("SpriteWriter");
   
         // World units per screen pixel, used to turn drag deltas into text movement. For example,
-        // orthographic size 5 on a 1000-pixel-high view gives 0.005.
-        mPixelToWorldRatio = Camera.main.orthographicSize / Camera.main.pixelHeight;
+        // orthographic size 5 (half the view height) on a 1000-pixel-high view gives 0.01.
+        mPixelToWorldRatio = 2f * Camera.main.orthographicSize / Camera.main.pixelHeight;
         if (UsesIllustratorPortrait)
         {
             SetSprite(illustratorPortrait, IllustratorImgOffset, TextCredits.lineSpacing);
@@ -518,9 +518,9 @@ public class MenuInfo : MonoBehaviour
             case GestureRecognitionState.InProgress:
                 {
                     mPrevTouchSpeedY = mCurrTouchSpeedY;
-                    // The speed here is in pixels per second, unlike the world-unit speed computed
-                    // in UpdateInertialState, which overwrites it on the same call.
-                    mCurrTouchSpeedY = (mCurrTouchPosY - mPrevTouchPosY) / Time.deltaTime;
+                    // The speed here is in world units per second, as in UpdateInertialState, which
+                    // overwrites it on the same call.
+                    mCurrTouchSpeedY = (mCurrTouchPosY - mPrevTouchPosY) * mPixelToWorldRatio / Time.deltaTime;
                     if (mCurrTouchSpeedY > MAX_SPD)
                     {
                         mCurrTouchSpeedY = MAX_SPD;

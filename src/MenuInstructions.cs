@@ -216,9 +216,9 @@ public class MenuInstructions : MonoBehaviour
 		
 		float t2 = (v2 - v1).magnitude;
 		
-		// World units per screen pixel for an orthographic camera, e.g. size 5 over 768 px gives
-		// about 0.0065.
-		this.mPixelToWorldRatio = Camera.main.orthographicSize / Camera.main.pixelHeight;
+		// World units per screen pixel for an orthographic camera, whose size is half the view
+		// height, e.g. size 5 over 768 px gives about 0.013.
+		this.mPixelToWorldRatio = 2f * Camera.main.orthographicSize / Camera.main.pixelHeight;
 		
 		// instantiate music variation
 		this.mMusic = GameObject.Find("UI_TaleMusic");
@@ -248,6 +248,7 @@ public class MenuInstructions : MonoBehaviour
 		// play final clip
 		this.mAudioSource = this.gameObject.AddComponent<AudioSource>();
 		this.mAudioSource.clip = this.FinalClips[this.mLang];
+		this.mAudioSource.Play();
 	}
 	
 	private void SetScrollBounds()
@@ -779,9 +780,9 @@ public class MenuInstructions : MonoBehaviour
 		    
 		    case GestureRecognitionState.InProgress:
 		        this.mPrevTouchSpeedY = this.mCurrTouchSpeedY;
-		        // Pixels per second, unlike the world-unit speed in UpdateInertialState, but
-		        // clamped to the same MAX_SPD.
-		        this.mCurrTouchSpeedY = (this.mCurrTouchPosY - this.mPrevTouchPosY) / Time.deltaTime;
+		        // World units per second, as in UpdateInertialState, clamped to the same
+		        // MAX_SPD.
+		        this.mCurrTouchSpeedY = (this.mCurrTouchPosY - this.mPrevTouchPosY) * this.mPixelToWorldRatio / Time.deltaTime;
 
 		        if (this.mCurrTouchSpeedY > MAX_SPD)
 		        {

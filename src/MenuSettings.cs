@@ -303,9 +303,9 @@ public class MenuSettings : MenuCommon
 		
 		} else
 		{
-			VisibilityItems.HideFade( PopupInteraction.gameObject, fadeM, 0.0f );
 			fadeP = 0.4f;
 			fadeM = 0.3f;
+			VisibilityItems.HideFade( PopupInteraction.gameObject, fadeM, 0.0f );
 		}
 		
 		if( isPopup )

@@ -49,6 +49,8 @@ public class InfoTests : Fixture
 		string english = CyraBexUI.BuildParagraph(SCTaleManager.Instance.Descriptor.Strings.GetLocalizedCreditsString(0));
 		Assert.Equal(english.Replace("\n", ""), text.Replace("\n", ""));
 		Assert.All(text.Split('\n'), line => Assert.True(line.Length <= 40, line));
+		// Each role is followed by its name, in the same place as in the other languages.
+		Assert.DoesNotContain("</b>:\n<b>", text);
 
 		float start = credits.position.y;
 		player.Execute("wait 2");
@@ -57,7 +59,7 @@ public class InfoTests : Fixture
 		player.Execute("drag Screen01 640 600");
 		player.Execute("wait 1");
 		Assert.InRange(credits.position.y, 4f, 4.5f);
-		player.Execute("drag Screen01 640 500");
+		player.Execute("drag Screen01 640 700");
 		float released = credits.position.y;
 		player.Execute("wait 1");
 		Assert.True(credits.position.y > released + 0.5f);
@@ -85,6 +87,7 @@ public class InfoTests : Fixture
 
 		string spanish = CyraBexUI.BuildParagraph(SCTaleManager.Instance.Descriptor.Strings.GetLocalizedHowItWorksString(1));
 		Assert.Equal(spanish.Replace("\n", ""), GameObject.Find("TextHowItWorks").GetComponent<TextMesh>().text.Replace("\n", ""));
+		Assert.True(GameObject.Find("TaleInstructions").GetComponent<AudioSource>().isPlaying);
 		player.Execute("tap ButtonNav");
 		player.Execute("tap 1");
 		player.Execute("wait 1");
@@ -156,7 +159,7 @@ public class InfoTests : Fixture
 		object script = RuntimeHelpers.GetUninitializedObject(menu);
 		MethodInfo wrap = menu.GetMethod("performTextFormatting", BindingFlags.Instance | BindingFlags.NonPublic);
 		string stop = "aaaaaaaaaaaaaaaa,bbbbbbbbbbbbbbbbbbbbbbbbbbbbbb";
-		foreach (string text in new[] { "the cat sat on the mat and then it ran far away from home to see a big dog\nin the park by the old mill", new string('x', 50), stop })
+		foreach (string text in new[] { "the cat sat on the mat and then it ran far away from home to see a big dog\nin the park by the old mill", new string('x', 50), stop, "Dear\nparents", new string('x', 21) })
 		{
 			string wrapped = (string)wrap.Invoke(script, new object[] { text, 20 });
 			Assert.Equal(Visible(text), Visible(wrapped));

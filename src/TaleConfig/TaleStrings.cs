@@ -150,7 +150,7 @@ namespace TaleConfig
 			"<b>Production</b>:", "Laura Molina", NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE,
 			"<b>Children’s educational psychologist</b>:", "Carmen Ruiz", NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE,
 			"<b>Children’s educational psychologist</b>:", "Sofía Navarro", NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE,
-			"<b>Ilustradora</b>:", "<b>Graphic Designer</b>:", "Tomás Prieto", NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, 
+			"<b>Graphic Designer</b>:", "Tomás Prieto", NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, 
 			"<b>Lead Developer</b>:", "Javier Castro", NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, 
 			"<b>Developers</b>:", "Lucía Romero", NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE,
 			"Pablo Serrano", NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE, NEWLINE };
