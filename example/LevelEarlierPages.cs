@@ -199,10 +199,7 @@ public static partial class Levels
 		Tale4 page = EarlyPage<Tale4>(Obj("Tale4"));
 		EarlyStreet(page);
 		page.fruits = EarlyFruits(-6, -1);
-		// The children stand in front of a fruit held up to them.
 		page.kid = EarlySprite("child", 2, -3, 1.5f);
 		page.girl = EarlySprite("girl", 5, -3, 1.5f);
-		page.kid.transform.position = new Vector3(2, -3, -3);
-		page.girl.transform.position = new Vector3(5, -3, -3);
 	}
 }

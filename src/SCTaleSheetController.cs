@@ -1283,13 +1283,13 @@ ResetChallengeState(mSheetChallenge);
           string auxStr2 = currText.Substring(p, (currText.Length - p));
 
           // Text wrapping --> look up to MAX_LOOKFOR characters around the limit for a break.
-          if ((pos1 = auxStr1.IndexOfAny(break1)) <= MAX_LOOKFOR)
+          if ((pos1 = auxStr1.IndexOfAny(break1)) >= 0 && pos1 <= MAX_LOOKFOR)
             currText = currText.Insert(p - pos1, "\n");
-          else if ((pos2 = auxStr2.IndexOfAny(break1)) <= MAX_LOOKFOR)
+          else if ((pos2 = auxStr2.IndexOfAny(break1)) >= 0 && pos2 <= MAX_LOOKFOR)
             currText = currText.Insert(p + pos2, "\n");
-          else if ((pos1 = currText.Substring(0, p).IndexOfAny(break2)) <= MAX_LOOKFOR)
-            currText = currText.Insert(p - pos1 + 1, "\n");
-          else if ((pos2 = auxStr2.IndexOfAny(break2)) <= MAX_LOOKFOR)
+          else if ((pos1 = auxStr1.IndexOfAny(break2)) >= 0 && pos1 <= MAX_LOOKFOR)
+            currText = currText.Insert(p - pos1, "\n");
+          else if ((pos2 = auxStr2.IndexOfAny(break2)) >= 0 && pos2 <= MAX_LOOKFOR)
             currText = currText.Insert(p + pos2 + 1, "\n");
           else
             currText = currText.Insert(p, "\n");

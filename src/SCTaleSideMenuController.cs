@@ -119,7 +119,7 @@ public class SCTaleSideMenuController : MonoBehaviour {
 		Vector3 distanceOfUnits = Camera.main.ScreenToWorldPoint(corner3 );
 		mLargeHadronColliderPosition = new Vector3(numberOfUnitsX.x, numberOfUnitsX.y, -9);
 		Vector3 zero = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0));
-		Vector2 buttonAxisX = Camera.main.ScreenToWorldPoint(new Vector3(mButtonTabR.pixelInset.width, 0, 0));
+		Vector3 buttonAxisX = Camera.main.ScreenToWorldPoint(new Vector3(mButtonTabR.pixelInset.width, 0, 0));
 		// Width doubles the half-background span and adds a quarter of the tab width in world
 		// units as margin.
 		mLargeHadronColliderScale = new Vector3(Vector3.Distance(numberOfUnitsX, distanceOfUnits) * 2 + Vector3.Distance(zero, buttonAxisX) / 4,
@@ -148,11 +148,15 @@ public class SCTaleSideMenuController : MonoBehaviour {
 		} else if (mButtonPlay.HitTest(position)) {
 			// The reading timer is named after the current sheet, numbered from one with two
 			// digits, e.g. sheet index 0 gives Sheet01_Reading. It is ended before leaving the
-			// scene.
-			FlurryAnalytics.Instance().EndTimedEvent("Sheet" + (((int)currentController.CurrentSheet)+1).ToString("00") +"_Reading");
+			// scene. Without a sheet controller there is no reading timer.
+			if (currentController != null) {
+				FlurryAnalytics.Instance().EndTimedEvent("Sheet" + (((int)currentController.CurrentSheet)+1).ToString("00") +"_Reading");
+			}
 			OnTapButtonPlay();
 		} else if (mButtonHome.HitTest(position)) {
-			FlurryAnalytics.Instance().EndTimedEvent("Sheet" + (((int)currentController.CurrentSheet)+1).ToString("00") +"_Reading");
+			if (currentController != null) {
+				FlurryAnalytics.Instance().EndTimedEvent("Sheet" + (((int)currentController.CurrentSheet)+1).ToString("00") +"_Reading");
+			}
 			OnTapButtonHome();
 		}
 	}

@@ -218,6 +218,8 @@ public class Sheet04Script : MonoBehaviour
 						if (objectTouch.name == "fruit_pear")
 						{
 							kidOK = true;
+							// The delivered fruit fades out and can no longer be picked up.
+							objectTouch.collider.enabled = false;
 							SCFade sc = objectTouch.GetComponent<SCFade>();
 							if(sc)
 							{
@@ -236,6 +238,7 @@ public class Sheet04Script : MonoBehaviour
 						if (objectTouch.name == "fruit_orange")
 						{
 							girlOK = true;
+							objectTouch.collider.enabled = false;
 							SCFade sc = objectTouch.GetComponent<SCFade>();
 							if(sc)
 							{

@@ -333,27 +333,27 @@ public class Tale01Sheet03 : SCTaleSheetController
                         string fownwardText = currText.Substring(i, currText.Length - i);
 
                         // We have a space at <lookbackChars> upper in the text and within the limit
-                        if ((lookbackChars = reverseText.IndexOfAny(space)) <= MAX_LOOKFOR_CHARS)
+                        if ((lookbackChars = reverseText.IndexOfAny(space)) >= 0 && lookbackChars <= MAX_LOOKFOR_CHARS)
                         {
                             // We break the line there
                             currText = currText.Insert(i - lookbackChars, "\n");
                         }
 
                         // We have a space at <lookforChars> ahead in the text and within the limit
-                        else if ((lookforChars = fownwardText.IndexOfAny(space)) <= MAX_LOOKFOR_CHARS)
+                        else if ((lookforChars = fownwardText.IndexOfAny(space)) >= 0 && lookforChars <= MAX_LOOKFOR_CHARS)
                         {
                             // We break the line there
                             currText = currText.Insert(i + lookforChars, "\n");
                         }
 
                         // If there is a natural stoppage char (dot and comma), then we apply the same rules as before
-                        else if ((lookbackChars = currText.Substring(0, i).IndexOfAny(natural_stops)) <= MAX_LOOKFOR_CHARS)
+                        else if ((lookbackChars = reverseText.IndexOfAny(natural_stops)) >= 0 && lookbackChars <= MAX_LOOKFOR_CHARS)
                         {
-                            // The +1 puts the break after the stop character, so the '.' or ','
+                            // The break goes just after the stop character, so the '.' or ','
                             // stays on the ending line.
-                            currText = currText.Insert(i - lookbackChars + 1, "\n");
+                            currText = currText.Insert(i - lookbackChars, "\n");
                         }
-                        else if ((lookforChars = fownwardText.IndexOfAny(natural_stops)) <= MAX_LOOKFOR_CHARS)
+                        else if ((lookforChars = fownwardText.IndexOfAny(natural_stops)) >= 0 && lookforChars <= MAX_LOOKFOR_CHARS)
                         {
                             currText = currText.Insert(i + lookforChars + 1, "\n");
                         }

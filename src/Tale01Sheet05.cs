@@ -127,17 +127,17 @@ public class Tale01Sheet05 : MonoBehaviour
 						{
 							audio.Play();
 						}
-						// Each tap starts one more looping 10 second timer on smokeGO. Repeated
-						// taps stack timers calling signOn or signOff.
+						// Each tap starts a single 10 second timer on smokeGO that calls signOn or
+						// signOff; taps while the sign is lit start none.
 						if(this.sign.spriteAnimation.Name == "AnimationClip_cartelNormal")
 						{
 							this.sign.spriteAnimation.Play("AnimationClip_signLight");
-							iTween.MoveBy(smokeGO, iTween.Hash("x", 0, "delay" , 10, "looptype", "loop", "onComplete","signOn", "oncompletetarget", gameObject, "oncompleteparams", smoke));
+							iTween.MoveBy(smokeGO, iTween.Hash("x", 0, "delay" , 10, "looptype", "none", "onComplete","signOn", "oncompletetarget", gameObject, "oncompleteparams", smoke));
 						}
 						else if(this.sign.spriteAnimation.Name == "AnimationClip_signMedeleine")
 						{
 							this.sign.spriteAnimation.Play("AnimationClip_signLight");
-							iTween.MoveBy(smokeGO, iTween.Hash("x", 0, "delay" , 10, "looptype", "loop", "onComplete","signOff", "oncompletetarget", gameObject, "oncompleteparams", smoke));
+							iTween.MoveBy(smokeGO, iTween.Hash("x", 0, "delay" , 10, "looptype", "none", "onComplete","signOff", "oncompletetarget", gameObject, "oncompleteparams", smoke));
 						}
 					}
 					else if(hit.collider.name == "smoke")
@@ -278,7 +278,7 @@ public class Tale01Sheet05 : MonoBehaviour
 		{
 			// Only the orange box's tween reports completion; all three use the same 3 second
 			// time, so they finish together.
-			iTween.MoveBy(boxOrange,iTween.Hash("y",sDisplaceY,"time", 3, "onComplete", "BeginTransitionFinished"));
+			iTween.MoveBy(boxOrange,iTween.Hash("y",sDisplaceY,"time", 3, "onComplete", "BeginTransitionFinished", "oncompletetarget", gameObject));
 			iTween.MoveBy(boxRed,   iTween.Hash("y",sDisplaceY,"time", 3));
 			iTween.MoveBy(boxBlack, iTween.Hash("y",sDisplaceY,"time", 3));
 		}
@@ -336,7 +336,7 @@ public class Tale01Sheet05 : MonoBehaviour
 		challengeTransitionEndStarted = true;
 		challengeTransitionEndFinished = false;
 		
-		iTween.MoveBy(boxOrange,iTween.Hash("y",-sDisplaceY,"time", 3, "onComplete", "EndTransitionFinished"));
+		iTween.MoveBy(boxOrange,iTween.Hash("y",-sDisplaceY,"time", 3, "onComplete", "EndTransitionFinished", "oncompletetarget", gameObject));
 		iTween.MoveBy(boxRed,   iTween.Hash("y",-sDisplaceY,"time", 3));
 		iTween.MoveBy(boxBlack, iTween.Hash("y",-sDisplaceY,"time", 3));
 	}

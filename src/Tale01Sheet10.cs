@@ -220,8 +220,8 @@ public class Tale01Sheet10 : SCTaleSheetController {
 			else if(GetChallenge() == Challenge.Advanced)
 			{
 				int toys = 0;
-				// clickUp is computed but not used, so a toy is taken as soon as its centre enters
-				// the basket, even mid-drag.
+				// A toy is taken only when it is released with its centre in the basket, not while
+				// it is dragged across it.
 				bool clickUp = (Input.touches != null && Input.touches.Length > 0 && Input.touches[0].phase == TouchPhase.Ended) || Input.GetMouseButtonUp(0);
 				for(int i=0; i<Toys.Length; i++)
 				{
@@ -233,7 +233,7 @@ public class Tale01Sheet10 : SCTaleSheetController {
 						Bounds bounds = Basket.collider.bounds;
 						// The toy's centre must be inside the basket bounds; an overlapping edge
 						// is not enough.
-						if(bounds.Contains(toy.collider.bounds.center))
+						if(clickUp && bounds.Contains(toy.collider.bounds.center))
 						{
 							toys++;
 							toy.collider.enabled = false;

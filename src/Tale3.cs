@@ -95,9 +95,9 @@ public class Tale3 : MonoBehaviour {
             // Checked on every touch frame, not only on touch start, so isTouchable is the only
             // thing limiting the shrink rate.
             if(stateSheet == SHEET3_STATE_HARD){
-                // Compares a screen-pixel touch x with the pool's world x, so the threshold
-                // depends on the camera.
-                if(Input.touches[0].position.x > poolObj.transform.position.x && isTouchable){
+                // Only a touch right of the pool's centre counts; the pool's world x is taken to
+                // screen pixels to compare it with the touch.
+                if(Input.touches[0].position.x > Camera.main.WorldToScreenPoint(poolObj.transform.position).x && isTouchable){
                     isTouchable = false;
                     // Each accepted touch shrinks the pool's x scale by reductionPool; the last
                     // step clamps to zero and wins.
@@ -179,7 +179,8 @@ public class Tale3 : MonoBehaviour {
 	private void retoSuperado(){
         stateSheet = SHEET3_STATE_INTERACTIVE;
         poolObj.transform.localScale = poolSize;
-        // Both challenge buttons cancel catIdle, so it is restarted here on return to interactive.
+        // Both challenge buttons cancel catIdle and a pending recoverCat, so it is restarted here on
+        // return to interactive.
         InvokeRepeating("catIdle", 2, 4);
     }
     
@@ -188,11 +189,13 @@ public class Tale3 : MonoBehaviour {
             if (GUI.Button(new Rect(Screen.width-(buttonTexture.width/2), 50, 50, 50), buttonTexture)) {
                 stateSheet = SHEET3_STATE_BASIC;
                 CancelInvoke("catIdle");
+                CancelInvoke("recoverCat");
             }
             if (GUI.Button(new Rect(Screen.width-(buttonTexture.width/2), 120, 50, 50), buttonTexture)) {
                 stateSheet = SHEET3_STATE_HARD;
                 isTouchable = true;
                 CancelInvoke("catIdle");
+                CancelInvoke("recoverCat");
             }
         }
         GUIStyle myFontStyle = new GUIStyle(GUI.skin.label);

@@ -206,7 +206,13 @@ void Update () {
 			// over empty space leaves objectTouch set, so the fruit keeps following the next
 			// touch.
 			if(Input.touches[0].phase == TouchPhase.Ended ){
-				if(Physics.Raycast(myRay,out hit)){
+				// The held fruit is in front of the children: its own collider is left out of the
+				// drop's ray.
+				Collider held = objectTouch.collider;
+				held.enabled = false;
+				bool dropped = Physics.Raycast(myRay,out hit);
+				held.enabled = true;
+				if(dropped){
 					if(hit.collider.name == "child"){
 						// Comprobamos si la fruta es la correcta
 						if(objectTouch.name == "fruit_pear"){

@@ -225,8 +225,9 @@ public class TaleTemplateDrag : SCTaleSheetController {
 			for (int ii = 0; ii < ChallengeAdvancedObjects.Length; ++ii) {
 				GameObject option = ChallengeAdvancedObjects[ii];
 				// A match counts only when tool ii overlaps its own answer ii, so the array order
-				// defines the right answers.
-				if(ChallengeAdvancedAnswers[ii].collider.bounds.Intersects(ChallengeAdvancedObjects[ii].collider.bounds)){
+				// defines the right answers. A placed tool's collider is off, so its picture's
+				// bounds are taken.
+				if(ChallengeAdvancedAnswers[ii].collider.bounds.Intersects(ChallengeAdvancedObjects[ii].renderer.bounds)){
 					numMatches++;
 				}
 				// Stops at the first tool not yet placed, so the result is decided only once all

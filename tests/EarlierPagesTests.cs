@@ -118,14 +118,17 @@ public class EarlierPagesTests : Fixture, IDisposable
 		player.Execute("wait 3.5");
 
 		player.Execute(AdvancedButton);
+		// The pool is at 880 px: a touch left of it does not count.
+		player.Execute("tap 100 400");
+		Assert.Equal(2f, GameObject.Find("Sprite_pool").transform.localScale.x, 3);
 		for (int i = 0; i < 3; i++)
 		{
-			player.Execute("tap 640 400");
-			player.Execute("tap 640 400");
+			player.Execute("tap 960 400");
+			player.Execute("tap 960 400");
 			player.Execute("wait 0.5");
 		}
 		Assert.Equal(0.5f, GameObject.Find("Sprite_pool").transform.localScale.x, 3);
-		player.Execute("tap 640 400");
+		player.Execute("tap 960 400");
 		Assert.Equal(0f, GameObject.Find("Sprite_pool").transform.localScale.x);
 		Assert.True(Passed());
 	}

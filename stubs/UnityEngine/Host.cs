@@ -554,7 +554,7 @@ namespace UnityEngine
 			Renderer ren = go.GetComponent<Renderer>();
 			Camera cam = Camera.main;
 			if (cam == null || (col == null && ren == null)) return null;
-			Bounds b = col != null ? col.bounds : ren.bounds;
+			Bounds b = col != null ? col.Box : ren.bounds;
 			Vector3 min = cam.WorldToScreenPoint(b.min), max = cam.WorldToScreenPoint(b.max);
 			return new Rect(min.x, min.y, max.x - min.x, max.y - min.y);
 		}

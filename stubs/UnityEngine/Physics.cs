@@ -66,13 +66,17 @@ namespace UnityEngine
 		public bool enabled = true;
 		public bool isTrigger;
 
-		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+		/// <summary>As in Unity, an empty box while the collider or its object is off.</summary>
+		public Bounds bounds { get { return enabled && gameObject.activeInHierarchy ? Box : new Bounds(); } }
+
+		/// <summary>The collider's world box, on or off.</summary>
+		internal virtual Bounds Box { get { return new Bounds(transform.position, Vector3.zero); } }
 
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = new RaycastHit();
 			float d;
-			if (!bounds.IntersectRay(ray, out d) || d > distance) return false;
+			if (!Box.IntersectRay(ray, out d) || d > distance) return false;
 			hitInfo = new RaycastHit { collider = this, point = ray.GetPoint(d), distance = d };
 			return true;
 		}
@@ -93,7 +97,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>The world box around the collider's eight corners.</summary>
-		public override Bounds bounds
+		internal override Bounds Box
 		{
 			get
 			{
