@@ -24,7 +24,7 @@ public class FeedbackMessage : MonoBehaviour {
 	/// The Init order sets the language index for both lists: 0 Spanish, 1 English, 2 Catalan, 3
 	/// French. Callers pass this index as lang.
 	/// </summary>
-	public FeedbackMessage () {
+	void Awake () {
 
 		congratsMessage = new List<FeedbackItem[]>();
 		wrongMessage = new List<FeedbackItem[]>();

@@ -47,11 +47,13 @@ public class Masks : MonoBehaviour {
 
     void StartFade () {
         currentTime = 0f;
+        isAppearing = false;
         isFading = true;
     }
 
     void StartAppear () {
         currentTime = 0f;
+        isFading = false;
         isAppearing = true;
     }
 }

@@ -84,14 +84,18 @@ public class QuizGame : MenuCommonGame
 	
 	private void NextQuestion()
 	{
-        if (currQuestion < totalQuestions) {
+        if (currQuestion < totalQuestions && questions.Count > 0) {
 			int questionKeyIndex = Random.Range(0, questions.Count);
 			if ((string)questions[questionKeyIndex]["type"] == "text") {
                 selectTextEngine.Init((++currQuestion) + ". " + (string)questions[questionKeyIndex]["question"], null, null, new string[]{(string)questions[questionKeyIndex]["texts"][0], (string)questions[questionKeyIndex]["texts"][1], (string)questions[questionKeyIndex]["texts"][2]}, 0, 0);
 				questions.Remove(questionKeyIndex);
+			} else {
+				// Only text questions are asked here: another type is dropped and another question drawn.
+				questions.Remove(questionKeyIndex);
+				NextQuestion();
 			}
 		} else {
-			MemoryFinalScore.SetFinalScore(correctQuestions, totalQuestions);
+			MemoryFinalScore.SetFinalScore(correctQuestions, currQuestion);
 			manager.NextLevelToLoad = manager.Descriptor.LevelFinalScore;
 			HideGUIElements();
 

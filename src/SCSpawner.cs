@@ -107,7 +107,7 @@ public class SCSpawner : MonoBehaviour
 		if(this.isNewInstance) {
 
 			// With no prefab set, the request stays pending and is retried every frame.
-			if(this.instance != null || this.instances != null) {
+			if(this.instance != null || (this.instances != null && this.instances.Length > 0)) {
 
 				for(int i = 0; i < this.mInstances; i++) {
 

@@ -40,10 +40,12 @@ public class SCSpriteAnimator : MonoBehaviour
 
 		if(this.mAnim != null) {
 
-			// Reads the current frame first so changes made elsewhere are kept; wraps from the
-			// last frame to 0.
+			// Reads the current frame first so changes made elsewhere are kept, unless a change is
+			// still pending; wraps from the last frame to 0.
 			this.frameCount = mAnim.FrameCount;
-			this.frameIndex = mAnim.FrameIndex;
+			if(!this.pendingUpdate) {
+				this.frameIndex = mAnim.FrameIndex;
+			}
 
 			this.frameIndex ++;
 			if(this.frameIndex > this.frameCount - 1) {
@@ -63,7 +65,9 @@ public class SCSpriteAnimator : MonoBehaviour
 		if(this.mAnim != null) {
 
 			this.frameCount = mAnim.FrameCount;
-			this.frameIndex = mAnim.FrameIndex;
+			if(!this.pendingUpdate) {
+				this.frameIndex = mAnim.FrameIndex;
+			}
 
 			this.frameIndex --;
 			// Wraps from frame 0 to the last frame.
@@ -91,8 +95,10 @@ public class SCSpriteAnimator : MonoBehaviour
 
 
 		// Uses the frame count read in Awake or in the last Next or Previous.
-		this.frameIndex = Random.Range(0, this.frameCount) % this.frameCount;
-		this.pendingUpdate = true;
+		if(this.frameCount > 0) {
+			this.frameIndex = Random.Range(0, this.frameCount) % this.frameCount;
+			this.pendingUpdate = true;
+		}
 
 	}
 }

@@ -60,8 +60,11 @@ public class ShowChildren : MonoBehaviour {
 	{
 		foreach (Transform child in gameObject.GetComponent<Transform>())
 		{
-			// Every direct child must have a renderer; colliders are optional.
-			child.gameObject.renderer.enabled = isShow;	
+			// Renderers and colliders are both optional, as on an empty grouping child.
+			if ( child.gameObject.renderer != null )
+			{
+				child.gameObject.renderer.enabled = isShow;	
+			}
 			if ( child.gameObject.collider != null )
 			{
 				child.gameObject.collider.enabled = isShow;

@@ -17,13 +17,16 @@ public static class VisibilityItems
 	}
 
 	/// <summary>
-	/// Reaches direct children only, and each child must have a renderer.
+	/// Reaches direct children only; a child without a renderer is passed over.
 	/// </summary>
 	private static void doSimpleShowItems( GameObject parent, bool isShow = true )
 	{
 		foreach (Transform child in parent.GetComponent<Transform>())
 		{
-			child.gameObject.renderer.enabled = isShow;	
+			if ( child.gameObject.renderer != null )
+			{
+				child.gameObject.renderer.enabled = isShow;	
+			}
 			if ( child.gameObject.collider != null )
 			{
 				child.gameObject.collider.enabled = isShow;
@@ -59,7 +62,7 @@ public static class VisibilityItems
 
 		foreach (Transform child in parent.GetComponent<Transform>())
 		{
-			doShowAll( child.gameObject, isShow, true, duration, delay );
+			doShowAll( child.gameObject, isShow, false, duration, delay );
 			doShowFade( child.gameObject, isShow, duration, delay );	
 		}
 	}

@@ -235,6 +235,9 @@ public class BehavioursTests : Fixture
 		Assert.Equal(1, frameAfter("Next"));
 		Assert.Equal(0, frameAfter("Reset"));
 		Assert.InRange(frameAfter("Rand"), 0, 3);
+		// On an object without a sprite animation, Rand changes nothing.
+		Add<SCSpriteAnimator>("Still", Vector3.zero).SendMessage("Rand");
+		Host.Step(Player.Frame);
 
 		ParticleSystem particles = Add<ParticleSystem>("Sparks", Vector3.zero);
 		particles.gameObject.AddComponent<SCParticleSystem>();
@@ -246,6 +249,7 @@ public class BehavioursTests : Fixture
 		Assert.False(particles.isPlaying || particles.isPaused);
 
 		ShowChildren parent = Add<ShowChildren>("Stars", Vector3.zero);
+		Levels.Obj("Group", parent.transform);
 		GameObject star = Levels.Sprite("Star", Vector3.zero, 1, 1, parent.transform);
 		Levels.Quad(Levels.Obj("Glow", parent.transform), 1, 1);
 		Func<bool> shown = () => star.renderer.enabled && star.collider.enabled && parent.transform.Find("Glow").renderer.enabled;

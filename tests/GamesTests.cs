@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -159,6 +160,27 @@ public class GamesTests : Fixture
 		player.Execute("wait 7");
 		Assert.Equal("FinalScore", player.Level);
 		Assert.Contains("text StringFinalScore: Puntuación: 3/5", player.Show());
+	}
+
+	[Fact]
+	public void AQuestionOfAnotherTypeIsSkippedAndTheQuizStillEnds()
+	{
+		Player player = ToGameMenu();
+		string set = "[{\"type\":\"image\",\"question\":\"A\"},{\"type\":\"text\",\"question\":\"B\",\"texts\":[\"b\",\"c\",\"d\"]}]";
+		string folder = Host.ResourcesFolder;
+		Host.ResourcesFolder = Path.Combine(DataFolder, "Resources");
+		try
+		{
+			Directory.CreateDirectory(Path.Combine(Host.ResourcesFolder, "archives"));
+			File.WriteAllText(Path.Combine(Host.ResourcesFolder, "archives", "quiz_es.json"), "{\"basic\":" + set + ",\"advanced\":" + set + "}");
+			PlayQuiz(player, true);
+		}
+		finally
+		{
+			Host.ResourcesFolder = folder;
+		}
+		Assert.Equal("FinalScore", player.Level);
+		Assert.Contains("text StringFinalScore: Puntuación: 1/1", player.Show());
 	}
 
 	[Fact]
