@@ -141,14 +141,11 @@ public class WebCameraScript : MenuCommon
 
 		// If no device is front-facing, mCameraTexture stays null; ShowCamera and HideCamera check
 		// for that.
-		WebCamDevice[] devices = WebCamTexture.devices;
-		foreach( WebCamDevice wcd in devices )
+		foreach( WebCamDevice device in WebCamTexture.devices )
 		{
-			if (wcd.isFrontFacing)
+			if (device.isFrontFacing)
 			{
-				string CameraName = wcd.name;
-		
-				mCameraTexture = new WebCamTexture( CameraName, TextureWidth, TextureHeight );
+				mCameraTexture = new WebCamTexture( device.name, TextureWidth, TextureHeight );
 				break;
 			}
 		}
@@ -175,13 +172,13 @@ public class WebCameraScript : MenuCommon
 		mPictureRejected = false;
 
 		// SetPixels needs the source array to match the texture's size exactly.
-		Texture2D mCameraCaptureToSave = new Texture2D( mCameraCapture.width, mCameraCapture.height );
+		Texture2D captureToSave = new Texture2D( mCameraCapture.width, mCameraCapture.height );
 
-		mCameraCaptureToSave.SetPixels( mCameraCapture.GetPixels() );
+		captureToSave.SetPixels( mCameraCapture.GetPixels() );
 
 		File.WriteAllBytes( 
 			SCTaleManager.Instance.GetFilePath("customAvatar.png"), 
-			mCameraCaptureToSave.EncodeToPNG() );
+			captureToSave.EncodeToPNG() );
 
 
 		SCTaleManager.Instance.CustomAvatarPhoto = true;
