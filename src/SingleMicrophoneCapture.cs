@@ -60,18 +60,18 @@ public class SingleMicrophoneCapture : MonoBehaviour
 	
 	//-----------------------------------
 	// const
-	private static readonly int lblMarginTop = (int)32;
-	private static readonly int imgMarginTop = (int)32;
+	private static readonly int lblMarginTop = 32;
+	private static readonly int imgMarginTop = 32;
 	/// <summary>
 	/// Static fields are computed once when the class is first used, so later screen size changes
 	/// do not resize the buttons; width equals height, 20% of screen height.
 	/// </summary>
 	private static readonly int buttonHeight = (int)Mathf.Ceil (Screen.height *.2f);
 	private static readonly int buttonWidth = buttonHeight;
-	private static readonly int buttonHeight2 = (int)(buttonHeight / 2);
-	private static readonly int buttonWidth2 = (int)(buttonWidth / 2);
-	private static readonly int ih = (int)(160);
-	private static int iw = ih;
+	private static readonly int halfButtonHeight = buttonHeight / 2;
+	private static readonly int halfButtonWidth = buttonWidth / 2;
+	private static readonly int imgHeight = 160;
+	private static int imgWidth = imgHeight;
 	/// <summary>
 	/// PlayerPrefs key holding the reading mode saved before recording, so it can be restored after
 	/// recording or on leaving through home.
@@ -80,7 +80,7 @@ public class SingleMicrophoneCapture : MonoBehaviour
 	/// <summary>
 	/// Format for two-digit numbers, e.g. 3 gives "03".
 	/// </summary>
-	private static readonly string dpf = "{0:00.##}";
+	private static readonly string twoDigitFormat = "{0:00.##}";
 	
 	private bool micConnected = false;
 	private bool hasMicrophone;
@@ -119,9 +119,9 @@ public class SingleMicrophoneCapture : MonoBehaviour
 	{		
 		manager = SCTaleManager.Instance;
 		//mute music from track selection
-		GameObject obj = GameObject.Find ("UI_TaleMusic");
-		if (obj != null) {
-			obj.GetComponent<AudioSource> ().volume = 0.0f;
+		GameObject taleMusic = GameObject.Find ("UI_TaleMusic");
+		if (taleMusic != null) {
+			taleMusic.GetComponent<AudioSource> ().volume = 0.0f;
 		}
 		
 		//Get home button control
@@ -142,9 +142,9 @@ public class SingleMicrophoneCapture : MonoBehaviour
 		
 		CyraBexUI.Instance.SetLocalizedText (CyraBexUI.TextProfile.RecordAudio);
 		
-		textSceneNumber.text = string.Format (this.StringScene + " " + dpf, sheetId);
+		textSceneNumber.text = string.Format (this.StringScene + " " + twoDigitFormat, sheetId);
 		
-		textDialogNumber.text = string.Format (this.StringDialog + " " + dpf, screenId);
+		textDialogNumber.text = string.Format (this.StringDialog + " " + twoDigitFormat, screenId);
 		
 		initGUI ();
 		
@@ -176,7 +176,7 @@ public class SingleMicrophoneCapture : MonoBehaviour
 				
 				//Recover recordmode from player preferences on home destination
 				//and delete the key
-				SCTaleManager.ReadingMode _readMode = (SCTaleManager.ReadingMode)PlayerPrefs.GetInt (RECOVER_READ_MODE, 3);
+				SCTaleManager.ReadingMode _readMode = (SCTaleManager.ReadingMode)PlayerPrefs.GetInt (RECOVER_READ_MODE, (int)SCTaleManager.ReadingMode.NarrationOffWithoutInteraction);
 				manager.SetReadingMode (_readMode);
 				
 				PlayerPrefs.DeleteKey (RECOVER_READ_MODE);
@@ -268,19 +268,19 @@ public class SingleMicrophoneCapture : MonoBehaviour
 	
 	private string ComposeWavName (int sheet, int screen)
 	{
-		return prefix + String.Format (dpf, sheet) + "_" + String.Format (dpf, screen) + "_custom";
+		return prefix + String.Format (twoDigitFormat, sheet) + "_" + String.Format (twoDigitFormat, screen) + "_custom";
 	}
 	
 	
 	private void initGUI ()
 	{
 		// Four buttons side by side, centered horizontally, one button width apart.
-		recButton = new Rect (Screen.width / 2 - 1.5f * buttonWidth - buttonWidth2, Screen.height / 2 - buttonHeight / 4, buttonWidth, buttonHeight);
-		playButton = new Rect (Screen.width / 2 - 0.5f * buttonWidth - buttonWidth2, Screen.height / 2 - buttonHeight / 4, buttonWidth, buttonHeight);
-		saveButton = new Rect (Screen.width / 2 + 0.5f * buttonWidth - buttonWidth2, Screen.height / 2 - buttonHeight / 4, buttonWidth, buttonHeight);
-		resetButton = new Rect (Screen.width / 2 + 1.5f * buttonWidth - buttonWidth2, Screen.height / 2 - buttonHeight / 4, buttonWidth, buttonHeight);
+		recButton = new Rect (Screen.width / 2 - 1.5f * buttonWidth - halfButtonWidth, Screen.height / 2 - buttonHeight / 4, buttonWidth, buttonHeight);
+		playButton = new Rect (Screen.width / 2 - 0.5f * buttonWidth - halfButtonWidth, Screen.height / 2 - buttonHeight / 4, buttonWidth, buttonHeight);
+		saveButton = new Rect (Screen.width / 2 + 0.5f * buttonWidth - halfButtonWidth, Screen.height / 2 - buttonHeight / 4, buttonWidth, buttonHeight);
+		resetButton = new Rect (Screen.width / 2 + 1.5f * buttonWidth - halfButtonWidth, Screen.height / 2 - buttonHeight / 4, buttonWidth, buttonHeight);
 		
-		sheetImage = new Rect (Screen.width / 2 - iw / 2, Screen.height / 2 - ih - imgMarginTop, iw, ih);
+		sheetImage = new Rect (Screen.width / 2 - imgWidth / 2, Screen.height / 2 - imgHeight - imgMarginTop, imgWidth, imgHeight);
 		labelSubtitle = new Rect (Screen.width / 2 - 120, sheetImage.y - 64 - lblMarginTop, 240, 64);
 		labelTitle = new Rect (Screen.width / 2 - 120, labelSubtitle.y - 64 - lblMarginTop, 240, 64);
 		
@@ -371,14 +371,14 @@ public class SingleMicrophoneCapture : MonoBehaviour
 	}
 
 	
-	float t;
+	float recordStartTime;
 	private bool stopPlay = false;
 	private bool canRecord; //false if there is not enough space
 	private float rec_count;
 	
 	private void onRecordGUI ()
 	{
-		float rec_count = Time.time - t;
+		float rec_count = Time.time - recordStartTime;
 		
 		// Leading newlines push the label below the button's icon; seconds appear only after the
 		// first full second.
@@ -441,7 +441,7 @@ public class SingleMicrophoneCapture : MonoBehaviour
 					if(fromState == RecordingState.Record) {
 						
 						SCTaleManager manager = SCTaleManager.Instance;
-						SCTaleManager.ReadingMode _readMode = (SCTaleManager.ReadingMode)PlayerPrefs.GetInt (RECOVER_READ_MODE, 3);
+						SCTaleManager.ReadingMode _readMode = (SCTaleManager.ReadingMode)PlayerPrefs.GetInt (RECOVER_READ_MODE, (int)SCTaleManager.ReadingMode.NarrationOffWithoutInteraction);
 						manager.SetReadingMode (_readMode);
 						PlayerPrefs.DeleteKey (RECOVER_READ_MODE);
 						
@@ -468,7 +468,7 @@ public class SingleMicrophoneCapture : MonoBehaviour
 
 						manager.SetReadingMode (SCTaleManager.ReadingMode.NarrationOff);
 					
-						t = Time.time;
+						recordStartTime = Time.time;
 						stopPlay = false;
 						// Clears the old clip and file before starting, so a canceled recording
 						// leaves no stale audio.
@@ -524,7 +524,7 @@ public class SingleMicrophoneCapture : MonoBehaviour
 			}
 		} else {
 			GUI.contentColor = Color.red;
-			GUI.Label (new Rect (Screen.width / 2 - buttonWidth, Screen.height / 2 - buttonHeight2, buttonWidth, buttonHeight), "Microphone\nnot connected!");	
+			GUI.Label (new Rect (Screen.width / 2 - buttonWidth, Screen.height / 2 - halfButtonHeight, buttonWidth, buttonHeight), "Microphone\nnot connected!");	
 		}
 	}
 }
