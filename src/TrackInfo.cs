@@ -18,9 +18,9 @@ public class TrackInfo : MonoBehaviour {
 
 	}
 
-	public void SetSheetAndTrackNumber(int s, int t){
-		sheetNumber = s;
-		trackNumber = t;
+	public void SetSheetAndTrackNumber(int sheet, int track){
+		sheetNumber = sheet;
+		trackNumber = track;
 	}
 
 	public int GetSheetNumber(){
