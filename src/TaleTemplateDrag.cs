@@ -219,8 +219,8 @@ public class TaleTemplateDrag : SCTaleSheetController {
 					}
 				}
 			}
-			// Despite its name, optionsLeft becomes true only when every tool has been placed.
-			bool optionsLeft = false;
+			// allPlaced becomes true only when every tool has been placed.
+			bool allPlaced = false;
 			int numMatches = 0;
 			for (int ii = 0; ii < ChallengeAdvancedObjects.Length; ++ii) {
 				GameObject option = ChallengeAdvancedObjects[ii];
@@ -236,10 +236,10 @@ public class TaleTemplateDrag : SCTaleSheetController {
 					break;
 				}
 				if(ii == ChallengeAdvancedObjects.Length - 1){
-					optionsLeft = true;
+					allPlaced = true;
 				}
 			}
-			if(optionsLeft){
+			if(allPlaced){
 				// All tools on their own spots is success; any tool on another spot ends as
 				// failure.
 				if(numMatches == ChallengeAdvancedObjects.Length){	
