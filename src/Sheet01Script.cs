@@ -195,8 +195,8 @@ public class Sheet01Script : MonoBehaviour {
 		catPink.spriteAnimation.Play("AnimationClip_catPink");
 	}
 	
-	void parpadeo(GameObject obj){
-		if(obj.name.Equals("mother")){
+	void parpadeo(GameObject cat){
+		if(cat.name.Equals("mother")){
 			catMother.spriteAnimation.Play("AnimationClip_motherCat");
 		}
 	}
@@ -205,14 +205,14 @@ public class Sheet01Script : MonoBehaviour {
 	/// Mirrors the sprite by negating its x scale so he faces the way he walks, then heads back to
 	/// x -2.
 	/// </summary>
-	void chefMoveR(GameObject obj){
+	void chefMoveR(GameObject chef){
 		chefObj.transform.localScale = new Vector3(chefObj.transform.localScale.x * -1, chefObj.transform.localScale.y, chefObj.transform.localScale.z);
-		iTween.MoveTo(obj, iTween.Hash("x", -2, "time", 7, "onComplete", "chefMoveL", "oncompletetarget", gameObject , "oncompleteparams", obj));
+		iTween.MoveTo(chef, iTween.Hash("x", -2, "time", 7, "onComplete", "chefMoveL", "oncompletetarget", gameObject , "oncompleteparams", chef));
 	}
 	
-	void chefMoveL(GameObject obj){
+	void chefMoveL(GameObject chef){
 		chefObj.transform.localScale = new Vector3(chefObj.transform.localScale.x * -1, chefObj.transform.localScale.y, chefObj.transform.localScale.z);
-		iTween.MoveTo(obj, iTween.Hash("x", 15, "time", 10, "onComplete", "chefMoveR", "oncompletetarget", gameObject , "oncompleteparams", obj));
+		iTween.MoveTo(chef, iTween.Hash("x", 15, "time", 10, "onComplete", "chefMoveR", "oncompletetarget", gameObject , "oncompleteparams", chef));
 	}
 	
 	void finishBlack(){

@@ -291,7 +291,7 @@ public class Sheet02Script : MonoBehaviour {
 		for(int i = 0; i < size; i++){
 			int idTmp;
 			int maxIterannion = 0;
-			bool small = false;
+			bool freeFound = false;
 			// Tries random indexes that have not been used yet. On the last slot it takes the one
 			// index still free instead of waiting for a lucky roll. The 10000-try cap bounds the
 			// loop.
@@ -301,14 +301,14 @@ public class Sheet02Script : MonoBehaviour {
 					for (int j = 0; j < size; j++) {
 						if (!listValidate [j]) {
 							listValidate [j] = true;
-							small = true;
+							freeFound = true;
 							idTmp = j;
 							break;
 						}
 					}
 				}
 				
-				if (maxIterannion > 10000 || small)
+				if (maxIterannion > 10000 || freeFound)
 					break;
 			}
 			listValidate[idTmp] = true;
@@ -324,14 +324,14 @@ public class Sheet02Script : MonoBehaviour {
 
 		float circleRadius = scale.x/2;
 		//para generar el aleatorio
-		float random = UnityEngine.Random.Range(0f,180f) * (Mathf.PI / 180);
+		float angle = UnityEngine.Random.Range(0f,180f) * (Mathf.PI / 180);
 		
 		// Even spacing: with 5 letters each step is 2π/5, which is 72 degrees.
 		float slice = 2*Mathf.PI / size;
 		for(int i = 0; i < size; i++){	
 			// The letters sit at the area's z minus its z scale.
-			listObj[listIdRandom[i]].transform.position =  new Vector3(posCircleX + circleRadius * Mathf.Cos (random), posCircleY + circleRadius * Mathf.Sin (random), (pos.z - scale.z) );
-			random += slice;
+			listObj[listIdRandom[i]].transform.position =  new Vector3(posCircleX + circleRadius * Mathf.Cos (angle), posCircleY + circleRadius * Mathf.Sin (angle), (pos.z - scale.z) );
+			angle += slice;
 		}
 		
 		// A new array, so the completed order starts from the beginning.

@@ -220,10 +220,10 @@ public class Sheet04Script : MonoBehaviour
 							kidOK = true;
 							// The delivered fruit fades out and can no longer be picked up.
 							objectTouch.collider.enabled = false;
-							SCFade sc = objectTouch.GetComponent<SCFade>();
-							if(sc)
+							SCFade fade = objectTouch.GetComponent<SCFade>();
+							if(fade)
 							{
-								sc.StartFadeOut(.5f);
+								fade.StartFadeOut(.5f);
 							}
 						}
 						else
@@ -239,10 +239,10 @@ public class Sheet04Script : MonoBehaviour
 						{
 							girlOK = true;
 							objectTouch.collider.enabled = false;
-							SCFade sc = objectTouch.GetComponent<SCFade>();
-							if(sc)
+							SCFade fade = objectTouch.GetComponent<SCFade>();
+							if(fade)
 							{
-								sc.StartFadeOut(.5f);
+								fade.StartFadeOut(.5f);
 							}
 						}
 						else
