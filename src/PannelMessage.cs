@@ -51,28 +51,28 @@ public class PannelMessage : MonoBehaviour {
         float h = mBg.height / 2f / WORLD_PIXELS_PER_UNIT;
 
 		// Define Vertices for the Mesh
-        Mesh m = new Mesh();
+        Mesh mesh = new Mesh();
         // Half extents in world units: a 400x200 texture gives w=2, h=1, so the quad spans 4x2
         // units before scaling.
-        m.vertices = new Vector3[] {new Vector3(w, h, 0),
+        mesh.vertices = new Vector3[] {new Vector3(w, h, 0),
                                     new Vector3(w,-h, 0),
                                     new Vector3 (-w, h, 0),
                                     new Vector3 (-w, -h, 0)};
 
 		// Define UVs
-        m.uv = new Vector2[] {new Vector2 (1, 1),
+        mesh.uv = new Vector2[] {new Vector2 (1, 1),
                               new Vector2 (1, 0),
                               new Vector2 (0, 1),
                               new Vector2 (0, 0)};
 
 		// Define triangles
-        m.triangles = new int[] { 0, 1, 2, 2, 1, 3};
+        mesh.triangles = new int[] { 0, 1, 2, 2, 1, 3};
 
 		// Other
-        m.RecalculateNormals();
+        mesh.RecalculateNormals();
 
         this.gameObject.AddComponent<MeshRenderer>();
-        this.gameObject.AddComponent<MeshFilter>().mesh = m;
+        this.gameObject.AddComponent<MeshFilter>().mesh = mesh;
         this.gameObject.renderer.material.shader = Shader.Find("Particles/Alpha Blended");
         this.gameObject.renderer.material.mainTexture = mBg;
         // A zero mLocalScale is treated as unset and falls back to unit scale.
@@ -85,17 +85,17 @@ public class PannelMessage : MonoBehaviour {
 		VisibilityItems.ShowFade(this.gameObject, 0, 0);
 
 		// Create the particle emitters
-		GameObject item = (Instantiate(mParticleEffect) as Transform).gameObject;
+		GameObject effect = (Instantiate(mParticleEffect) as Transform).gameObject;
 		// Parented so the sparkles travel with the panel; mParticlePositions is a local offset.
-		item.transform.parent = gameObject.transform;
-		item.transform.localPosition = mParticlePositions;
+		effect.transform.parent = gameObject.transform;
+		effect.transform.localPosition = mParticlePositions;
 
 		// Add the particles emitter to the list
-		mParticleEmitters.Add(item.GetComponent<ParticleEmitter>());
+		mParticleEmitters.Add(effect.GetComponent<ParticleEmitter>());
 
 		// Only direct children are collected, and each must carry a ParticleEmitter or pe is null
 		// here.
-		foreach (Transform t in item.transform) {
+		foreach (Transform t in effect.transform) {
 			ParticleEmitter pe = t.gameObject.GetComponent<ParticleEmitter>();	
 			// Add the particles emitter to the list
 			mParticleEmitters.Add(pe);

@@ -156,10 +156,10 @@ public abstract class SelectItemEngine : EngineCommon
 				magicCurrent = (GameObject)Instantiate(magicEffect);
 				magicCurrent.transform.parent = transform;
 				
-				GameObject g = isText ? items[indexItem].TextMesh.gameObject : items[indexItem].Image;
-				float z = g.transform.position.z < 0 ? g.transform.position.z - .2f : g.transform.position.z + .2f;
-				magicCurrent.transform.position = new Vector3(g.transform.position.x + g.renderer.bounds.size.x/2, 
-															g.transform.position.y - g.renderer.bounds.size.y/2, 
+				GameObject itemTouched = isText ? items[indexItem].TextMesh.gameObject : items[indexItem].Image;
+				float z = itemTouched.transform.position.z < 0 ? itemTouched.transform.position.z - .2f : itemTouched.transform.position.z + .2f;
+				magicCurrent.transform.position = new Vector3(itemTouched.transform.position.x + itemTouched.renderer.bounds.size.x/2, 
+															itemTouched.transform.position.y - itemTouched.renderer.bounds.size.y/2, 
 															z);
 			}
 			
