@@ -15,10 +15,10 @@ public class SLMemoryCard : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		Vector4 sp = new Vector4(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z, 0.0f);
+		Vector4 worldPos = new Vector4(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z, 0.0f);
 		// The material needs the card's world position; SetShaderParams repeats this once the grid
 		// has finished moving.
-		renderer.material.SetVector("_WorldPos", sp);
+		renderer.material.SetVector("_WorldPos", worldPos);
 
 		mGameScript = GameObject.Find("MainScript").GetComponent<SLMemoryGame>();
 	}
@@ -28,8 +28,8 @@ public class SLMemoryCard : MonoBehaviour {
 	}
 
 	public void SetShaderParams () {
-		Vector4 sp = new Vector4(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z, 0.0f);
-		renderer.material.SetVector("_WorldPos", sp);
+		Vector4 worldPos = new Vector4(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z, 0.0f);
+		renderer.material.SetVector("_WorldPos", worldPos);
 	}
 
 	public void SetIndex (int n)			{ mIndex = n; }

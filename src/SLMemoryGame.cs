@@ -211,36 +211,36 @@ public class SLMemoryGame : MenuCommonGame {
 			posX				+= mScale * CARDSIDE_WORLD_UNITS;
 		}
 
-		List<CardData> auxCardsData = new List<CardData>();
+		List<CardData> usedCardsData = new List<CardData>();
 
 		// Each pass gives two random remaining cards the same index and face, then removes that
 		// face from the pool so no face is used twice on a board.
 		for(int i = 0; i < mMatchesToWin; i++) {
-			int re = Random.Range(0, mCards.Count);
-			int ra = Random.Range(0, mCardsData.Count);
+			int cardIndex = Random.Range(0, mCards.Count);
+			int dataIndex = Random.Range(0, mCardsData.Count);
 
-			SLMemoryCard aux = mCards[re];
-			aux.SetIndex(i);
-			aux.renderer.material.SetTexture("_FrontTex", mCardsData[ra].Texture);
-			aux.SetText(mCardsData[ra].Text);
-			aux.SetAudio(mCardsData[ra].AudioFile);
+			SLMemoryCard card = mCards[cardIndex];
+			card.SetIndex(i);
+			card.renderer.material.SetTexture("_FrontTex", mCardsData[dataIndex].Texture);
+			card.SetText(mCardsData[dataIndex].Text);
+			card.SetAudio(mCardsData[dataIndex].AudioFile);
 			// Removing from mCards empties the list by the end of the loop, so the next board
 			// starts from an empty list.
-			mCards.RemoveAt(re);
+			mCards.RemoveAt(cardIndex);
 
-			re = Random.Range(0, mCards.Count);
-			aux = mCards[re];
-			aux.SetIndex(i);
-			aux.renderer.material.SetTexture("_FrontTex", mCardsData[ra].Texture);
-			aux.SetText(mCardsData[ra].Text);
-			aux.SetAudio(mCardsData[ra].AudioFile);
-			mCards.RemoveAt(re);
-			auxCardsData.Add(mCardsData[ra]);
+			cardIndex = Random.Range(0, mCards.Count);
+			card = mCards[cardIndex];
+			card.SetIndex(i);
+			card.renderer.material.SetTexture("_FrontTex", mCardsData[dataIndex].Texture);
+			card.SetText(mCardsData[dataIndex].Text);
+			card.SetAudio(mCardsData[dataIndex].AudioFile);
+			mCards.RemoveAt(cardIndex);
+			usedCardsData.Add(mCardsData[dataIndex]);
 			// Faces used here are put back at the end so later boards can pick them again.
-			mCardsData.RemoveAt(ra);
+			mCardsData.RemoveAt(dataIndex);
 		}
 
-		foreach(CardData cd in auxCardsData) {
+		foreach(CardData cd in usedCardsData) {
 			mCardsData.Add(cd);
 		}
 
@@ -356,8 +356,8 @@ public class SLMemoryGame : MenuCommonGame {
 
 		if(CheckBackButtonTouched(position, manager.Descriptor.LevelGameMenu)) {
 			
-			foreach(Transform g in mGrid.GetComponent<Transform>()) {
-				VisibilityItems.HideFade(g.gameObject, SCTaleManager.FadeTransitionTime, 0);
+			foreach(Transform card in mGrid.GetComponent<Transform>()) {
+				VisibilityItems.HideFade(card.gameObject, SCTaleManager.FadeTransitionTime, 0);
 			}
 			
 			VisibilityItems.HideItemsFade(GameObject.FindGameObjectsWithTag("MemoryElement"), SCTaleManager.FadeTransitionTime, 0);
@@ -372,8 +372,8 @@ public class SLMemoryGame : MenuCommonGame {
 			manager.NextLevelToLoad = manager.Descriptor.LevelHomeMenu;
 			VisibilityItems.HideItemsFade(GameObject.FindGameObjectsWithTag("MemoryElement"), SCTaleManager.FadeTransitionTime, 0);
 			
-			foreach(Transform g in mGrid.GetComponent<Transform>()) {
-				VisibilityItems.HideFade(g.gameObject, SCTaleManager.FadeTransitionTime, 0);
+			foreach(Transform card in mGrid.GetComponent<Transform>()) {
+				VisibilityItems.HideFade(card.gameObject, SCTaleManager.FadeTransitionTime, 0);
 			}
 			
 			HideGUIElements();
