@@ -343,30 +343,28 @@ public class GameScript : MenuCommon
 		Card card;
 		int id = 0;
 		
-		List<string> cad = new List<string> ();
+		List<string> identifiers = new List<string> ();
 
-		cad.Add ("object01");
-		cad.Add ("object02");
-		cad.Add ("object03");
-		cad.Add ("object04");
-		cad.Add ("object05");
-		cad.Add ("object06");
-		cad.Add ("object07");
-		cad.Add ("object08");
+		identifiers.Add ("object01");
+		identifiers.Add ("object02");
+		identifiers.Add ("object03");
+		identifiers.Add ("object04");
+		identifiers.Add ("object05");
+		identifiers.Add ("object06");
+		identifiers.Add ("object07");
+		identifiers.Add ("object08");
 
-		cad.Add ("object09");
-		cad.Add ("object10");
-		cad.Add ("object11");
-		cad.Add ("object12");
-		cad.Add ("object13");
-		cad.Add ("object14");
-		cad.Add ("object15");
-		cad.Add ("object16");
-
-		List<string> identifiers  =  cad; 
+		identifiers.Add ("object09");
+		identifiers.Add ("object10");
+		identifiers.Add ("object11");
+		identifiers.Add ("object12");
+		identifiers.Add ("object13");
+		identifiers.Add ("object14");
+		identifiers.Add ("object15");
+		identifiers.Add ("object16");
 
 
-		for(int rowCount = 0; rowCount < matchesNeededToWin; rowCount++)
+		for(int pairCount = 0; pairCount < matchesNeededToWin; pairCount++)
 		{
 
 			//Pick a random card identifier
@@ -374,15 +372,15 @@ public class GameScript : MenuCommon
 			
 			string cardIdentifier = identifiers [rnd];
 			
-			int end = 0;
-			// The two digits after "object" give the picture number, and end - 1 is its index into
+			int pictureNumber = 0;
+			// The two digits after "object" give the picture number, and pictureNumber - 1 is its index into
 			// group1 and group1Pairs, e.g. "object07" gives index 6. Both arrays need at least 16
 			// entries.
-			string highest = cardIdentifier.Substring (6, 2);
+			string pictureNumberText = cardIdentifier.Substring (6, 2);
 			 
-			if( int.TryParse (highest, out end) ){
+			if( int.TryParse (pictureNumberText, out pictureNumber) ){
 
-				Debug.Log("Carta : " + end); 
+				Debug.Log("Carta : " + pictureNumber); 
 
 			}
 			
@@ -390,10 +388,10 @@ public class GameScript : MenuCommon
 			identifiers.RemoveAt (rnd);
 			
 			// Both halves of a pair share id; only the "_pair" suffix on Image tells them apart.
-			card = new Card (string.Empty + cardIdentifier + "_pair", id, end -1, true);
+			card = new Card (string.Empty + cardIdentifier + "_pair", id, pictureNumber -1, true);
 			cards.Add (card);
 			
-			card = new Card (string.Empty + cardIdentifier, id, end -1, false);
+			card = new Card (string.Empty + cardIdentifier, id, pictureNumber -1, false);
 			cards.Add (card); 
 			
 			id++;
