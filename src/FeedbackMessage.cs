@@ -143,17 +143,16 @@ public class FeedbackMessage : MonoBehaviour {
 	/// sound must have at least as many entries as text. A clip that is not found under Resources
 	/// leaves Audio null.
 	/// </summary>
-	void Init(string[] text, string[] sound, bool type) {
+	void Init(string[] text, string[] sound, bool isCongrats) {
 		FeedbackItem[] items = new FeedbackItem[text.Length];
 		for (var i = 0; i < text.Length; i++) {
 			// For example, "en/g01" loads Resources/sounds/feedback/en/g01.
 			AudioClip clip = Resources.Load("sounds/feedback/" + sound[i]) as AudioClip;
-			FeedbackItem item = new FeedbackItem(text[i], clip);
-			items[i] = item;
+			items[i] = new FeedbackItem(text[i], clip);
 		}
 
 		// true adds the set to the congratulations list, false to the wrong-answer list.
-		if (type) {
+		if (isCongrats) {
 			congratsMessage.Add(items);
 		} else {
 			wrongMessage.Add(items);
