@@ -9,7 +9,7 @@ public class Masks : MonoBehaviour {
     private const float timeItTakesToFadeOut = 1f;
     private const float timeItTakesToFadeIn = 1f;
 
-    private Uni2DSprite temp;
+    private Uni2DSprite sprite;
     private float currentTime;
     private bool isFading;
     private bool isAppearing;
@@ -17,7 +17,7 @@ public class Masks : MonoBehaviour {
     private float fadeValue = 1f;
 
     void Start () {
-        temp = gameObject.GetComponent<Uni2DSprite>();
+        sprite = gameObject.GetComponent<Uni2DSprite>();
     }
 
     void Update () {
@@ -26,7 +26,7 @@ public class Masks : MonoBehaviour {
             if (currentTime <= timeItTakesToFadeOut) {
                 // For example, 0.25 s into the fade gives an alpha of 0.75.
                 fadeValue = 1f - currentTime / timeItTakesToFadeOut;
-                temp.VertexColor = new Color(1f, 1f, 1f, fadeValue);
+                sprite.VertexColor = new Color(1f, 1f, 1f, fadeValue);
             } else {
                 isFading = false;
             }
@@ -38,7 +38,7 @@ public class Masks : MonoBehaviour {
             if (currentTime <= timeItTakesToFadeIn) {
                 // For example, 0.25 s into the appear gives an alpha of 0.25.
                 fadeValue = currentTime / timeItTakesToFadeIn;
-                temp.VertexColor = new Color(1f, 1f, 1f, fadeValue);
+                sprite.VertexColor = new Color(1f, 1f, 1f, fadeValue);
             } else {
                 isAppearing = false;
             }

@@ -46,10 +46,10 @@ void movementFunctionOne(){
 	
 	// Steady drift added to the wave: with angle 30 and moveSpeed 1, y drifts 0.5 units per
 	// second.
-	Vector3 nextPosition = new Vector3 ( moveSpeed*(moveToTheRight?1:-1),		
+	Vector3 drift = new Vector3 ( moveSpeed*(moveToTheRight?1:-1),		
 										moveSpeed*Mathf.Sin(angle*Mathf.PI/180),0);
 	
-	transform.position=transform.position+(curve+nextPosition)*Time.deltaTime;
+	transform.position=transform.position+(curve+drift)*Time.deltaTime;
 										
 
 }

@@ -12,7 +12,7 @@ public class SCMove : MonoBehaviour
 
 	private float t = 0;
 	private int ccw;
-	private Vector3 p;
+	private Vector3 startPosition;
 
 	// Use this for initialization
 	void Start()
@@ -20,7 +20,7 @@ public class SCMove : MonoBehaviour
 		t = 0;
 		// Picks a spin direction of +1 or -1, once per instance.
 		this.ccw = Random.Range(0, 2) == 0 ? 1 : -1;
-		this.p = gameObject.transform.position;
+		this.startPosition = gameObject.transform.position;
 	}
 
 	// Update is called once per frame
@@ -44,12 +44,12 @@ public class SCMove : MonoBehaviour
 		float arcPhi = (this.a * Mathf.Deg2Rad);
 
 		// uniform velocity along horizon
-		this.gameObject.transform.position = this.p + new Vector3(
+		this.gameObject.transform.position = this.startPosition + new Vector3(
 			this.v * Mathf.Cos(arcPhi) * t,
 			this.v * Mathf.Sin(arcPhi) * t,
 			0);
 
-		// Added to the position just rebuilt from p, so the offset never piles up across frames.
+		// Added to the position just rebuilt from startPosition, so the offset never piles up across frames.
 		gameObject.transform.position += speedScale * new Vector3(
 			r * Mathf.Cos(Mathf.PI * Mathf.Cos(phase)) + rnd(),
 			r * Mathf.Abs(Mathf.Sin(Mathf.PI * Mathf.Cos(phase))) + rnd(),

@@ -3,34 +3,34 @@ using UnityEngine;
 public class SCParticleSystem : MonoBehaviour
 {
 
-	private ParticleSystem p;
+	private ParticleSystem particles;
 
 
 	void Awake()
 	{
 		// Needs a ParticleSystem on this object; Play, Pause and Stop use it without a check.
-		this.p = gameObject.GetComponent<ParticleSystem>();
+		this.particles = gameObject.GetComponent<ParticleSystem>();
 
 	}
 
 
 	public void Play() {
 
-		this.p.Play();
+		this.particles.Play();
 
 	}
 
 
 	public void Pause() {
 
-		this.p.Pause();
+		this.particles.Pause();
 
 	}
 
 
 	public void Stop() {
 
-		this.p.Stop();
+		this.particles.Stop();
 
 	}
 

@@ -27,7 +27,7 @@ public class SCRotator : MonoBehaviour
 	/// <summary>
 	/// Turns RPM into degrees per second: 360 degrees a turn over 60 seconds, e.g. 5 RPM is 30.
 	/// </summary>
-	private static readonly float mR = 360 / 60.0f;
+	private static readonly float mRpmToDegreesPerSecond = 360 / 60.0f;
 
 
 
@@ -125,7 +125,7 @@ public class SCRotator : MonoBehaviour
 						mCurrRpm = mTargetRpm;
 					}
 
-					this.gameObject.transform.Rotate(new Vector3(0, 0, (mR * mCurrRpm) * Time.deltaTime));
+					this.gameObject.transform.Rotate(new Vector3(0, 0, (mRpmToDegreesPerSecond * mCurrRpm) * Time.deltaTime));
 
 				break;
 
@@ -141,7 +141,7 @@ public class SCRotator : MonoBehaviour
 						mCurrRpm = mTargetRpm;
 					}
 
-					this.gameObject.transform.Rotate(new Vector3(0, 0, (mR * mCurrRpm) * Time.deltaTime));
+					this.gameObject.transform.Rotate(new Vector3(0, 0, (mRpmToDegreesPerSecond * mCurrRpm) * Time.deltaTime));
 
 				break;
 			}

@@ -22,13 +22,13 @@ public class SCSize : MonoBehaviour
 
 	}
 
-	public static void Set(GameObject[] t) {
+	public static void Set(GameObject[] objects) {
 
 		setRatio();
 
-		for(int i = 0; i < t.Length; i++) {
+		for(int i = 0; i < objects.Length; i++) {
 
-			GameObject obj = t[i];
+			GameObject obj = objects[i];
 
 			if(obj != null) {
 
@@ -44,39 +44,39 @@ public class SCSize : MonoBehaviour
 		}
 	}
 
-	public static void Set(GUITexture[] t) {
+	public static void Set(GUITexture[] textures) {
 
 		setRatio();
 
-		foreach(GUITexture g in t) {
+		foreach(GUITexture g in textures) {
 			SCSize.Set(g);
 		}
 	}
 
-	public static void Set(GUIText t) {
+	public static void Set(GUIText text) {
 
 		setRatio();
 
 		// Each call scales again, so calling twice on one element shrinks it twice.
-		t.fontSize = (int)(t.fontSize * ratio);
+		text.fontSize = (int)(text.fontSize * ratio);
 
-		float x = t.pixelOffset.x * ratio;
-		float y = t.pixelOffset.y * ratio;
+		float x = text.pixelOffset.x * ratio;
+		float y = text.pixelOffset.y * ratio;
 
-		t.pixelOffset = new Vector2(x, y);
+		text.pixelOffset = new Vector2(x, y);
 	}
 
-	public static void Set (GUITexture t) {
+	public static void Set (GUITexture texture) {
 
 		setRatio();
 
-		float h = t.pixelInset.height * ratio;
-		float w = t.pixelInset.width * ratio;;
+		float h = texture.pixelInset.height * ratio;
+		float w = texture.pixelInset.width * ratio;;
 
-		float x = t.pixelInset.x * ratio;
-		float y = t.pixelInset.y * ratio;
+		float x = texture.pixelInset.x * ratio;
+		float y = texture.pixelInset.y * ratio;
 
-		t.pixelInset = new Rect(x, y, w, h);
+		texture.pixelInset = new Rect(x, y, w, h);
 
 	}
 }

@@ -113,21 +113,21 @@ public class SCSpawner : MonoBehaviour
 
 
 
-					GameObject j;
+					GameObject prefab;
 
 					if(this.instance != null) {
-						j = this.instance;
+						prefab = this.instance;
 					} else {
 						// instances is used only when instance is unset.
-						j = this.instances[Random.Range(0, this.instances.Length)];
+						prefab = this.instances[Random.Range(0, this.instances.Length)];
 					}
 					
 					
 
 					GameObject g = (GameObject) Instantiate(
-						j,
+						prefab,
 						this.owner.transform.position,
-						j.transform.rotation
+						prefab.transform.rotation
 						);
 
 					if(this.UsesSCMoveScript) {

@@ -37,7 +37,7 @@ public class SCSpawnerOld : MonoBehaviour
 				);
 
 			if(this.UsesMoveScript && this.RandomizeDirection) {
-				Move m = g.GetComponent<Move>() as Move;
+				Move m = g.GetComponent<Move>();
 				if(m != null) {
 					m.angle = Random.Range(-90f, 90f);
 					// Even odds for each direction.

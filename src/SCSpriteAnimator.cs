@@ -13,11 +13,11 @@ public class SCSpriteAnimator : MonoBehaviour
 
 	void Awake()
 	{
-		Uni2DSprite s = this.gameObject.GetComponent<Uni2DSprite>();
+		Uni2DSprite sprite = this.gameObject.GetComponent<Uni2DSprite>();
 
-		if(s != null && s.spriteAnimation != null) {
+		if(sprite != null && sprite.spriteAnimation != null) {
 
-			this.mAnim = s.spriteAnimation;
+			this.mAnim = sprite.spriteAnimation;
 
 			if(this.mAnim != null) {
 				this.frameCount = this.mAnim.FrameCount;
