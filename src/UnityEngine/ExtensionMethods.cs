@@ -17,10 +17,10 @@ namespace UnityEngine {
             if (delay > 0f) {
                 yield return new WaitForSeconds(delay);
             }
-            System.Type instance = behaviour.GetType();
+            System.Type type = behaviour.GetType();
             // GetMethod finds public methods only. The target must take exactly one parameter.
-            MethodInfo mthd = instance.GetMethod(method);
-            mthd.Invoke(behaviour, new object[] { options });
+            MethodInfo methodInfo = type.GetMethod(method);
+            methodInfo.Invoke(behaviour, new object[] { options });
             yield return null;
         }
     }
