@@ -189,8 +189,8 @@ public abstract class SCTaleSheetController : EventDispatcher
         // With music on, the music volume is set to this page's sheetVolume.
         if (manager.Music == SCTaleManager.MusicMode.MusicOn)
         {
-            GameObject gameObject = GameObject.Find("UI_TaleMusic");            
-            gameObject.GetComponent<AudioSource>().volume = gameObject.GetComponent<SLTaleMusic>().sheetVolume;
+            GameObject taleMusic = GameObject.Find("UI_TaleMusic");            
+            taleMusic.GetComponent<AudioSource>().volume = taleMusic.GetComponent<SLTaleMusic>().sheetVolume;
         }
 
         Instantiate(UI_Elements);
@@ -428,8 +428,7 @@ public abstract class SCTaleSheetController : EventDispatcher
 
     protected string GetDialogText(DialogScreen screen)
     {
-        string text = screen.screen.dialogText;
-        return text;
+        return screen.screen.dialogText;
     }
 
     /// <summary>
@@ -441,8 +440,7 @@ public abstract class SCTaleSheetController : EventDispatcher
         string recording = manager.GetDialogAudioFilename((int)this.CurrentSheet + 1, screen.dialogID, true);
         if (manager.PlayCustomAudio && SavWav.Exists(recording))
             return SavWav.Load(recording);
-        AudioClip clip= GetAudioClipVoice(screen);
-        return clip;
+        return GetAudioClipVoice(screen);
     }
     protected AudioClip GetAudioClipVoice(DialogScreen screen)
     {
@@ -499,29 +497,29 @@ public abstract class SCTaleSheetController : EventDispatcher
 
     mPreviousNavigationControlsEnabledState = mCurrentNavigationControlsEnabledState;
     mCurrentNavigationControlsEnabledState = controlsEnabled;
-    SCFade componentInChildren1 = mPrevLevelButton.gameObject.GetComponent<SCFade>();
-    SCFade componentInChildren2 = mNextLevelButton.gameObject.GetComponent<SCFade>();
+    SCFade prevFade = mPrevLevelButton.gameObject.GetComponent<SCFade>();
+    SCFade nextFade = mNextLevelButton.gameObject.GetComponent<SCFade>();
 
     // If either navigation button lacks an SCFade, nothing is faded, but the enabled flag above is
     // still recorded and still gates input handling.
-    if (!((UnityEngine.Object) componentInChildren1 != (UnityEngine.Object) null) || !((UnityEngine.Object) componentInChildren2 != (UnityEngine.Object) null))
+    if (prevFade == null || nextFade == null)
       return;
     
     if (controlsEnabled)
     {
-      componentInChildren1.StartFadeIn(NAVIGATION_CONTROLS_FADE_DURATION);
-      componentInChildren2.StartFadeIn(NAVIGATION_CONTROLS_FADE_DURATION);
+      prevFade.StartFadeIn(NAVIGATION_CONTROLS_FADE_DURATION);
+      nextFade.StartFadeIn(NAVIGATION_CONTROLS_FADE_DURATION);
     }
     else
     {
-      componentInChildren1.StartFadeOut(NAVIGATION_CONTROLS_FADE_DURATION);
-      componentInChildren2.StartFadeOut(NAVIGATION_CONTROLS_FADE_DURATION);
+      prevFade.StartFadeOut(NAVIGATION_CONTROLS_FADE_DURATION);
+      nextFade.StartFadeOut(NAVIGATION_CONTROLS_FADE_DURATION);
     }
   }
 
   private void InteractiveControl(Vector3 position)
   {
-    if ((UnityEngine.Object) mNextLevelButton != (UnityEngine.Object) null && mNextLevelButton.HitTest(position))
+    if (mNextLevelButton != null && mNextLevelButton.HitTest(position))
     {
        FlurryAnalytics.Instance().EndTimedEvent("Sheet" + ((int)this.CurrentSheet + 1).ToString("00") + "_Reading");
       manager.PlayButtonClickSound();
@@ -538,7 +536,7 @@ public abstract class SCTaleSheetController : EventDispatcher
            LoadLevelEnding();
       }
     }
-    else if ((UnityEngine.Object) mPrevLevelButton != (UnityEngine.Object) null && mPrevLevelButton.HitTest(position))
+    else if (mPrevLevelButton != null && mPrevLevelButton.HitTest(position))
     {
       FlurryAnalytics.Instance().EndTimedEvent("Sheet" + ((int)this.CurrentSheet + 1).ToString("00") + "_Reading");
       manager.PlayButtonClickSound();
@@ -590,7 +588,7 @@ public abstract class SCTaleSheetController : EventDispatcher
       case SCTaleSheetController.State.NavigationInProgress:
         break;
       default:
-        if (!((UnityEngine.Object) this.manager != (UnityEngine.Object) null) || !this.mCurrentNavigationControlsEnabledState)
+        if (this.manager == null || !this.mCurrentNavigationControlsEnabledState)
           break;
         
         // On touch devices only the first touch is read, and it counts only in the frame it ends,
@@ -760,7 +758,7 @@ ResetChallengeState(mSheetChallenge);
         // READY, and the Finished hook fires on FINISHED or ON_REQUEST. mCurrDialogBroadcasted
         // keeps the hooks from repeating while the status stays the same across frames.
         case SCTaleSheetController.State.NarrationDialogStarted:
-          if ((UnityEngine.Object) mCurrDialogScreen == (UnityEngine.Object) null)
+          if (mCurrDialogScreen == null)
           {
             mCurrDialogBroadcasted = false;
             mCurrDialogScreen = DialogUI.screen;
@@ -796,7 +794,7 @@ ResetChallengeState(mSheetChallenge);
                   {
                       mCurrState = SCTaleSheetController.State.NarrationDialogFinished;
                   }
-              mCurrDialogScreen = (DialogScreen)null;
+              mCurrDialogScreen = null;
 
 
               }
@@ -807,8 +805,8 @@ ResetChallengeState(mSheetChallenge);
           // play does not begin under a closing dialog.
           if (DialogUI.currStatus == DUISTATUS.INACTIVE)
           {
-            mCurrDialogScreen = (DialogScreen)null;
-            mCurrDialog = (DialogController)null;
+            mCurrDialogScreen = null;
+            mCurrDialog = null;
             mCurrState = SCTaleSheetController.State.FreeForAllStarted;
             // The challenge avatar is faded in only in these two reading modes. The modes without
             // interaction never offer the challenge button here.
@@ -819,7 +817,7 @@ ResetChallengeState(mSheetChallenge);
           }
           break;
         case SCTaleSheetController.State.SurpriseDialogStarted:
-          if ((UnityEngine.Object) mCurrDialogScreen == (UnityEngine.Object) null)
+          if (mCurrDialogScreen == null)
           {
             mCurrDialogBroadcasted = false;
             mCurrDialogScreen = DialogUI.screen;
@@ -839,15 +837,15 @@ ResetChallengeState(mSheetChallenge);
 
                   if (mCurrDialog.nextID == 0 || DialogUI.currStatus == DUISTATUS.ON_REQUEST)
                       mCurrState = SCTaleSheetController.State.SurpriseDialogFinished;
-              mCurrDialogScreen = (DialogScreen)null;
+              mCurrDialogScreen = null;
               }
           }
           break;
         case SCTaleSheetController.State.SurpriseDialogFinished:
           if (DialogUI.currStatus == DUISTATUS.INACTIVE)
           {
-            mCurrDialogScreen = (DialogScreen)null;
-            mCurrDialog = (DialogController)null;
+            mCurrDialogScreen = null;
+            mCurrDialog = null;
             Vector3 surpriseWorldPosition = this.GetSurpriseWorldPosition();
             Vector3 animatorCounterPosition = this.GetAnimatorCounterPosition(this.mIconSurprise);
             this.mAnimatorSurprise.Execute(surpriseWorldPosition, animatorCounterPosition);
@@ -878,7 +876,7 @@ ResetChallengeState(mSheetChallenge);
           
           break;
         case SCTaleSheetController.State.ChallengeBeginDialogStarted:
-          if ((UnityEngine.Object) mCurrDialogScreen == (UnityEngine.Object) null)
+          if (mCurrDialogScreen == null)
           {
             mCurrDialogBroadcasted = false;
             mCurrDialogScreen = DialogUI.screen;
@@ -898,12 +896,12 @@ ResetChallengeState(mSheetChallenge);
 
                   if (mCurrDialog.nextID == 0 || DialogUI.currStatus == DUISTATUS.ON_REQUEST)
                       mCurrState = SCTaleSheetController.State.ChallengeBeginDialogFinished;
-              mCurrDialogScreen = (DialogScreen)null;
+              mCurrDialogScreen = null;
             }
           }
           break;
         case SCTaleSheetController.State.ChallengeEndDialogStarted:
-          if ((UnityEngine.Object) mCurrDialogScreen == (UnityEngine.Object) null)
+          if (mCurrDialogScreen == null)
           {
             mCurrDialogBroadcasted = false;
             mCurrDialogScreen = DialogUI.screen;
@@ -923,15 +921,15 @@ ResetChallengeState(mSheetChallenge);
 
                   if (mCurrDialog.nextID == 0 || DialogUI.currStatus == DUISTATUS.ON_REQUEST)
                       mCurrState = SCTaleSheetController.State.ChallengeEndDialogFinished;
-              mCurrDialogScreen = (DialogScreen)null;
+              mCurrDialogScreen = null;
             }
           }
           break;
         case SCTaleSheetController.State.ChallengeEndDialogFinished:
           if (DialogUI.currStatus == DUISTATUS.INACTIVE)
           {
-            mCurrDialogScreen = (DialogScreen)null;
-            mCurrDialog = (DialogController)null;
+            mCurrDialogScreen = null;
+            mCurrDialog = null;
             mCurrState = SCTaleSheetController.State.FreeForAllStarted;
             // After a failure the challenge is reset and no score is animated. After a success the
             // challenge counter animation runs from the challenge position to the counter icon.
@@ -1049,7 +1047,7 @@ ResetChallengeState(mSheetChallenge);
     manager.PreviousSheetName = manager.Descriptor.LevelReadSheets[(int) level];
     // The manager's current controller is cleared before the load, so nothing calls back into this
     // page while the next scene loads.
-    manager.SetCurrentSheetController((SCTaleSheetController) null);
+    manager.SetCurrentSheetController(null);
     manager.LoadLevel(manager.Descriptor.LevelReadSheets[(int) level]);
   }
 
@@ -1058,7 +1056,7 @@ ResetChallengeState(mSheetChallenge);
     SetNavigationControlsEnabled(false);
     manager.BroadcastIngameNavigationStarted();
     manager.PreviousSheetName = manager.Descriptor.LevelReadSheets[(int) CurrentSheet];
-    manager.SetCurrentSheetController((SCTaleSheetController) null);
+    manager.SetCurrentSheetController(null);
     manager.LoadLevel(manager.Descriptor.LevelReadMenu);
   }
 
@@ -1067,7 +1065,7 @@ ResetChallengeState(mSheetChallenge);
     SetNavigationControlsEnabled(false);
     manager.BroadcastIngameNavigationStarted();
     manager.PreviousSheetName = manager.Descriptor.LevelReadSheets[(int) CurrentSheet];
-    manager.SetCurrentSheetController((SCTaleSheetController) null);
+    manager.SetCurrentSheetController(null);
     manager.LoadLevel(manager.Descriptor.LevelEnding);
   }
 
@@ -1115,7 +1113,7 @@ ResetChallengeState(mSheetChallenge);
     // a warning. The feedback panel is still initialised first on every call.
     if (mCurrState != SCTaleSheetController.State.ChallengeInProgress)
     {
-      Debug.LogWarning((object) ("SetChallegeCompleted, " + (object) result + " : called when current state is " + (object) mCurrState));
+      Debug.LogWarning("SetChallegeCompleted, " + result + " : called when current state is " + mCurrState);
     }
     else
     {
@@ -1148,28 +1146,28 @@ ResetChallengeState(mSheetChallenge);
 
   public void RefreshCounters()
   {
-    if ((UnityEngine.Object) mCounterSurprise != (UnityEngine.Object) null)
+    if (mCounterSurprise != null)
     {
-      string str = string.Empty + manager.GetCounter(SCScoreAnimator.Type.Surprise);
+      string surpriseText = string.Empty + manager.GetCounter(SCScoreAnimator.Type.Surprise);
       // A pulse is started only when the shown text actually changes. Calling this again with
       // unchanged counters does nothing visible.
-      mScoreSurpriseValueChanged = mCounterSurprise.text != str;
+      mScoreSurpriseValueChanged = mCounterSurprise.text != surpriseText;
 
         if (mScoreSurpriseValueChanged)
             mUpdateScoreSurprise = true ;
 
 
-      this.mCounterSurprise.text = str;
+      this.mCounterSurprise.text = surpriseText;
     }
-    if (!((UnityEngine.Object) this.mCounterChallenge != (UnityEngine.Object) null))
+    if (this.mCounterChallenge == null)
       return;
-    string str1 = string.Empty + this.manager.GetCounter(SCScoreAnimator.Type.Challenge);
-    this.mScoreChallengeValueChanged = this.mCounterChallenge.text != str1;
+    string challengeText = string.Empty + this.manager.GetCounter(SCScoreAnimator.Type.Challenge);
+    this.mScoreChallengeValueChanged = this.mCounterChallenge.text != challengeText;
 
     if (this.mScoreChallengeValueChanged)
         this.mUpdateScoreChallenge = true;
 
-      this.mCounterChallenge.text = str1;
+      this.mCounterChallenge.text = challengeText;
   }
 
   private void UpdateScores()
@@ -1266,34 +1264,34 @@ ResetChallengeState(mSheetChallenge);
   {
     if (currText != null && currText.Length > 0)
     {
-      int Index = 0;
+      int column = 0;
       for (int p = 0; p < currText.Length; p++)
       {
-        if (currText[p] == '\n') Index = 0;
-        if (Index < maxWidth)
+        if (currText[p] == '\n') column = 0;
+        if (column < maxWidth)
         {
-          ++Index;
+          ++column;
         }
         else
         {
           int pos1 = 0, pos2 = 0;
           char[] array = currText.Substring(0, p).ToCharArray();
           System.Array.Reverse(array);
-          string auxStr1 = new string(array);
-          string auxStr2 = currText.Substring(p, (currText.Length - p));
+          string reversedHead = new string(array);
+          string tail = currText.Substring(p, (currText.Length - p));
 
           // Text wrapping --> look up to MAX_LOOKFOR characters around the limit for a break.
-          if ((pos1 = auxStr1.IndexOfAny(break1)) >= 0 && pos1 <= MAX_LOOKFOR)
+          if ((pos1 = reversedHead.IndexOfAny(break1)) >= 0 && pos1 <= MAX_LOOKFOR)
             currText = currText.Insert(p - pos1, "\n");
-          else if ((pos2 = auxStr2.IndexOfAny(break1)) >= 0 && pos2 <= MAX_LOOKFOR)
+          else if ((pos2 = tail.IndexOfAny(break1)) >= 0 && pos2 <= MAX_LOOKFOR)
             currText = currText.Insert(p + pos2, "\n");
-          else if ((pos1 = auxStr1.IndexOfAny(break2)) >= 0 && pos1 <= MAX_LOOKFOR)
+          else if ((pos1 = reversedHead.IndexOfAny(break2)) >= 0 && pos1 <= MAX_LOOKFOR)
             currText = currText.Insert(p - pos1, "\n");
-          else if ((pos2 = auxStr2.IndexOfAny(break2)) >= 0 && pos2 <= MAX_LOOKFOR)
+          else if ((pos2 = tail.IndexOfAny(break2)) >= 0 && pos2 <= MAX_LOOKFOR)
             currText = currText.Insert(p + pos2 + 1, "\n");
           else
             currText = currText.Insert(p, "\n");
-          Index = 0;
+          column = 0;
           // Stepping back one character re-reads the position where the break was inserted, so the
           // new '\n' resets the column counter.
           p--;
