@@ -52,7 +52,7 @@ public class SCTaleSideMenuController : MonoBehaviour {
 	/// Quarter turn in radians, so curvedProgress maps 0..1 onto sin(0..PI/2): fast at the start,
 	/// easing to a stop at 1.
 	/// </summary>
-	private readonly float r = (Mathf.PI / 2f);
+	private readonly float quarterTurn = (Mathf.PI / 2f);
 
 	void Start() {
 		manager = SCTaleManager.Instance;
@@ -114,28 +114,28 @@ public class SCTaleSideMenuController : MonoBehaviour {
 		                              Camera.main.pixelHeight/2 + mBackground.pixelInset.height/2, 0);
 		Vector3 corner3 = new Vector3(Camera.main.pixelWidth,
 		                              Camera.main.pixelHeight/2, 0);
-		Vector3 numberOfUnitsX = Camera.main.ScreenToWorldPoint(corner1);
-		Vector3 numberOfUnitsY = Camera.main.ScreenToWorldPoint(corner2);
-		Vector3 distanceOfUnits = Camera.main.ScreenToWorldPoint(corner3 );
-		mLargeHadronColliderPosition = new Vector3(numberOfUnitsX.x, numberOfUnitsX.y, -9);
+		Vector3 centre = Camera.main.ScreenToWorldPoint(corner1);
+		Vector3 top = Camera.main.ScreenToWorldPoint(corner2);
+		Vector3 rightEdge = Camera.main.ScreenToWorldPoint(corner3 );
+		mLargeHadronColliderPosition = new Vector3(centre.x, centre.y, -9);
 		Vector3 zero = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0));
 		Vector3 buttonAxisX = Camera.main.ScreenToWorldPoint(new Vector3(mButtonTabR.pixelInset.width, 0, 0));
 		// Width doubles the half-background span and adds a quarter of the tab width in world
 		// units as margin.
-		mLargeHadronColliderScale = new Vector3(Vector3.Distance(numberOfUnitsX, distanceOfUnits) * 2 + Vector3.Distance(zero, buttonAxisX) / 4,
-		                                        Vector3.Distance(numberOfUnitsX, numberOfUnitsY) * 2, 1);
+		mLargeHadronColliderScale = new Vector3(Vector3.Distance(centre, rightEdge) * 2 + Vector3.Distance(zero, buttonAxisX) / 4,
+		                                        Vector3.Distance(centre, top) * 2, 1);
 		float pixelOfsetX = (Camera.main.pixelWidth + mButtonTabR.pixelInset.x/2 - mButtonTabR.pixelInset.width) + mBackground.pixelInset.width;
 		float pixelOfsetY = (Camera.main.pixelHeight/2 + mButtonTabR.pixelInset.height/2) + mButtonTabR.pixelInset.y;
 		Vector3 newCorner1 = new Vector3(pixelOfsetX, pixelOfsetY, 0);
 		Vector3 newCorner2 = new Vector3(pixelOfsetX, pixelOfsetY + mButtonTabR.pixelInset.height/2, 0);
 		Vector3 newCorner3 = new Vector3(Camera.main.pixelWidth, pixelOfsetY, 0);
-		Vector3 newNumberOfUnitsX = Camera.main.ScreenToWorldPoint(newCorner1);
-		Vector3 newNumberOfUnitsY = Camera.main.ScreenToWorldPoint(newCorner2);
-		Vector3 newDistanceOfUnits = Camera.main.ScreenToWorldPoint(newCorner3 );
-		mTinyHadronColliderPosition = new Vector3(newNumberOfUnitsX.x, newNumberOfUnitsX.y, -9);
+		Vector3 tabCentre = Camera.main.ScreenToWorldPoint(newCorner1);
+		Vector3 tabTop = Camera.main.ScreenToWorldPoint(newCorner2);
+		Vector3 tabRightEdge = Camera.main.ScreenToWorldPoint(newCorner3 );
+		mTinyHadronColliderPosition = new Vector3(tabCentre.x, tabCentre.y, -9);
 		// The tiny box is three times the measured span around the tab so it stays easy to hit.
-		mTinyHadronColliderScale = new Vector3(Vector3.Distance(newNumberOfUnitsX, newDistanceOfUnits) * 3,
-		                                        Vector3.Distance(newNumberOfUnitsX, newNumberOfUnitsY) * 3, 1);
+		mTinyHadronColliderScale = new Vector3(Vector3.Distance(tabCentre, tabRightEdge) * 3,
+		                                        Vector3.Distance(tabCentre, tabTop) * 3, 1);
 		ColliderBox.renderer.enabled = false;
 	}
 
@@ -184,8 +184,8 @@ public class SCTaleSideMenuController : MonoBehaviour {
 		}
 	}
 
-	private float curvedProgress(float a) {
-		return Mathf.Sin(r*a);
+	private float curvedProgress(float fraction) {
+		return Mathf.Sin(quarterTurn*fraction);
     }
 
 	private void UpdateTransition() {
