@@ -194,10 +194,8 @@ public class Tale01Sheet04 : MonoBehaviour {
 					beeObj.SetActive(true);
 					iTween.MoveTo(beeObj, iTween.Hash("path", iTweenPath.GetPath("bee"), "time", 10, "loopType", "pingPong", 
 					                                        "easetype",iTween.EaseType.linear));
-					// This local variable hides the audio property of the component for the rest
-					// of this block.
-					AudioSource audio = (AudioSource)beeObj.GetComponent(typeof(AudioSource));
-					audio.Play();
+					AudioSource beeAudio = (AudioSource)beeObj.GetComponent(typeof(AudioSource));
+					beeAudio.Play();
 				}
 
 				//sumar abejas 
@@ -295,31 +293,31 @@ public class Tale01Sheet04 : MonoBehaviour {
 		obj.SetActive(false);
 	}
 
-	private void catChange(GameObject obj)
+	private void catChange(GameObject cat)
 	{
 		// Flipping the x scale mirrors the sprite, so the cat faces its new direction of walk.
-		obj.transform.localScale = new Vector3(-obj.transform.localScale.x, obj.transform.localScale.y, obj.transform.localScale.z);
+		cat.transform.localScale = new Vector3(-cat.transform.localScale.x, cat.transform.localScale.y, cat.transform.localScale.z);
 
 		float posNumber = 20;
 
 		// A cat on the right side goes back to -20 and one on the left goes to +20. This turns the
 		// walk into an endless back-and-forth, because each arrival calls this method again.
-		if(obj.transform.position.x > 0)
+		if(cat.transform.position.x > 0)
 		{
 			posNumber = -posNumber;
 		}
 
-		iTween.MoveTo(obj,iTween.Hash("x", posNumber, "time", catMovementDuration, "onComplete", "catChange",
+		iTween.MoveTo(cat,iTween.Hash("x", posNumber, "time", catMovementDuration, "onComplete", "catChange",
 		                              "oncompletetarget", gameObject,
-		                              "oncompleteparams", obj,
+		                              "oncompleteparams", cat,
 		                              "easetype",iTween.EaseType.linear)); 
 	}
 
 
 	//metodo que aplica un efecto de parpadeo a los personajes
-	private void parpadeo(GameObject obj)
+	private void parpadeo(GameObject character)
 	{
-		if(obj.name.Equals("child")){
+		if(character.name.Equals("child")){
 			child.spriteAnimation.Play("AnimationClip_childIdle");
 		}else{
 			girl.spriteAnimation.Play("AnimationClip_girldIdle");
@@ -327,9 +325,9 @@ public class Tale01Sheet04 : MonoBehaviour {
 
 		// A zero-distance MoveBy calls this method again every 2 seconds, so the idle animation
 		// restarts over and over.
-		iTween.MoveBy(obj,iTween.Hash("x",0, "delay", 2, "onComplete", "parpadeo",
+		iTween.MoveBy(character,iTween.Hash("x",0, "delay", 2, "onComplete", "parpadeo",
 			"oncompletetarget", gameObject,
-			"oncompleteparams", obj));
+			"oncompleteparams", character));
 	}
 
 	//metodo para activar la animación y el sonido de hacer sonar la compana

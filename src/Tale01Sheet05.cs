@@ -89,7 +89,7 @@ public class Tale01Sheet05 : MonoBehaviour
 		timerScene = timerScene + (Time.deltaTime/4);
 		RaycastHit hit;
 		Ray ray = new Ray();
-		bool tap = false,touchMoved = false;
+		bool tap = false,pressed = false;
 		// A release (touch end or mouse up) counts as a tap; a press (touch begin or mouse down)
 		// only picks up a madeleine. A touch release is checked before mouse input, so one release
 		// is not handled twice.
@@ -106,12 +106,12 @@ public class Tale01Sheet05 : MonoBehaviour
 		else if(Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began )
 		{
 			ray = Camera.main.ScreenPointToRay(Input.touches[0].position);
-			touchMoved = true;
+			pressed = true;
 		}
 		else if(Input.GetMouseButtonDown(0))
 		{
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-			touchMoved = true;
+			pressed = true;
 		}
 		
 		if(tap )
@@ -122,10 +122,10 @@ public class Tale01Sheet05 : MonoBehaviour
 				{
 					if(hit.collider.name == "sign")
 					{
-						AudioSource audio = this.sign.gameObject.GetComponent<AudioSource>();
-						if(!audio.isPlaying)
+						AudioSource signAudio = this.sign.gameObject.GetComponent<AudioSource>();
+						if(!signAudio.isPlaying)
 						{
-							audio.Play();
+							signAudio.Play();
 						}
 						// Each tap starts a single 10 second timer on smokeGO that calls signOn or
 						// signOff; taps while the sign is lit start none.
@@ -199,7 +199,7 @@ public class Tale01Sheet05 : MonoBehaviour
 				}
 			}
 		}
-		else if(touchMoved && stateSheet == GameStaticValues.SHEET5_STATE_RETO_HARD)
+		else if(pressed && stateSheet == GameStaticValues.SHEET5_STATE_RETO_HARD)
 		{
 			if(Physics.Raycast(ray, out hit))
 			{

@@ -63,9 +63,9 @@ public class Tale01Sheet06 : MonoBehaviour
 	/// Blink timer shared by all four characters, picked by object name. Each branch sets up its
 	/// own next call, so the chain repeats with that character's own delay.
 	/// </summary>
-	void parpadeo(GameObject obj)
+	void parpadeo(GameObject character)
 	{
-		if(obj.name.Equals( "childIce"))
+		if(character.name.Equals( "childIce"))
 		{
 			// The ice boy blinks five times, then plays his plain clip once, and the count
 			// restarts.
@@ -79,14 +79,14 @@ public class Tale01Sheet06 : MonoBehaviour
 				childIce.spriteAnimation.Play("AnimationClip_childIce");
 				numAnimIceBoy = 0;
 			}
-			iTween.MoveBy(obj, iTween.Hash("x", 0, "delay" , 3, "onComplete","parpadeo", "oncompletetarget", gameObject, "oncompleteparams", obj));
+			iTween.MoveBy(character, iTween.Hash("x", 0, "delay" , 3, "onComplete","parpadeo", "oncompletetarget", gameObject, "oncompleteparams", character));
 		}
-		else if(obj.name.Equals( "man"))
+		else if(character.name.Equals( "man"))
 		{
 			man.spriteAnimation.Play("AnimationClip_quiq_blink");
-			iTween.MoveBy(obj, iTween.Hash("x", 0, "delay" , 2, "onComplete","parpadeo", "oncompletetarget", gameObject, "oncompleteparams", obj));
+			iTween.MoveBy(character, iTween.Hash("x", 0, "delay" , 2, "onComplete","parpadeo", "oncompletetarget", gameObject, "oncompleteparams", character));
 		}
-		else if(obj.name.Equals( "dog"))
+		else if(character.name.Equals( "dog"))
 		{
 			// Range(0,2) returns 0 or 1, so the dog's blink has a one-in-two chance.
 			if(UnityEngine.Random.Range(0,2) == 1)
@@ -97,9 +97,9 @@ public class Tale01Sheet06 : MonoBehaviour
 			{
 				dog.spriteAnimation.Play("AnimationClip_dog");
 			}
-			iTween.MoveBy(obj, iTween.Hash("x", 0, "delay" , 0.5, "onComplete","parpadeo", "oncompletetarget", gameObject, "oncompleteparams", obj));
+			iTween.MoveBy(character, iTween.Hash("x", 0, "delay" , 0.5, "onComplete","parpadeo", "oncompletetarget", gameObject, "oncompleteparams", character));
 		}
-		else if(obj.name.Equals( "birds_0"))
+		else if(character.name.Equals( "birds_0"))
 		{
 			bird.spriteAnimation.Play("AnimationClip_birdBlink");
 			iTween.MoveBy(birdObj, iTween.Hash("x", 0, "delay" , 5, "onComplete","parpadeo", "oncompletetarget", gameObject, "oncompleteparams", birdObj));
