@@ -30,9 +30,9 @@ public class Tale01Sheet01 : SCTaleSheetController
         Boy.collider.enabled = false;
         // Only FSMs named "FSM" are collected, so painting FSMs with other names are never enabled
         // or disabled here.
-        foreach (GameObject e in Paintings)
+        foreach (GameObject painting in Paintings)
         {
-            PlayMakerFSM[] allFsm = e.GetComponents<PlayMakerFSM>();
+            PlayMakerFSM[] allFsm = painting.GetComponents<PlayMakerFSM>();
             foreach (PlayMakerFSM fsm in allFsm)
             {
                 if (string.Equals(fsm.Fsm.Name, "FSM"))
@@ -225,13 +225,13 @@ public class Tale01Sheet01 : SCTaleSheetController
             { 
                 bool isSuccess = false;
                 bool isReset = false;
-                int actual = 0;
+                int touchedCount = 0;
                 PlayMakerFSM prev = null;
                 bool isCurrTouched = false;
                 bool isPrevTouched = false;
 
                 // A touched painting that comes after an untouched one breaks the order and counts
-                // as a reset. Success needs every painting touched with no gap, so actual must
+                // as a reset. Success needs every painting touched with no gap, so touchedCount must
                 // equal Paintings.Length.
                 for (int i = 0; i < Paintings.Length; i++)
                 {
@@ -242,7 +242,7 @@ public class Tale01Sheet01 : SCTaleSheetController
                     if (isCurrTouched)
                     {
                         Debug.Log("touched index " + i);
-                        actual++;
+                        touchedCount++;
                         if (prev != null && !isPrevTouched)
                         {
                             isReset = true;
@@ -253,7 +253,7 @@ public class Tale01Sheet01 : SCTaleSheetController
                     {
                         Debug.Log("Stopping at index " + i);
                     }
-                    if (actual == Paintings.Length && !isReset)
+                    if (touchedCount == Paintings.Length && !isReset)
                     {
                         Debug.Log("Completing at index " + i);
                         isSuccess = true;
@@ -269,7 +269,7 @@ public class Tale01Sheet01 : SCTaleSheetController
                 }
                 else if (isReset)
                 {
-                    Debug.Log("RESET, progress=" + actual);
+                    Debug.Log("RESET, progress=" + touchedCount);
                     ResetPaintings();
                     SetChallengeCompleted(SCTaleSheetController.ChallengeResult.Failure);
                 }

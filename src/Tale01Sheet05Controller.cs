@@ -147,9 +147,9 @@ public class Tale01Sheet05Controller : SCTaleSheetController
         mChallengeEnable = false;
         for(int i=Script.listMadeleine.Count-1; i>=0; i--)
         {
-            GameObject mad = (GameObject)Script.listMadeleine[i];
-            Script.listMadeleine.Remove(mad);
-            UnityEngine.Object.Destroy (mad);
+            GameObject madeleine = (GameObject)Script.listMadeleine[i];
+            Script.listMadeleine.Remove(madeleine);
+            UnityEngine.Object.Destroy (madeleine);
         }
         
     }

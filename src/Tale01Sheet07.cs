@@ -216,7 +216,7 @@ public class Tale01Sheet07 : SCTaleSheetController {
 			}
 			else if ( GetChallenge() == Challenge.Advanced ) 
 			{
-				int toyIndex = 0;
+				int placedToys = 0;
 
 				for(int i = 0; i < Toys.Length; i++)
 				{
@@ -224,13 +224,13 @@ public class Tale01Sheet07 : SCTaleSheetController {
 					// total without being tested again.
 					if(Toys[i].collider.enabled)
 					{
-						Bounds coll = Shelf.collider.bounds;
+						Bounds shelfBounds = Shelf.collider.bounds;
 						// A toy counts as placed once its collider centre is inside the shelf
 						// bounds, not its whole box. It is then locked and snapped to its own slot
 						// in toysPos, so toysPos must be at least as long as Toys.
-						if( coll.Contains( Toys[i].collider.bounds.center ) )
+						if( shelfBounds.Contains( Toys[i].collider.bounds.center ) )
 						{
-							toyIndex++;
+							placedToys++;
 							Toys[i].collider.enabled = false;
 							Toys[i].GetComponent<TBDragToMove>().enabled = false;
 							Toys[i].transform.position = toysPos[i].position;
@@ -239,13 +239,13 @@ public class Tale01Sheet07 : SCTaleSheetController {
 					}
 					else
 					{
-						toyIndex++;
+						placedToys++;
 					}
 
 					// This is checked inside the loop, so it can only become true on the last toy.
 					// With 3 toys, two already placed plus one landing this frame makes 3 and ends
 					// the challenge.
-					if(toyIndex == Toys.Length)
+					if(placedToys == Toys.Length)
 					{
 						dialogfinished = false;
 						SetChallengeCompleted(ChallengeResult.Success);

@@ -49,7 +49,7 @@ public class Tale01Sheet08 : SCTaleSheetController {
 
 	protected override void OnStart()
 	{
-		string audioPath = string.Empty;
+		string lang = string.Empty;
 		
 		// The question and its listeners are set up only for Basic, so enableChallenge's Init call
 		// relies on GetChallenge returning the same value at start and at challenge time.
@@ -59,28 +59,28 @@ public class Tale01Sheet08 : SCTaleSheetController {
 			{
 			case SCTaleManager.Language.French:
 				question = "Madame Elvira a perdu son chien Puppy.\nQue ressent Madame Elvira ?";
-				audioPath = "fr";
+				lang = "fr";
 				break;
 			case SCTaleManager.Language.Spanish:	
 			// Chinese uses the Spanish text and audio folder. English and any language not listed
 			// fall back to English.
 			case SCTaleManager.Language.Chinese:
 				question = "La señora Elvira ha perdido a Puppy.\n¿Cómo se siente la señora Elvira?";
-				audioPath = "es";
+				lang = "es";
 				break;	
 			case SCTaleManager.Language.Catalan:	
 				question = "La senyora Elvira ha perdut a Puppy.\nCom se sent la senyora Elvira?";
-				audioPath = "ca";
+				lang = "ca";
 				break;
 			case SCTaleManager.Language.English:	
 			default:
 				question = "Mrs. Elvira lost Puppy.\nHow does Mrs. Elvira feel?";
-				audioPath = "en";
+				lang = "en";
 				break;
 			}
 			// The clip is loaded from sounds/localized/<lang>/R8S. If nothing is found there, the
 			// as cast leaves questionClip null.
-			questionClip = Resources.Load ("sounds/localized/" + audioPath + "/R8S") as AudioClip;
+			questionClip = Resources.Load ("sounds/localized/" + lang + "/R8S") as AudioClip;
 			
 			selectImageEngineBasic.addEventListener("success", successChallenge);
 			selectImageEngineBasic.addEventListener("failure", failureChallenge);

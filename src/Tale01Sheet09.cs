@@ -205,37 +205,37 @@ public class Tale01Sheet09 : SCTaleSheetController {
 			BasketSad.GetComponent<SCFade>().StartFadeIn(1.0f);
 			for(int i=0; i<ApplesHappy.Length; i++)
 			{
-				GameObject go = ApplesHappy[i];
-				go.collider.enabled = true;
-				go.GetComponent<TBDragToMove>().enabled = true;
-				go.GetComponent<PlayMakerFSM>().enabled = false;
+				GameObject apple = ApplesHappy[i];
+				apple.collider.enabled = true;
+				apple.GetComponent<TBDragToMove>().enabled = true;
+				apple.GetComponent<PlayMakerFSM>().enabled = false;
 				// Frame 0 resets the apple sprite animation, since the apple FSMs stay enabled
 				// outside the challenge.
-				go.GetComponent<Uni2DSprite>().spriteAnimation.FrameIndex = 0;
+				apple.GetComponent<Uni2DSprite>().spriteAnimation.FrameIndex = 0;
 				// Apples are moved to DragZ when dragging is enabled, and to RestZ once placed in
 				// a basket.
-				go.transform.position = new Vector3(go.transform.position.x, go.transform.position.y, DragZ);
-				Debug.Log("position: "+go.transform.position);
+				apple.transform.position = new Vector3(apple.transform.position.x, apple.transform.position.y, DragZ);
+				Debug.Log("position: "+apple.transform.position);
 			}
 			for(int i=0; i<ApplesSad.Length; i++)
 			{
-				GameObject go = ApplesSad[i];
-				go.collider.enabled = true;
-				go.GetComponent<TBDragToMove>().enabled = true;
-				go.GetComponent<PlayMakerFSM>().enabled = false;
-				go.GetComponent<Uni2DSprite>().spriteAnimation.FrameIndex = 0;
-				go.transform.position = new Vector3(go.transform.position.x, go.transform.position.y, DragZ);
-				Debug.Log("position: "+go.transform.position);
+				GameObject apple = ApplesSad[i];
+				apple.collider.enabled = true;
+				apple.GetComponent<TBDragToMove>().enabled = true;
+				apple.GetComponent<PlayMakerFSM>().enabled = false;
+				apple.GetComponent<Uni2DSprite>().spriteAnimation.FrameIndex = 0;
+				apple.transform.position = new Vector3(apple.transform.position.x, apple.transform.position.y, DragZ);
+				Debug.Log("position: "+apple.transform.position);
 			}
 			for(int i=0; i<ApplesQuiq.Length; i++)
 			{
-				GameObject go = ApplesQuiq[i];
-				go.collider.enabled = true;
-				go.GetComponent<TBDragToMove>().enabled = true;
-				go.GetComponent<PlayMakerFSM>().enabled = false;
-				go.GetComponent<Uni2DSprite>().spriteAnimation.FrameIndex = 0;
-				go.transform.position = new Vector3(go.transform.position.x, go.transform.position.y, DragZ);
-				Debug.Log("position: "+go.transform.position);
+				GameObject apple = ApplesQuiq[i];
+				apple.collider.enabled = true;
+				apple.GetComponent<TBDragToMove>().enabled = true;
+				apple.GetComponent<PlayMakerFSM>().enabled = false;
+				apple.GetComponent<Uni2DSprite>().spriteAnimation.FrameIndex = 0;
+				apple.transform.position = new Vector3(apple.transform.position.x, apple.transform.position.y, DragZ);
+				Debug.Log("position: "+apple.transform.position);
 			}
 		}
 		else
@@ -273,9 +273,9 @@ public class Tale01Sheet09 : SCTaleSheetController {
 			}
 			else if(GetChallenge() == Challenge.Advanced)
 			{
-				int toysHappy = 0;
-				int toysSad = 0;
-				int toysQuiq = 0;
+				int placedHappy = 0;
+				int placedSad = 0;
+				int placedQuiq = 0;
 				
 				// A release is counted from the first touch ending or the left mouse button coming
 				// up, so baskets are only checked on the frame a drag is let go.
@@ -284,78 +284,78 @@ public class Tale01Sheet09 : SCTaleSheetController {
 				{
 					for(int i=0; i<ApplesHappy.Length; i++)
 					{
-						GameObject toy = ApplesHappy[i];
+						GameObject apple = ApplesHappy[i];
 						// An apple with its collider off was already placed on an earlier release
 						// and counts toward its colour without being tested again.
-						if(toy.collider.enabled)
+						if(apple.collider.enabled)
 						{
 							// Each colour is tested only against its own basket, so an apple
 							// dropped on the wrong basket stays draggable.
-							if(BasketHappy.collider.bounds.Intersects(toy.collider.bounds))
+							if(BasketHappy.collider.bounds.Intersects(apple.collider.bounds))
 							{
-								toy.collider.enabled = false;
-								toy.GetComponent<TBDragToMove>().enabled = false;
-								toy.GetComponent<SCFade>().StartFadeOut(1.0f);
+								apple.collider.enabled = false;
+								apple.GetComponent<TBDragToMove>().enabled = false;
+								apple.GetComponent<SCFade>().StartFadeOut(1.0f);
 								// Placed apples are spread along x by a quarter of the basket
 								// width per array index, e.g. index 2 in a basket 4 wide sits 2
 								// units right of its centre.
-								toy.transform.position = new Vector3(BasketHappy.transform.position.x + 0.25f * BasketHappy.collider.bounds.size.x * i, 
+								apple.transform.position = new Vector3(BasketHappy.transform.position.x + 0.25f * BasketHappy.collider.bounds.size.x * i, 
 								                                     BasketHappy.transform.position.y + BasketHappy.collider.bounds.size.y / 2, RestZ);
-								toysHappy++;
+								placedHappy++;
 							}
 						}
 						else
 						{
-							toysHappy++;
+							placedHappy++;
 						}
 					}
 					for(int i=0; i<ApplesSad.Length; i++)
 					{
-						GameObject toy = ApplesSad[i];
-						if(toy.collider.enabled)
+						GameObject apple = ApplesSad[i];
+						if(apple.collider.enabled)
 						{
-							if(BasketSad.collider.bounds.Intersects(toy.collider.bounds))
+							if(BasketSad.collider.bounds.Intersects(apple.collider.bounds))
 							{
-								toy.collider.enabled = false;
-								toy.GetComponent<TBDragToMove>().enabled = false;
-								toy.GetComponent<SCFade>().StartFadeOut(1.0f);
-								toy.transform.position = new Vector3(BasketSad.transform.position.x + 0.25f * BasketSad.collider.bounds.size.x * i, 
+								apple.collider.enabled = false;
+								apple.GetComponent<TBDragToMove>().enabled = false;
+								apple.GetComponent<SCFade>().StartFadeOut(1.0f);
+								apple.transform.position = new Vector3(BasketSad.transform.position.x + 0.25f * BasketSad.collider.bounds.size.x * i, 
 								                                     BasketSad.transform.position.y + BasketSad.collider.bounds.size.y / 2, RestZ);
-								toysSad++;
+								placedSad++;
 							}
 						}
 						else
 						{
-							toysSad++;
+							placedSad++;
 						}
 					}
 					for(int i=0; i<ApplesQuiq.Length; i++)
 					{
-						GameObject toy = ApplesQuiq[i];
-						if(toy.collider.enabled)
+						GameObject apple = ApplesQuiq[i];
+						if(apple.collider.enabled)
 						{
-							if(BasketQuiq.collider.bounds.Intersects(toy.collider.bounds))
+							if(BasketQuiq.collider.bounds.Intersects(apple.collider.bounds))
 							{
-								toy.collider.enabled = false;
-								toy.GetComponent<TBDragToMove>().enabled = false;
-								toy.GetComponent<SCFade>().StartFadeOut(1.0f);
-								toy.transform.position = new Vector3(BasketQuiq.transform.position.x + 0.25f * BasketQuiq.collider.bounds.size.x * i, 
+								apple.collider.enabled = false;
+								apple.GetComponent<TBDragToMove>().enabled = false;
+								apple.GetComponent<SCFade>().StartFadeOut(1.0f);
+								apple.transform.position = new Vector3(BasketQuiq.transform.position.x + 0.25f * BasketQuiq.collider.bounds.size.x * i, 
 								                                     BasketQuiq.transform.position.y + BasketQuiq.collider.bounds.size.y / 2, RestZ);
-								toysQuiq++;
+								placedQuiq++;
 							}
 						}
 						else
 						{
-							toysQuiq++;
+							placedQuiq++;
 						}
 					}
 				}
 				
 				// On frames without a release all counters stay 0, so success can only fire on a
 				// release frame, or when a colour has no apples at all.
-				bool targetHappy = (toysHappy == ApplesHappy.Length);
-				bool targetSad = (toysSad == ApplesSad.Length);
-				bool targetQuiq = (toysQuiq == ApplesQuiq.Length);
+				bool targetHappy = (placedHappy == ApplesHappy.Length);
+				bool targetSad = (placedSad == ApplesSad.Length);
+				bool targetQuiq = (placedQuiq == ApplesQuiq.Length);
 				if(targetHappy && targetSad && targetQuiq)
 				{
 					SetChallengeCompleted(ChallengeResult.Success);

@@ -219,7 +219,7 @@ public class Tale01Sheet10 : SCTaleSheetController {
 			}
 			else if(GetChallenge() == Challenge.Advanced)
 			{
-				int toys = 0;
+				int placedToys = 0;
 				// A toy is taken only when it is released with its centre in the basket, not while
 				// it is dragged across it.
 				bool clickUp = (Input.touches != null && Input.touches.Length > 0 && Input.touches[0].phase == TouchPhase.Ended) || Input.GetMouseButtonUp(0);
@@ -230,12 +230,12 @@ public class Tale01Sheet10 : SCTaleSheetController {
 					// counted without another check.
 					if(toy.GetComponent<TBDragToMove>().enabled)
 					{
-						Bounds bounds = Basket.collider.bounds;
+						Bounds basketBounds = Basket.collider.bounds;
 						// The toy's centre must be inside the basket bounds; an overlapping edge
 						// is not enough.
-						if(clickUp && bounds.Contains(toy.collider.bounds.center))
+						if(clickUp && basketBounds.Contains(toy.collider.bounds.center))
 						{
-							toys++;
+							placedToys++;
 							toy.collider.enabled = false;
 							toy.GetComponent<TBDragToMove>().enabled = false;
 							// A placed toy goes to a third of the basket height above its centre,
@@ -246,11 +246,11 @@ public class Tale01Sheet10 : SCTaleSheetController {
 					}
 					else
 					{
-						toys++;
+						placedToys++;
 					}
 					// This check runs inside the loop, so SetChallengeCompleted can fire on the
 					// last toy once all are counted.
-					if(toys == Toys.Length)
+					if(placedToys == Toys.Length)
 					{
 						SetChallengeCompleted(ChallengeResult.Success);
 					}
