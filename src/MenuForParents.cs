@@ -108,8 +108,8 @@ public class MenuForParents : MonoBehaviour {
 		mScrollPosY1[0] = TextForParents.collider.bounds.size.y - mScrollPosY0[0] / 2f;
 		
 		//Getting pixel->world ratio
-		GameObject go1 = GameObject.Find("SpriteIllustrator");
-		GameObject go2 = GameObject.Find("SpriteWriter");
+		GameObject illustratorPortrait = GameObject.Find("SpriteIllustrator");
+		GameObject writerPortrait = GameObject.Find("SpriteWriter");
 		
 		Vector3 pos1 = new Vector3(0f, 0f, 1f);
 		Vector3 pos2 = new Vector3(0f, (int)(TextForParents.fontSize * TextForParents.characterSize * TextForParents.lineSpacing), 1f);
@@ -161,31 +161,31 @@ public class MenuForParents : MonoBehaviour {
 			} else if (delta >= maxWidth && i+1 < currText.Length && currText[i+1] != '\n') {
 				Debug.LogWarning("delta: "+delta+" i pos: "+currText[i-5]+currText[i-4]+currText[i-3]+currText[i-2]+currText[i-1]+currText[i]);
 				
-				int v = 0; int n = 0;
+				int behind = 0; int ahead = 0;
 				
-				char[] rev = currText.Substring(0, i).ToCharArray();
-        		System.Array.Reverse(rev);
+				char[] reversedChars = currText.Substring(0, i).ToCharArray();
+        		System.Array.Reverse(reversedChars);
         
-				string rev2 = new string(rev);
+				string backward = new string(reversedChars);
 				
 				string forward = currText.Substring(i, currText.Length-i);
 				
 				// A space, tab or newline within MAX_LOOKFOR_CHARS ahead is replaced by the break.
 				// i moves onto it so the count restarts after it.
-				if ((n = forward.IndexOfAny(space)) >= 0 && n <= MAX_LOOKFOR_CHARS) {
-					currText = currText.Remove(i+n, 1);
-					currText = currText.Insert(i+n, "\n");
-					i += n;
-				} else if ((v = rev2.IndexOfAny(space)) >= 0 && v <= MAX_LOOKFOR_CHARS) {
-					currText = currText.Remove(i-(v+1), 1);
-					currText = currText.Insert(i-(v+1), "\n");
-					i -= (v+1);
-				} else if ((n = forward.IndexOfAny(natural_stops)) >= 0 && n <= MAX_LOOKFOR_CHARS) { //forward first for natural stops because there are more of them than spaces
-					currText = currText.Insert(i+n+1, "\n");
-					i = i+n+1;
-				} else if ((v = rev2.IndexOfAny(natural_stops)) >= 0 && v <= MAX_LOOKFOR_CHARS) {
-					currText = currText.Insert(i-v, "\n");
-					i = i-v;
+				if ((ahead = forward.IndexOfAny(space)) >= 0 && ahead <= MAX_LOOKFOR_CHARS) {
+					currText = currText.Remove(i+ahead, 1);
+					currText = currText.Insert(i+ahead, "\n");
+					i += ahead;
+				} else if ((behind = backward.IndexOfAny(space)) >= 0 && behind <= MAX_LOOKFOR_CHARS) {
+					currText = currText.Remove(i-(behind+1), 1);
+					currText = currText.Insert(i-(behind+1), "\n");
+					i -= (behind+1);
+				} else if ((ahead = forward.IndexOfAny(natural_stops)) >= 0 && ahead <= MAX_LOOKFOR_CHARS) { //forward first for natural stops because there are more of them than spaces
+					currText = currText.Insert(i+ahead+1, "\n");
+					i = i+ahead+1;
+				} else if ((behind = backward.IndexOfAny(natural_stops)) >= 0 && behind <= MAX_LOOKFOR_CHARS) {
+					currText = currText.Insert(i-behind, "\n");
+					i = i-behind;
 				} else { //No separators found nearby, cutting
 					// With no separator close by, the word is cut at i.
 					currText = currText.Insert(i, "\n");
@@ -248,7 +248,7 @@ public class MenuForParents : MonoBehaviour {
 	}
 	
 	void UpdateInertialState () {
-		TextMesh t = null;
+		TextMesh scrollingText = null;
 		
 		if (mTouchInProgress) {
 			mCurrOverscroll = OverScroll.None;
@@ -268,25 +268,23 @@ public class MenuForParents : MonoBehaviour {
 			
 			switch (mCurrIndex) {
             case 0:
-                t = TextForParents;
+                scrollingText = TextForParents;
                 break;
             }
-			// Only index 0 sets t, so mCurrIndex must stay 0 here.
-			Vector3 t0 = t.transform.localPosition;
-			Vector3 tx = new Vector3(t0.x, t0.y + delta, t0.z);
-			
-			t.transform.localPosition = tx;
+			// Only index 0 sets scrollingText, so mCurrIndex must stay 0 here.
+			Vector3 position = scrollingText.transform.localPosition;
+			scrollingText.transform.localPosition = new Vector3(position.x, position.y + delta, position.z);
 		} else if (mTouchReleased) {
 			float delta = mCurrTouchSpeedY * Time.deltaTime;
 			
 			switch (mCurrIndex) {
             case 0:
-            	t = TextForParents;
+            	scrollingText = TextForParents;
                 break;
 			}
             
-            Vector3 tx = t.transform.localPosition;
-            t.transform.localPosition = new Vector3( tx.x, tx.y + delta, tx.z );
+            Vector3 position = scrollingText.transform.localPosition;
+            scrollingText.transform.localPosition = new Vector3( position.x, position.y + delta, position.z );
 			
 			//stash previous touch speed for overscroll inertial implementation.
 			mPrevTouchSpeedY = mCurrTouchSpeedY;
@@ -306,15 +304,14 @@ public class MenuForParents : MonoBehaviour {
 		//OverScroll
 		GameObject bounds = mScrollBounds[mCurrIndex];
 		
-		if (t != null && bounds != null) {
-			mCurrText = t;
+		if (scrollingText != null && bounds != null) {
+			mCurrText = scrollingText;
 			
 			float textColliderSize = mCurrText.collider.bounds.size.y / 2f;
 			float textPositionY = mCurrText.transform.position.y;
 			
-			// Despite its name, textTop lies one full collider height below the pivot, which puts
-			// it at the text's lower edge.
-			float textTop = textPositionY - 2 * textColliderSize;
+			// textBottom lies one full collider height below the pivot, at the text's lower edge.
+			float textBottom = textPositionY - 2 * textColliderSize;
 			
 			float boundsSize = bounds.collider.bounds.size.y / 2f;
 			float boundsTop = bounds.transform.position.y + boundsSize;
@@ -324,10 +321,10 @@ public class MenuForParents : MonoBehaviour {
 			// The text is in range when it covers the bounds fully or sits fully inside them.
 			// Either clears overscroll.
 			if (
-			       ((textPositionY >= boundsTop && textTop <= boundsBottom) ||
-			       (textPositionY <= boundsTop && textTop >= boundsBottom))) {
+			       ((textPositionY >= boundsTop && textBottom <= boundsBottom) ||
+			       (textPositionY <= boundsTop && textBottom >= boundsBottom))) {
 				mCurrOverscroll = OverScroll.None;
-			} else if (textPositionY > boundsTop && textTop > boundsBottom) {
+			} else if (textPositionY > boundsTop && textBottom > boundsBottom) {
 			
 				// The spring target is captured only on entry into overscroll, and speed is zeroed
 				// so inertia does not fight the spring-back.
@@ -342,11 +339,11 @@ public class MenuForParents : MonoBehaviour {
 					if (mCurrText.collider.bounds.size.y <= bounds.collider.bounds.size.y)
 						delta = textPositionY - boundsTop;
 					else
-						delta = textTop - boundsBottom;
+						delta = textBottom - boundsBottom;
 				    
 				    mOverscrollTop = new Vector3(mCurrText.transform.localPosition.x, mCurrText.transform.localPosition.y - delta, mCurrText.transform.localPosition.z);
 				}
-			} else if (textTop < boundsBottom && textPositionY < boundsTop && mCurrOverscroll == OverScroll.None) {
+			} else if (textBottom < boundsBottom && textPositionY < boundsTop && mCurrOverscroll == OverScroll.None) {
 				mCurrTouchSpeedY = mPrevTouchSpeedY = 0f;
 				mOverscrollTime = 0f;
 		    	mCurrOverscroll = OverScroll.Bottom;
@@ -356,7 +353,7 @@ public class MenuForParents : MonoBehaviour {
 		    	// This mirrors the top case: short text aligns its lower edge, tall text aligns
 		    	// its pivot.
 		    	if (mCurrText.collider.bounds.size.y <= bounds.collider.bounds.size.y)
-		    		delta = boundsBottom - textTop;
+		    		delta = boundsBottom - textBottom;
 		    	else
 		    		delta = boundsTop - textPositionY;
 		    	
@@ -483,9 +480,9 @@ public class MenuForParents : MonoBehaviour {
 	}
 	
 	void UpdateScroll(int index) {
-        TextMesh t = TextForParents;
+        TextMesh scrollingText = TextForParents;
         
-		Vector3 p = new Vector3(0, mScrollPosY1[index], -1f);
+		Vector3 endPosition = new Vector3(0, mScrollPosY1[index], -1f);
 		
 		// The text lerps from mScrollPosY0 to mScrollPosY1 over ScrollTime seconds (60 by
 		// default). It then jumps to the end and the timer resets, so the next frame restarts from
@@ -494,12 +491,12 @@ public class MenuForParents : MonoBehaviour {
 			//input = (inputFinal - inputInitial) * fraction + inputInitial
 			float fraction = mCurrScrollTime[index] / ScrollTime[index];
 			
-			Vector3 p0 = new Vector3(0, mScrollPosY0[index], t.transform.localPosition.z);
-			t.transform.localPosition = Vector3.Lerp(p0, p, fraction);
+			Vector3 startPosition = new Vector3(0, mScrollPosY0[index], scrollingText.transform.localPosition.z);
+			scrollingText.transform.localPosition = Vector3.Lerp(startPosition, endPosition, fraction);
 			
 			mCurrScrollTime[index] += Time.deltaTime;
 		} else {
-			t.transform.localPosition = p;
+			scrollingText.transform.localPosition = endPosition;
 			mCurrScrollTime[index] = 0f;
 		}
     }

@@ -218,20 +218,20 @@ public class MenuInfo : MonoBehaviour
 	                int offset = 0;
 	                // The left part is reversed so IndexOfAny finds the space nearest the cursor.
 	                // Reversed index 0 is the character just before currCharCounter.
-	                char[] array = currText.Substring(0, currCharCounter).ToCharArray();
-	                System.Array.Reverse(array);
-	                string revStr1 = new string(array);
-	                string fwdStr2 = currText.Substring(currCharCounter, currText.Length - currCharCounter);
+	                char[] leftChars = currText.Substring(0, currCharCounter).ToCharArray();
+	                System.Array.Reverse(leftChars);
+	                string reversedLeft = new string(leftChars);
+	                string rightPart = currText.Substring(currCharCounter, currText.Length - currCharCounter);
 
 	                // With a space at currCharCounter-3, spaceIndex is 2, so the break goes in at
 	                // currCharCounter-2, just after that space.
-	                if ((spaceIndex = revStr1.IndexOfAny(space)) >= 0 && spaceIndex <= MAX_LOOKFOR_CHARS) //if substring of left has space look in there
+	                if ((spaceIndex = reversedLeft.IndexOfAny(space)) >= 0 && spaceIndex <= MAX_LOOKFOR_CHARS) //if substring of left has space look in there
 	                    currText = currText.Insert(currCharCounter - spaceIndex, "\n");
-	                else if ((offset = fwdStr2.IndexOfAny(space)) >= 0 && offset <= MAX_LOOKFOR_CHARS) //if substring of right has space look in there
+	                else if ((offset = rightPart.IndexOfAny(space)) >= 0 && offset <= MAX_LOOKFOR_CHARS) //if substring of right has space look in there
 	                    currText = currText.Insert(currCharCounter + offset, "\n");
-	                else if ((spaceIndex = revStr1.IndexOfAny(natural_stops)) >= 0 && spaceIndex <= MAX_LOOKFOR_CHARS) // look for natural stop
+	                else if ((spaceIndex = reversedLeft.IndexOfAny(natural_stops)) >= 0 && spaceIndex <= MAX_LOOKFOR_CHARS) // look for natural stop
 	                    currText = currText.Insert(currCharCounter - spaceIndex, "\n");
-	                else if ((offset = fwdStr2.IndexOfAny(natural_stops)) >= 0 && offset <= MAX_LOOKFOR_CHARS)
+	                else if ((offset = rightPart.IndexOfAny(natural_stops)) >= 0 && offset <= MAX_LOOKFOR_CHARS)
 	                    currText = currText.Insert(currCharCounter + offset + 1, "\n");
 	                else // no break point found, break here
 	                    currText = currText.Insert(currCharCounter, "\n");
@@ -311,7 +311,7 @@ public class MenuInfo : MonoBehaviour
     /// </summary>
     private void UpdateInertialState()
     {
-        TextMesh textMesh = null;
+        TextMesh scrollingText = null;
         if (mTouchInProgress)
         {
             mCurrOverscroll = OverScroll.None;
@@ -327,18 +327,17 @@ public class MenuInfo : MonoBehaviour
                 mCurrTouchSpeedY = -MAX_SPD;
             }
 
-            // Only screen 0 has draggable text. Any other index leaves textMesh null.
+            // Only screen 0 has draggable text. Any other index leaves scrollingText null.
             switch (mCurrIndex)
             {
                 case 0:
                     {
-                        textMesh = TextCredits;
+                        scrollingText = TextCredits;
                         break;
                     }
             }
-			Vector3 origin = textMesh.transform.localPosition;
-			Vector3 currPos = new Vector3(origin.x, origin.y + dy, origin.z);
-			textMesh.transform.localPosition = currPos;
+			Vector3 origin = scrollingText.transform.localPosition;
+			scrollingText.transform.localPosition = new Vector3(origin.x, origin.y + dy, origin.z);
         }
         else if (mTouchReleased)
         {
@@ -347,13 +346,13 @@ public class MenuInfo : MonoBehaviour
             {
                 case 0:
                     {
-                        textMesh = TextCredits;
+                        scrollingText = TextCredits;
                         break;
                     }
             }
             
-            Vector3 origin = textMesh.transform.localPosition;
-            textMesh.transform.localPosition = new Vector3(origin.x, origin.y + dy, origin.z);
+            Vector3 origin = scrollingText.transform.localPosition;
+            scrollingText.transform.localPosition = new Vector3(origin.x, origin.y + dy, origin.z);
             
             mPrevTouchSpeedY = mCurrTouchSpeedY;
             // Momentum decays by 15% per frame. From the 7.0 cap it falls below the 0.175 cutoff
@@ -371,26 +370,26 @@ public class MenuInfo : MonoBehaviour
         
         GameObject bounds = mScrollBounds[mCurrIndex];
         
-        if (textMesh != null && bounds != null)
+        if (scrollingText != null && bounds != null)
         {
-            mCurrText = textMesh;
-            float frameCentrePosY = bounds.collider.bounds.size.y * 0.5f;
+            mCurrText = scrollingText;
+            float frameHalfHeight = bounds.collider.bounds.size.y * 0.5f;
             
-            float textCentreY = mCurrText.transform.position.y;
+            float textTopY = mCurrText.transform.position.y;
             // The transform y is treated as the top edge of the text, so the bottom is y minus the
             // collider height.
             float textBottomY = mCurrText.transform.position.y - mCurrText.collider.bounds.size.y;
             
-            float boundsCentreY = bounds.transform.position.y + frameCentrePosY;
-            float boundsBottomY = bounds.transform.position.y - frameCentrePosY;
+            float boundsTopY = bounds.transform.position.y + frameHalfHeight;
+            float boundsBottomY = bounds.transform.position.y - frameHalfHeight;
 
             // The text is in range when it spans the frame or sits entirely inside it.
-            if ((textCentreY >= boundsCentreY && textBottomY <= boundsBottomY) ||
-                (textCentreY <= boundsCentreY && textBottomY >= boundsBottomY))
+            if ((textTopY >= boundsTopY && textBottomY <= boundsBottomY) ||
+                (textTopY <= boundsTopY && textBottomY >= boundsBottomY))
             {
                 mCurrOverscroll = OverScroll.None;
             }
-            else if (textCentreY > boundsCentreY && textBottomY > boundsBottomY) //overscrolled at top
+            else if (textTopY > boundsTopY && textBottomY > boundsBottomY) //overscrolled at top
             {
                 // The target is computed once, on entry. Further frames in overscroll keep the
                 // first target.
@@ -405,7 +404,7 @@ public class MenuInfo : MonoBehaviour
                     // Text shorter than the frame is pulled back by its top edge. Taller text is
                     // pulled back by its bottom edge, so the last lines stay visible.
                     if (mCurrText.collider.bounds.size.y <= bounds.collider.bounds.size.y)
-                        dy = textCentreY - boundsCentreY;
+                        dy = textTopY - boundsTopY;
                     else
                         dy = textBottomY - boundsBottomY;
                     mOverscrollTop = new Vector3(mCurrText.transform.localPosition.x,
@@ -413,7 +412,7 @@ public class MenuInfo : MonoBehaviour
                         mCurrText.transform.localPosition.z);
                 }
             }
-            else if (textBottomY < boundsBottomY && textCentreY < boundsCentreY) //overscrolled at bottom
+            else if (textBottomY < boundsBottomY && textTopY < boundsTopY) //overscrolled at bottom
             {
 				if(mCurrOverscroll == OverScroll.None)
 				{
@@ -425,7 +424,7 @@ public class MenuInfo : MonoBehaviour
                     if (mCurrText.collider.bounds.size.y <= bounds.collider.bounds.size.y)
                         dy = boundsBottomY - textBottomY;
                     else
-                        dy = boundsCentreY - textCentreY;
+                        dy = boundsTopY - textTopY;
                     mOverscrollBottom = new Vector3(mCurrText.transform.localPosition.x,
                         mCurrText.transform.localPosition.y + dy,
                         mCurrText.transform.localPosition.z);
@@ -619,11 +618,11 @@ public class MenuInfo : MonoBehaviour
                     {
                         for (int i = 0; i < Screens.Length; ++i)
                         {
-                            Vector3 vector = Screens[i].transform.position;
-                            mScreenPosition0[i] = new Vector3(vector.x, vector.y, vector.z);
+                            Vector3 position = Screens[i].transform.position;
+                            mScreenPosition0[i] = new Vector3(position.x, position.y, position.z);
                             // All screens slide together by ScreenOffset, so the neighbour lands
                             // where the current one was.
-                            mScreenPosition1[i] = new Vector3(vector.x - (1.0f * ScreenOffset), vector.y, vector.z);
+                            mScreenPosition1[i] = new Vector3(position.x - (1.0f * ScreenOffset), position.y, position.z);
                         }
                         // With PARALLAX_EFFECT at 0, the background x is set to 0 at both ends and
                         // does not move sideways.
@@ -646,9 +645,9 @@ public class MenuInfo : MonoBehaviour
                     {
                         for (int i = 0; i < Screens.Length; ++i)
                         {
-                            Vector3 vector = Screens[i].transform.position;
-                            mScreenPosition0[i] = new Vector3(vector.x, vector.y, vector.z);
-                            mScreenPosition1[i] = new Vector3(vector.x + (1.0f * ScreenOffset), vector.y, vector.z);
+                            Vector3 position = Screens[i].transform.position;
+                            mScreenPosition0[i] = new Vector3(position.x, position.y, position.z);
+                            mScreenPosition1[i] = new Vector3(position.x + (1.0f * ScreenOffset), position.y, position.z);
                         }
                         mBackgroundPosition0 = new Vector3(-mCurrIndex * PARALLAX_EFFECT, Background.transform.position.y, Background.transform.position.z);
                         mBackgroundPosition1 = new Vector3(-mNextIndex * PARALLAX_EFFECT, Background.transform.position.y, Background.transform.position.z);
@@ -669,7 +668,7 @@ public class MenuInfo : MonoBehaviour
 
             default:
                 {
-                    LerpLerpLerp();
+                    UpdatePagerTransition();
                     break;
                 }
         }
@@ -734,7 +733,7 @@ public class MenuInfo : MonoBehaviour
     /// Slides the screens and background with t squared, so the move starts slowly and speeds up.
     /// At the end it snaps to the targets and commits the new index.
     /// </summary>
-    private void LerpLerpLerp()
+    private void UpdatePagerTransition()
     {
         if (mPagerTimer < TRANSITION_DURATION)
         {
@@ -751,9 +750,9 @@ public class MenuInfo : MonoBehaviour
             // Occluders are shown only while the target is one of the first two screens.
             if (mNextIndex < 2)
             {
-                foreach (GameObject obj in BackgroundOccluders)
+                foreach (GameObject occluder in BackgroundOccluders)
                 {
-                    obj.SetActive(true);
+                    occluder.SetActive(true);
                 }
             }
         }
@@ -767,10 +766,10 @@ public class MenuInfo : MonoBehaviour
                 Screens[i].transform.position = mScreenPosition1[i];
             }
             Background.transform.position = mBackgroundPosition1;
-            foreach (GameObject obj in BackgroundOccluders)
+            foreach (GameObject occluder in BackgroundOccluders)
             {
                 // After the move, the occluders stay only on the first two screens.
-                obj.SetActive(mCurrIndex < 2);
+                occluder.SetActive(mCurrIndex < 2);
             }
         }
     }

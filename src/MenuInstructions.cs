@@ -201,8 +201,8 @@ public class MenuInstructions : MonoBehaviour
 		// estas son las dos posiciones extremas por lo que puede llegar el texto
 		this.mScrollPosY1[0] = this.TextInstructions.collider.bounds.size.y - this.mScrollPosY0[0] / 2;
 		
-		GameObject si = GameObject.Find("SpriteIllustrator");
-		GameObject sw = GameObject.Find("SpriteWriter");
+		GameObject illustratorPortrait = GameObject.Find("SpriteIllustrator");
+		GameObject writerPortrait = GameObject.Find("SpriteWriter");
 		
 		// MEASURE WORLD TO PIXEL RATIO
 		
@@ -374,8 +374,7 @@ public class MenuInstructions : MonoBehaviour
 	private void CheckParentalControl() {
 		// The popup is shown only when it has no children, so repeat taps do not open a second
 		// one.
-		int n = this.parentalControl.gameObject.transform.childCount;
-		if(n == 0) 
+		if(this.parentalControl.gameObject.transform.childCount == 0) 
 			this.parentalControl.Show();
 	}
 	
@@ -455,7 +454,7 @@ public class MenuInstructions : MonoBehaviour
 		    case PagerState.TransitionLeft:
 		    case PagerState.TransitionRight:
 		    default:
-		        LerpLerpLerp ();
+		        UpdatePagerTransition ();
 		    break;
 		}
 	}
@@ -471,7 +470,7 @@ public class MenuInstructions : MonoBehaviour
 	//															LERPING
 	//--------------------------------------------------------------//
 
-	private void LerpLerpLerp() {
+	private void UpdatePagerTransition() {
 		// estado de transicion
 		if (this.mPagerTimer < TRANSITION_DURATION)
 		{
@@ -500,8 +499,8 @@ public class MenuInstructions : MonoBehaviour
 			
 			// activate background occluders
 			if(this.mNextIndex < 2) {
-				foreach(GameObject go in this.BackgroundOccluders)
-				go.SetActive(true);
+				foreach(GameObject occluder in this.BackgroundOccluders)
+				occluder.SetActive(true);
 			}
 		}
 		// estado static
@@ -518,8 +517,8 @@ public class MenuInstructions : MonoBehaviour
 			this.Background.transform.position = this.mBackgroundPosition1;
 			
 			// Once settled, occluders stay on only for pages 0 and 1.
-			foreach(GameObject go in this.BackgroundOccluders)
-				go.SetActive((mCurrIndex < 2));
+			foreach(GameObject occluder in this.BackgroundOccluders)
+				occluder.SetActive((mCurrIndex < 2));
 		}
 	}
 	
@@ -529,7 +528,7 @@ public class MenuInstructions : MonoBehaviour
 	/// </summary>
 	private void UpdateInertialState()
 	{
-		TextMesh control = null;
+		TextMesh scrollingText = null;
 
 		if (this.mTouchInProgress)
 		{
@@ -553,19 +552,17 @@ public class MenuInstructions : MonoBehaviour
 				this.mCurrTouchSpeedY = -MAX_SPD;
 			}
 
-			// Only page 0 has a scrollable text; on any other page control stays null and the move
+			// Only page 0 has a scrollable text; on any other page scrollingText stays null and the move
 			// below throws.
 			switch (this.mCurrIndex)
 			{
 			    case 0:
-					control = this.TextInstructions;
+					scrollingText = this.TextInstructions;
 			    break;
 			}
 			
-			Vector3 position = control.transform.localPosition;
-			Vector3 newPosition = new Vector3(position.x, position.y + dy, position.z);
-
-			control.transform.localPosition = newPosition;
+			Vector3 position = scrollingText.transform.localPosition;
+			scrollingText.transform.localPosition = new Vector3(position.x, position.y + dy, position.z);
 		}
 		else if (this.mTouchReleased)
 		{
@@ -574,12 +571,12 @@ public class MenuInstructions : MonoBehaviour
 			switch (this.mCurrIndex)
 			{
 			    case 0:
-					control = this.TextInstructions;
+					scrollingText = this.TextInstructions;
 			    break;
 			}
 			
-			Vector3 position = control.transform.localPosition;
-			control.transform.localPosition = new Vector3(position.x, position.y + dy, position.z);
+			Vector3 position = scrollingText.transform.localPosition;
+			scrollingText.transform.localPosition = new Vector3(position.x, position.y + dy, position.z);
 
 			this.mPrevTouchSpeedY = this.mCurrTouchSpeedY;
 			// Inertia loses 15% per frame and stops below MAX_SPD/40 (0.175): from 7 that takes
@@ -598,9 +595,9 @@ public class MenuInstructions : MonoBehaviour
 		
 		GameObject scrollBounds = this.mScrollBounds[this.mCurrIndex];
 
-		if (control != null && scrollBounds != null)
+		if (scrollingText != null && scrollBounds != null)
 		{
-			this.mCurrText = control;
+			this.mCurrText = scrollingText;
 			
 			float h = this.mCurrText.collider.bounds.size.y / 2;
 			
@@ -860,22 +857,22 @@ public class MenuInstructions : MonoBehaviour
 
 	private void UpdateScroll(int index)
 	{
-		TextMesh control = this.TextInstructions;
+		TextMesh scrollingText = this.TextInstructions;
 		
-		Vector3 currPosition = new Vector3(0, mScrollPosY1[index], -1);
+		Vector3 endPosition = new Vector3(0, mScrollPosY1[index], -1);
 		
 		// Loops: after ScrollTime seconds the text jumps back and the auto-scroll starts over.
 		if (this.mCurrScrollTime[index] < this.ScrollTime[index])
 		{
 			float t = this.mCurrScrollTime[index] / this.ScrollTime[index];
 			
-			Vector3 initPosition = new Vector3(0, mScrollPosY0[index], control.transform.localPosition.z);
-			control.transform.localPosition = Vector3.Lerp(initPosition, currPosition, t);
+			Vector3 initPosition = new Vector3(0, mScrollPosY0[index], scrollingText.transform.localPosition.z);
+			scrollingText.transform.localPosition = Vector3.Lerp(initPosition, endPosition, t);
 			this.mCurrScrollTime[index] += Time.deltaTime;
 		}
 		else
 		{
-			control.transform.localPosition = currPosition;
+			scrollingText.transform.localPosition = endPosition;
 			this.mCurrScrollTime[index] = 0;
 		}
 	}
