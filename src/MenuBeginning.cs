@@ -65,16 +65,15 @@ public class MenuBeginning : MenuCommon {
 		}
 
 		mMusic = GameObject.Find ("UI_TaleMusic");
-		// Records whether music was on before it is muted, so setOnMusic can restore it. A Music
-		// value of 0 counts as on.
-		mIsMusicOn = (manager.Music == 0) ? true :false;
+		// Records whether music was on before it is muted, so setOnMusic can restore it.
+		mIsMusicOn = (manager.Music == SCTaleManager.MusicMode.MusicOn) ? true :false;
 		manager.Music = SCTaleManager.MusicMode.MusicOff;
 		// Needs UI_TaleMusic in the scene with an AudioSource.
 		mMusic.GetComponent<AudioSource>().volume = 0f;
 		// This AudioSource plays the final clip separately from the muted tale music.
-		AudioSource temp = this.gameObject.AddComponent<AudioSource>();
-		temp.clip = FinalClips[mLang];
-		temp.Play();
+		AudioSource finalClipSource = this.gameObject.AddComponent<AudioSource>();
+		finalClipSource.clip = FinalClips[mLang];
+		finalClipSource.Play();
         
 		
   

@@ -175,12 +175,12 @@ public class MenuIntroSettings : MenuCommon
 		}
 		
 		// Centres the tick on the chosen age item.
-		GUITexture gt = this.AgeItems[(int)this.SelectedAge].guiTexture;
+		GUITexture item = this.AgeItems[(int)this.SelectedAge].guiTexture;
 		
 		this.TickSelectorAge.pixelInset = new Rect
 		(
-		    gt.pixelInset.x + gt.pixelInset.width / 2 - this.TickSelectorAge.pixelInset.width / 2,
-		    gt.pixelInset.y + gt.pixelInset.height / 2 - this.TickSelectorAge.pixelInset.height / 2,
+		    item.pixelInset.x + item.pixelInset.width / 2 - this.TickSelectorAge.pixelInset.width / 2,
+		    item.pixelInset.y + item.pixelInset.height / 2 - this.TickSelectorAge.pixelInset.height / 2,
 		    this.TickSelectorAge.pixelInset.width,
 		    this.TickSelectorAge.pixelInset.height
 		);
@@ -216,12 +216,12 @@ public class MenuIntroSettings : MenuCommon
 		    	return;
 		}
 		
-		GUITexture gt = this.LanguageItems[(int)this.SelectedLanguage].guiTexture;
+		GUITexture item = this.LanguageItems[(int)this.SelectedLanguage].guiTexture;
 		
 		this.TickSelectorLanguage.pixelInset = new Rect
 		(
-		    (gt.pixelInset.x - (this.TickSelectorLanguage.pixelInset.width + this.TickSelectorLanguage.pixelInset.width * 0.5f)),
-		    gt.pixelInset.y + gt.pixelInset.height / 2 - this.TickSelectorLanguage.pixelInset.height / 2,
+		    (item.pixelInset.x - (this.TickSelectorLanguage.pixelInset.width + this.TickSelectorLanguage.pixelInset.width * 0.5f)),
+		    item.pixelInset.y + item.pixelInset.height / 2 - this.TickSelectorLanguage.pixelInset.height / 2,
 		    this.TickSelectorLanguage.pixelInset.width,
 		    this.TickSelectorLanguage.pixelInset.height
 		);

@@ -292,29 +292,29 @@ public class MenuSettings : MenuCommon
 	/// </summary>
 	void ShowPopup( bool isPopup )
 	{
-		float fadeP = 0.5f;
-		float fadeM = 0.6f;
+		float popupTime = 0.5f;
+		float itemsTime = 0.6f;
 		
 		ShowBlackVeil( isPopup );
 		
 		if( isPopup )
 		{
-			VisibilityItems.ShowFade( PopupInteraction.gameObject, fadeM, 0.0f );
+			VisibilityItems.ShowFade( PopupInteraction.gameObject, itemsTime, 0.0f );
 		
 		} else
 		{
-			fadeP = 0.4f;
-			fadeM = 0.3f;
-			VisibilityItems.HideFade( PopupInteraction.gameObject, fadeM, 0.0f );
+			popupTime = 0.4f;
+			itemsTime = 0.3f;
+			VisibilityItems.HideFade( PopupInteraction.gameObject, itemsTime, 0.0f );
 		}
 		
 		if( isPopup )
 		{
-			VisibilityItems.ShowItemsFade( PopupInteractionItems, fadeM, 0.0f );
+			VisibilityItems.ShowItemsFade( PopupInteractionItems, itemsTime, 0.0f );
 		
 		} else
 		{
-			VisibilityItems.HideItemsFade( PopupInteractionItems, fadeM, 0.0f );
+			VisibilityItems.HideItemsFade( PopupInteractionItems, itemsTime, 0.0f );
 		}
 	}
 	

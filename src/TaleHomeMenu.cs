@@ -79,7 +79,7 @@ public class TaleHomeMenu : MenuCommon
     private bool isPopupAge = false;
     private bool isPopupLanguage = false;
 
-    private EventHandlerFunction function; 
+    private EventHandlerFunction parentalSuccessHandler; 
 
     ParentalControl parentalControl;
 
@@ -225,7 +225,7 @@ public class TaleHomeMenu : MenuCommon
     public void shareEmail(){
       manager.PerformShareEmail(); 
       // The success listener is removed after use, so each parental pass triggers one action only.
-      parentalControl.gameObject.GetComponent<SelectTextEngine>().removeEventListener("success",function);
+      parentalControl.gameObject.GetComponent<SelectTextEngine>().removeEventListener("success",parentalSuccessHandler);
 
     }
     
@@ -235,10 +235,10 @@ public class TaleHomeMenu : MenuCommon
 
     public void shareReview(){
       manager.PerformReview();
-      parentalControl.gameObject.GetComponent<SelectTextEngine>().removeEventListener("success",function);
+      parentalControl.gameObject.GetComponent<SelectTextEngine>().removeEventListener("success",parentalSuccessHandler);
     }
     public void failParental(){
-       parentalControl.gameObject.GetComponent<SelectTextEngine>().removeEventListener("success",function);
+       parentalControl.gameObject.GetComponent<SelectTextEngine>().removeEventListener("success",parentalSuccessHandler);
     }
 
     // Interactive control
@@ -324,15 +324,15 @@ public class TaleHomeMenu : MenuCommon
                 Debug.Log("Share email");
                 // The handler is kept in a field so that the exact same delegate can later be
                 // removed by the success, failure or close paths.
-                function = shareEmail;
-                parentalControl.gameObject.GetComponent<SelectTextEngine>().addEventListener("success",function);
+                parentalSuccessHandler = shareEmail;
+                parentalControl.gameObject.GetComponent<SelectTextEngine>().addEventListener("success",parentalSuccessHandler);
                 parentalControl.Show();
                 FlurryAnalytics.Instance().LogEvent("Button_Share_Pushed");
             }
              else if (ButtonShareReview != null && ButtonShareReview.enabled && ButtonShareReview.HitTest(position)) {
                 manager.PlayButtonClickSound();
-                function = shareReview;
-                parentalControl.gameObject.GetComponent<SelectTextEngine>().addEventListener("success",function);
+                parentalSuccessHandler = shareReview;
+                parentalControl.gameObject.GetComponent<SelectTextEngine>().addEventListener("success",parentalSuccessHandler);
                 parentalControl.Show();
                 FlurryAnalytics.Instance().LogEvent("Button_Review_Pushed");
             }
@@ -413,12 +413,12 @@ public class TaleHomeMenu : MenuCommon
             default                                     : return;
         }
         
-        GUITexture guiTexture = LanguageItems[(int)SelectedLanguage].guiTexture;        
+        GUITexture item = LanguageItems[(int)SelectedLanguage].guiTexture;        
         // The tick sits to the left of the item by 1.5 times its own width and is centred
         // vertically. For example, a 40 px tick next to an item at x=300 is placed at x=240.
         TickSelectorLanguage.pixelInset = new Rect(
-            guiTexture.pixelInset.x-(TickSelectorLanguage.pixelInset.width+TickSelectorLanguage.pixelInset.width*0.50f),
-            guiTexture.pixelInset.y + guiTexture.pixelInset.height/2 - TickSelectorLanguage.pixelInset.height/2,
+            item.pixelInset.x-(TickSelectorLanguage.pixelInset.width+TickSelectorLanguage.pixelInset.width*0.50f),
+            item.pixelInset.y + item.pixelInset.height/2 - TickSelectorLanguage.pixelInset.height/2,
             TickSelectorLanguage.pixelInset.width,
             TickSelectorLanguage.pixelInset.height
         );
@@ -434,10 +434,10 @@ public class TaleHomeMenu : MenuCommon
         }
         
         // The age tick is centred on the selected item both horizontally and vertically.
-        GUITexture guiTexture = AgeItems[(int)SelectedAge].guiTexture;
+        GUITexture item = AgeItems[(int)SelectedAge].guiTexture;
         TickSelectorAge.pixelInset = new Rect(
-            guiTexture.pixelInset.x + guiTexture.pixelInset.width/2 - TickSelectorAge.pixelInset.width/2,
-            guiTexture.pixelInset.y + guiTexture.pixelInset.height/2 - TickSelectorAge.pixelInset.height/2,
+            item.pixelInset.x + item.pixelInset.width/2 - TickSelectorAge.pixelInset.width/2,
+            item.pixelInset.y + item.pixelInset.height/2 - TickSelectorAge.pixelInset.height/2,
             TickSelectorAge.pixelInset.width,
             TickSelectorAge.pixelInset.height
         );
