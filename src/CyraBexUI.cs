@@ -373,16 +373,16 @@ public class CyraBexUI
 	/// A missing object is only logged, so a screen can be partly filled. A found object must carry
 	/// a GUIText, or GetComponent returns null and the assignment throws.
 	/// </summary>
-	void SetText(GameObject obj, string text)
+	void SetText(GameObject target, string text)
 	{
-		if( null != obj )
+		if( null != target )
 		{
-			obj.GetComponent<GUIText>().text = text;
+			target.GetComponent<GUIText>().text = text;
 		}
 		else
 		{
-			// This branch runs only when obj is null, so the name part always prints NULL.
-			Debug.LogWarning( "SetText failed to set text:" + text + " for object " + (null!=obj?obj.name:"NULL") );
+			// This branch runs only when target is null, so the name part always prints NULL.
+			Debug.LogWarning( "SetText failed to set text:" + text + " for object " + (null!=target?target.name:"NULL") );
 		}
 	}
 	

@@ -225,18 +225,18 @@ public abstract class EngineCommon : EventDispatcher
 		tmOption.transform.name = id.ToString();
 		tmOption.transform.parent = transform;
 
-		BoxCollider clr = tmOption.GetComponent<BoxCollider>();
+		BoxCollider boxCollider = tmOption.GetComponent<BoxCollider>();
 		
 		if (hasCollider)
 		{
 			// Collider depth is fixed so the raycast hits thin text; the centre is shifted because
 			// the text anchor is at its top-left.
-			clr.size = new Vector3(tmOption.renderer.bounds.size.x, tmOption.renderer.bounds.size.y, Z_SIZE_COLLIDER);
+			boxCollider.size = new Vector3(tmOption.renderer.bounds.size.x, tmOption.renderer.bounds.size.y, Z_SIZE_COLLIDER);
 			
-			clr.center = new Vector3(clr.size.x / 2, -clr.size.y / 2, clr.center.z);
+			boxCollider.center = new Vector3(boxCollider.size.x / 2, -boxCollider.size.y / 2, boxCollider.center.z);
 		}
 		else
-			clr.enabled = false;
+			boxCollider.enabled = false;
 		
 		return tmOption;
 	}

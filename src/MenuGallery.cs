@@ -340,7 +340,7 @@ public class MenuGallery : MenuCommon
 		float width;
 		foreach (ItemRemoteData item in mRemoteData)
 		{
-			mImages[index].guiTexture.texture = (Texture)mTexturesLoaded[index];
+			mImages[index].guiTexture.texture = mTexturesLoaded[index];
 			
 			SLScaleGUI scaleText = mTexts[index].GetComponent<SLScaleGUI>();
 			scaleText.heightInCmIpad2 = mDisplayData[index].Txt.height;

@@ -32,8 +32,7 @@ public class MenuLoadingScreen : MonoBehaviour
 
 	private void LoadASpecificLevel()
 	{
-		SCTaleManager manager = SCTaleManager.Instance;
-		manager.BroadcastSideMenuNavigationStarted();
+		SCTaleManager.Instance.BroadcastSideMenuNavigationStarted();
 
 			this.mAsyncLoad = Application.LoadLevelAsync(this.levelToLoad);
 	

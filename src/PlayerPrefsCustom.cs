@@ -12,7 +12,7 @@ public static class PlayerPrefsCustom {
 	 * Vector3 methods
 	 */
 	public static bool SetVector3(string key, Vector3 vector) {
-		return SetFloatArray(key, (float[])new float[] {vector.x, vector.y, vector.z});
+		return SetFloatArray(key, new float[] {vector.x, vector.y, vector.z});
 	}
 
 	public static Vector3 GetVector3(string key) {
